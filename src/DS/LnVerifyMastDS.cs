@@ -1,0 +1,19 @@
+using System.Data;
+
+namespace Loan.DS
+{
+    /// <summary>
+    /// Verification data set holding master and detail tables plus the shared log table.
+    /// </summary>
+    public class LnVerifyMastDS : System.Data.DataSet
+    {
+        public LnVerifyMastDS()
+        {
+            Schema schema = new Schema();
+            Tables.Add(schema.lnVerifyMast());
+            Tables.Add(schema.lnVerifyDet());
+            Common.Schema comSchema = new Common.Schema();
+            Tables.Add(comSchema.logmast());
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Loan.DAL;
+
+namespace Loan
+{
+	public class LnBrInterest : LnInterestBase
+	{
+		public LnBrInterest()
+		{
+		}	
+	}
+}
