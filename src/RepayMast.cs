@@ -14,7 +14,7 @@ namespace Loan
 	/// Business rules for a repayment schedule: one RPayMast header row with its RpayDet instalment
 	/// rows, written through RepayMastDB.
 	/// </summary>
-	public class RepayMast 
+	public partial class RepayMast 
 	{
 		private bool isValidated;
 

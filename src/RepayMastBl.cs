@@ -16,21 +16,5 @@ namespace Loan
 
     }/* end of method post */
 
-
-    public void fillByID(RepayMastDS repayMastDS, string rPayMastID)
-    {
-      RepayMastDB repayMastDB = new RepayMastDB();
-      repayMastDB.fillByID(repayMastDS, rPayMastID);
-
-    }/* end of method fillByID */
-
-
-    public void fillBylnAddsancMID(RepayMastDS repayMastDS, string lnmastID,string acmastID)
-    {
-      RepayMastDB repayMastDB = new RepayMastDB();
-      repayMastDB.fillBylnAddsancMID(repayMastDS, lnmastID, acmastID);
-
-    }/* end of method fillBylnAddsancMID */
-
   }/* end of biz class RepayMast */
 }

@@ -7,7 +7,7 @@ namespace Loan.DAL
 	/// <summary>
 	/// Summary description for DispTrackDB.
 	/// </summary>
-	internal class DispTrackDB
+	public partial class DispTrackDB
 	{
 		private static string SqlValue(string value)
 		{
