@@ -9,6 +9,8 @@ namespace Loan
     public class LoanBase
     {
         private bool isValidated = false;
+        /// <summary>The single-instalment repay type (IsMultiRepay 0), whose schedule a reschedule reverses whole.</summary>
+        public const EnumRepayType normalRepayType = 0;
 
         public bool insert(LoanMastDS loanMastDS, ErrorData errorData, String strLocID, String yrStartDt, int isOnline, String bookBeginDT)
         {

@@ -283,7 +283,7 @@ namespace Loan
 			DataSet acSubDs = payOrgMast.getPayOrgEmpListWithSubAc("PayOrgEmp.PayOrgMastId ='" + escapeQuote(orgmastid) + "'");
             PaySalDmdMastDB paySalDmdMastDB = new PaySalDmdMastDB();
 			string payDmdMastID;
-			Schema schema = new Schema();
+			Loan.DS.Schema schema = new Loan.DS.Schema();
 			DataSet pledgeSalDS = new DataSet();
 			pledgeSalDS.Tables.Add(schema.pledgeSalary());
 			DataRow newRow;

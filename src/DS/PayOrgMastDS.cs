@@ -19,6 +19,8 @@ namespace Loan.DS
             Common.Schema comSchema = new Common.Schema();
             Tables.Add(comSchema.logmast());
         }
+        public DataTable PayOrgMast { get { return Tables["PayOrgMast"]; } }
+        public DataTable PayOrgMastK { get { return Tables["PayOrgMastK"]; } }
 
     }
 }

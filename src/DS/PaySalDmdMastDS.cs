@@ -15,6 +15,7 @@ namespace Loan.DS
             Common.Schema comSchema = new Common.Schema();
             Tables.Add(comSchema.logmast());
         }
+        public DataTable PaySalDmdDet { get { return Tables["PaySalDmdDet"]; } }
 
     }
 }
