@@ -1264,3 +1264,310 @@ select t.DispTrackId, t.DispMastId, t.AcmastId, t.FactAcmastId, m.DispName, m.Sl
        t.Amount, t.FulfillAmount, t.R, t.T
 from DispTrack t join DispMast m on m.DispMastID = t.DispMastId
 where t.R = 0 and m.R = 0;
+
+-- The shared masters read by the maker's classes: number series, general master, locations,
+-- places, finger impressions, units and items.
+
+-- The number master: one row a series. A series of accounts belongs to an account head at a
+-- location and section (BusinessRules.Account.getNomastid); the series of transactions (by voucher
+-- subtype, AllMast.NoMastId) and of pay organisations (#PAYORGMAST) leave them empty.
+-- NoEntryType 0 automatic (NomastDB takes LastNo + 1), 1 manual (the entry's own Pfix/Vcno/Sfix).
+-- A number reads Pfix + zeros padding the running number to NoWidth digits + number + Sfix.
+create table Nomast (
+    NomastId text not null,
+    Name text not null default '',
+    AcMastId text,
+    LocID text,
+    SecID text,
+    NoEntryType smallint not null default 0,
+    Pfix text not null default '',
+    NoWidth smallint not null default 0,
+    Sfix text not null default '',
+    LastNo integer not null default 0,
+    primary key (NomastId)
+);
+
+-- The general master: castes, relations, voucher subtypes, ... (ParentId: the group a row is in).
+-- ActId is the code the programs test (#SC, #ST); NoMastId the number series of a voucher subtype.
+create table AllMast (
+    AllMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    ParentId text,
+    Name text not null default '',
+    NameK text not null default '',
+    ActId text not null default '',
+    NoMastId text,
+    primary key (AllMastId)
+);
+
+-- The account a loan head (AcMastId) posts an element (#INT-NORMAL, #INT-PENAL, ...) to.
+create table AcElement (
+    AcElementId text not null,
+    R smallint not null default 0,
+    AcMastId text not null,
+    ElementId text not null,
+    ElementAcMastId text not null,
+    primary key (AcElementId)
+);
+
+-- Locations and their sections (ParentId: a section's location), with the branch prefix.
+create table LocSec (
+    LocSecId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    ParentId text,
+    BrName text not null default '',
+    BrPfix text not null default '',
+    PrintOrder integer not null default 0,
+    BookBeginDt timestamp,
+    primary key (LocSecId)
+);
+
+-- Places (villages, towns) and the taluk, district and state each lies in; a village is a place.
+create table PlaceMast (
+    PlaceMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PlaceName text not null default '',
+    PlaceNameK text not null default '',
+    TalukId text,
+    DistrictId text,
+    StateId text,
+    primary key (PlaceMastId)
+);
+
+create view Village as
+    select PlaceMastId as VillageId, PlaceName, PlaceNameK, TalukId, DistrictId, StateId, R, T from PlaceMast;
+
+-- The customers' finger impressions, one row a finger.
+create table FingerMast (
+    FingerMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    FingerNo smallint not null default 0,
+    FingerImage bytea,
+    primary key (FingerMastId)
+);
+
+-- Units of measure: a unit of type '#C1' converts to ConvQty of ConvUnitId.
+create table Unit (
+    UnitId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    Name text not null default '',
+    UnitTypeId text,
+    ConvUnitId text,
+    ConvQty numeric not null default 1,
+    primary key (UnitId)
+);
+
+-- The item master (Inventory.DS.ItMastItemDS / ItMastGroupDS): pledge-loan items are Type 6,
+-- their groups Type 5; an item's ItParentId is its group.
+create table ItMast (
+    ItMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    LocID text not null,
+    EDt timestamp not null,
+    PhID text not null,
+    Type smallint not null default 0,
+    CitCode text not null default '',
+    ItName text not null default '',
+    ItAliasName text not null default '',
+    ItParentId text,
+    UnitId text,
+    BasicUnitId text,
+    ConvQty numeric not null default 1,
+    RackId text,
+    primary key (ItMastId)
+);
+
+create table ItUnit (
+    ItUnitId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    ItMastId text not null,
+    UnitId text,
+    ConvQty numeric not null default 1,
+    primary key (ItUnitId)
+);
+
+create table TradeItConfig (
+    TradeItConfigId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    ItMastId text not null,
+    primary key (TradeItConfigId)
+);
+
+-- The live pledge-loan item groups, and the live items with their group's name.
+create view PLItemGrp as
+    select * from ItMast where Type = 5 and R = 0;
+
+create view PLItAll as
+    select ItMast.*, Grp.ItName as PLItemGrpName
+    from ItMast left join ItMast Grp on Grp.ItMastId = ItMast.ItParentId
+    where ItMast.R = 0;
+
+-- Settings, account heads, code lists, slabs, user locations and parties.
+
+-- The settings of the whole bank, by id ("#CM530"): ConfigMast.getConfigN/S/DByID.
+create table ConfigMast (
+    ConfigMastId text not null,
+    Name text not null default '',
+    NumValue numeric not null default 0,
+    StrValue text not null default '',
+    ConfigDt timestamp,
+    primary key (ConfigMastId)
+);
+
+-- The settings made per account head (AcmastId): one row a head, or one a date (ConfigDt) where
+-- the setting is dated (#CM508). ConfigMast.getAcConfig*ByAcMastID, UserConfig.
+create table UserConfig (
+    UserConfigId text not null,
+    R smallint not null default 0,
+    ConfigMastId text not null,
+    AcmastId text not null,
+    NumValue numeric not null default 0,
+    StrValue text not null default '',
+    ConfigDt timestamp,
+    primary key (UserConfigId)
+);
+
+-- The account heads (the chart), whose sub-accounts are the Acmast rows with AcParentId = AcMastId.
+-- AcSuperId is the head's group (#ACMASLOANSASSET, #ACMASLOANSBORROWINGS, ...), AcActId its type
+-- (#LTL, #LCCL, #LDL, ...); the flags and interest settings are copied to a new loan.
+create table Account (
+    AcMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    Account text not null default '',
+    AccountK text not null default '',
+    AcSuperId text,
+    AcActId text,
+    PrintOrder integer not null default 0,
+    BalSheet smallint not null default 0,
+    HasSubAc smallint not null default 0,
+    LinkSub smallint not null default 0,
+    Inveffect smallint not null default 0,
+    IntToPr smallint not null default 0,
+    IntTrPrdType smallint not null default 0,
+    IntwlPrd integer not null default 0,
+    IntwlPrdtype smallint not null default 0,
+    NpaLnCode text not null default '',
+    PaySalDmdMastId text,
+    primary key (AcMastId)
+);
+
+-- The code lists: a code (Type 2) of the list PLEntityId (#LOANSECURITY, #SALUTE, #LNLUC,
+-- #CCLLOANSUBTYPE: the cash-credit loan types, #PRDSLSUBTYPE: the asset classes of the slabs).
+create table PLCodeMast (
+    PLCodeMastId text not null,
+    PLEntityId text not null,
+    Type smallint not null default 2,
+    IntCode integer,
+    StrCode text,
+    PLCodeName text not null default '',
+    PLCodeNameK text not null default '',
+    primary key (PLCodeMastId)
+);
+
+-- The postal pin codes: the post office, its regional name, its district.
+create table PinMast (
+    PinMastId text not null,
+    R smallint not null default 0,
+    PinCode text not null default '',
+    Post text not null default '',
+    PostK text not null default '',
+    DistrictId text,
+    primary key (PinMastId)
+);
+
+-- The product slab sets: a set of a type (PrdSlabTypeId) in use from Dt, with the NPA period
+-- (IntwlPrd in IntwlPrdtype units: 1 months, 2 days, else years).
+create table PrdSlabTr (
+    PrdSlabTrId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    Name text not null default '',
+    PrdSlabTypeId text,
+    Dt timestamp not null,
+    IntwlPrd integer not null default 0,
+    IntwlPrdtype smallint not null default 0,
+    primary key (PrdSlabTrId)
+);
+
+-- The slabs of a set in SlNo order: each reaches up to UptoValue (an amount, or a period in
+-- IntwlPrdtype units) and has its asset class (PrdSlSubType, an IntCode of #PRDSLSUBTYPE).
+create table PrdSlabTrDet (
+    PrdSlabTrDetId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PrdSlabTrId text not null,
+    SlNo integer not null default 0,
+    Name text not null default '',
+    PrdSlSubType integer not null default 0,
+    UptoValue numeric not null default 0,
+    IntwlPrdtype smallint not null default 0,
+    Provision1 numeric not null default 0,
+    Provision2 numeric not null default 0,
+    PrintOrder integer not null default 0,
+    primary key (PrdSlabTrDetId)
+);
+
+create view PrdSlabTrDetALL as
+    select PrdSlabTrDet.*, PLCodeMast.PLCodeName as PrdSlSubTypeName
+    from PrdSlabTrDet left join PLCodeMast on PLCodeMast.PLEntityId = '#PRDSLSUBTYPE'
+        and PLCodeMast.Type = 2 and PLCodeMast.IntCode = PrdSlabTrDet.PrdSlSubType
+    where PrdSlabTrDet.R = 0;
+
+-- The locations (LocSec) each user may view.
+create table UserViewLoc (
+    UserId text not null,
+    ViewLocId text not null,
+    R smallint not null default 0,
+    primary key (UserId, ViewLocId)
+);
+
+-- The customers, and their names in a regional language (Lang) in PartyMastK.
+create table PartyMast (
+    PartyMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyNo text not null default '',
+    MemberNo text not null default '',
+    Salute text not null default '',
+    Name text not null default '',
+    Prelation text not null default '',
+    Pname text not null default '',
+    DoorNo text not null default '',
+    Add1 text not null default '',
+    Add2 text not null default '',
+    Add3 text not null default '',
+    Post text not null default '',
+    PinCode text not null default '',
+    Sex text not null default '',
+    BirthDt timestamp,
+    MobileNo text not null default '',
+    ResPhoneCode text not null default '',
+    ResPhoneNo text not null default '',
+    primary key (PartyMastId)
+);
+
+create table PartyMastK (
+    PartyMastId text not null,
+    Lang text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    SaluteK text not null default '',
+    NameK text not null default '',
+    PnameK text not null default '',
+    DoorNoK text not null default '',
+    Add1K text not null default '',
+    Add2K text not null default '',
+    Add3K text not null default '',
+    PostK text not null default '',
+    primary key (PartyMastId, Lang)
+);

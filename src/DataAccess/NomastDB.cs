@@ -21,7 +21,7 @@ namespace DataAccess
 		/// <summary>Numbers a new account (Acmast row) from its series NomastId: Pfix, Pzero, Vcno, Sfix and Account.</summary>
 		public void createNewAccountNumber(DataRow drAcMast, IDbTransaction tran, DataBase dataBase)
 		{
-			Number number = newNumber(drAcMast, "NomastId", tran, dataBase);
+			Number number = newNumber(drAcMast, "NomastId", tran);
 			setNumber(drAcMast, number);
 			drAcMast["Account"] = number.no;
 		}
@@ -29,7 +29,7 @@ namespace DataAccess
 		/// <summary>Numbers a new transaction (a Billmast row, series NoMastId): Pfix, Pzero, Vcno, Sfix and numberColumn.</summary>
 		public void createNewTransactionNumber(DataRow drMast, string numberColumn, string dateColumn, IDbTransaction tran, DataBase dataBase)
 		{
-			Number number = newNumber(drMast, "NoMastId", tran, dataBase);
+			Number number = newNumber(drMast, "NoMastId", tran);
 			setNumber(drMast, number);
 			drMast[numberColumn] = number.no;
 		}
@@ -77,7 +77,7 @@ namespace DataAccess
 			return pNumber.no;
 		}
 
-		private Number newNumber(DataRow row, string nomastColumn, IDbTransaction tran, DataBase dataBase)
+		private Number newNumber(DataRow row, string nomastColumn, IDbTransaction tran)
 		{
 			string nomastID = row[nomastColumn].ToString();
 			Number number = new Number();

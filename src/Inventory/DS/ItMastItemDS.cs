@@ -22,7 +22,7 @@ namespace Inventory.DS
 		/// <summary>The ItMast layout: items and groups of items alike, told apart by Type.</summary>
 		internal static DataTable itMast(short type)
 		{
-			DataTable itMast = table("ItMast", "LocID", "PhID", "MID", "UN", "SecID", "CitCode", "ItName", "ItAliasName", "ItParentId", "UnitId", "BasicUnitId", "RackId");
+			DataTable itMast = table("ItMast", "LocID", "PhID", "CitCode", "ItName", "ItAliasName", "ItParentId", "UnitId", "BasicUnitId", "RackId");
 			itMast.Columns.Add("EDt", typeof(DateTime));
 			itMast.Columns.Add("Type", typeof(short)).DefaultValue = type;
 			itMast.Columns.Add("ConvQty", typeof(decimal)).DefaultValue = 1m;
