@@ -68,7 +68,7 @@ namespace Loan.DAL {
 			}else{
     	  newNo =nomastDB.newPayOrgNoByMannual(brPfixOfLoc,brPfixOfSec,myPayOrgMastRow["Pfix"].ToString().Trim(),Convert.ToInt32(myPayOrgMastRow["Vcno"].ToString()),myPayOrgMastRow["Sfix"].ToString().Trim(), tran, database);
 				myPayOrgMastRow["Pzero"] = newNo.pZero;
-				myPayOrgMastRow["PartyNo"] = newNo.no ;
+				myPayOrgMastRow["PayOrgNo"] = newNo.no ;
 			}
 			return newNo;
 		}
