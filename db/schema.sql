@@ -1571,3 +1571,151 @@ create table PartyMastK (
     PostK text not null default '',
     primary key (PartyMastId, Lang)
 );
+
+-- Views and SQL functions shared by the jobs.
+
+-- What the shared views read and the tables above lack: the head's prefix, the customer's
+-- contacts, place, codes (AllMast ids) and share (member) account, the account's extra settings.
+alter table Account add column if not exists AcPfix text not null default '';
+alter table PartyMast add column if not exists MobileCode text not null default '';
+alter table PartyMast add column if not exists OfficePhoneCode text not null default '';
+alter table PartyMast add column if not exists OfficePhoneNo text not null default '';
+alter table PartyMast add column if not exists Email text not null default '';
+alter table PartyMast add column if not exists ContactPerson text not null default '';
+alter table PartyMast add column if not exists Panno text not null default '';
+alter table PartyMast add column if not exists PassPortNo text not null default '';
+alter table PartyMast add column if not exists VoterIdNo text not null default '';
+alter table PartyMast add column if not exists DLNo text not null default '';
+alter table PartyMast add column if not exists RationCrdNo text not null default '';
+alter table PartyMast add column if not exists SrCitizen smallint not null default 0;
+alter table PartyMast add column if not exists VillageId text;
+alter table PartyMast add column if not exists AreaId text;
+alter table PartyMast add column if not exists OccupationId text;
+alter table PartyMast add column if not exists DesignationId text;
+alter table PartyMast add column if not exists CategoryId text;
+alter table PartyMast add column if not exists CasteId text;
+alter table PartyMast add column if not exists MemHdId text;
+alter table PartyMast add column if not exists MemId text;
+alter table AcExtra add column if not exists IntroPartyId text;
+alter table AcExtra add column if not exists OperatePartyId text;
+alter table AcExtra add column if not exists OperateNos smallint not null default 0;
+alter table AcExtra add column if not exists CollectorAcId text;
+alter table AcExtra add column if not exists CollectorSubId text;
+alter table AcExtra add column if not exists ShgCircleId text;
+alter table AcExtra add column if not exists OrgBrMastId text;
+alter table AcExtra add column if not exists IsSms smallint not null default 0;
+alter table AcExtra add column if not exists IsIVR smallint not null default 0;
+
+-- The live customers.
+create view PartyList as
+    select * from PartyMast where R = 0;
+
+-- The live sub-accounts (Acmast) with their head (Account), branch (LocSec), customer, the
+-- customer's place, codes and share account, and the account's extra settings (AcExtra).
+-- ShortAc is the account's number (Pfix, Vcno, Sfix); AcPfix the head's prefix.
+create view AcSubAll as
+select a.AcmastId, a.R, a.T, a.SlNo, a.LocID, a.SecID, a.PhID, a.MID, a.TNo, a.EDt, a.AcParentId, a.Type,
+       a.Account, a.Pfix, a.Pzero, a.Vcno, a.Sfix, a.Pfix || a.Vcno::text || a.Sfix as ShortAc,
+       a.Salute, a.Name, a.Prelation, a.Pname, a.PartyMastId, a.AcOpenDt, a.IsClosed, a.BillMastId,
+       a.BalSheet, a.HasSubAc, a.LinkSub, a.EccNo,
+       h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcSuperId, h.AcActId, h.AcPfix, h.PrintOrder,
+       0::smallint as DrCr,
+       l.BrName, l.BrPfix,
+       p.PartyNo, p.MemberNo, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post, p.PinCode, p.Sex, p.BirthDt,
+       p.MobileCode, p.MobileNo, p.ResPhoneCode, p.ResPhoneNo, p.OfficePhoneCode, p.OfficePhoneNo, p.Email,
+       p.ContactPerson, p.Panno, p.PassPortNo, p.VoterIdNo, p.DLNo, p.RationCrdNo, p.SrCitizen,
+       p.VillageId, p.CasteId, p.MemHdId, p.MemId,
+       v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
+       ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
+       ''::text as CountryName, ''::text as CountryNameK,
+       ar.Name as AreaName, ar.NameK as AreaNameK, oc.Name as OccupationName, dg.Name as DesignationName, ct.Name as CategoryName,
+       mh.AcPfix as MemAcPfix, mh.Account as MemAcParentName, m.Pfix || m.Vcno::text || m.Sfix as MemShortAc,
+       x.IgnorePayD, x.AcSubBaseId, x.InstAmt, x.IntroPartyId, ip.Name as IntroName, x.OperatePartyId, x.OperateNos,
+       x.CollectorAcId, x.CollectorSubId, x.ShgCircleId, x.OrgBrMastId, x.IsSms, x.IsIVR
+from Acmast a
+left join Account h on h.AcMastId = a.AcParentId
+left join LocSec l on l.LocSecId = a.LocID
+left join PartyMast p on p.PartyMastId = a.PartyMastId
+left join PlaceMast v on v.PlaceMastId = p.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+left join AllMast ar on ar.AllMastId = p.AreaId
+left join AllMast oc on oc.AllMastId = p.OccupationId
+left join AllMast dg on dg.AllMastId = p.DesignationId
+left join AllMast ct on ct.AllMastId = p.CategoryId
+left join Acmast m on m.AcmastId = p.MemId
+left join Account mh on mh.AcMastId = m.AcParentId
+left join AcExtra x on x.AcMastId = a.AcmastId and x.R = 0
+left join PartyMast ip on ip.PartyMastId = x.IntroPartyId
+where a.R = 0;
+
+create view AcSub as
+    select * from AcSubAll;
+
+-- The account's names in a regional language: the account's own (AcmastK) where it has them,
+-- else its customer's (PartyMastK, whose language is PartyLang).
+create view AcSubK as
+select a.AcmastId, coalesce(k.Lang, pk.Lang) as Lang, pk.Lang as PartyLang,
+       coalesce(k.SaluteK, pk.SaluteK) as SaluteK, coalesce(k.NameK, pk.NameK) as NameK,
+       coalesce(k.PnameK, pk.PnameK) as PNameK, pk.DoorNoK, pk.Add1K, pk.Add2K, pk.Add3K, pk.PostK
+from Acmast a
+left join AcmastK k on k.AcMastId = a.AcmastId and k.R = 0
+left join PartyMastK pk on pk.PartyMastId = a.PartyMastId and pk.R = 0 and (k.Lang is null or pk.Lang = k.Lang)
+where a.R = 0 and (k.AcmastKId is not null or pk.PartyMastId is not null);
+
+-- The live loans: the sanction (Loan) with the account's head.
+create view LoanView as
+select Loan.*, a.AcParentId, h.AcSuperId, h.AcActId
+from Loan join Acmast a on a.AcmastId = Loan.AcmastId
+left join Account h on h.AcMastId = a.AcParentId
+where Loan.R = 0 and a.R = 0;
+
+-- The live loan accounts: the sub-account (AcSubAll) with its sanction (Loan), the purpose's name
+-- and the head of the account it renews (AcSubParentId of AcSubBaseId).
+create view LoanViewAll as
+select s.*, n.LoanId, n.LnTermType, n.SancDt, n.IsAgriCulture, n.LnPurpId, n.LnPurpDesc, n.LnPriorityType,
+       n.IntToPr, n.IntTrPrdType, n.IntwlPrd, n.IntwlPrdtype, n.IntToPrStartDt, n.Dt, n.IntRate, n.PintRate,
+       n.SancAmt, n.IsMultiRepay, n.IntType, n.BmrNo, n.BmrDt, n.IsMultiDisp, n.AcHdIntRate, n.DiscriIntRate,
+       n.DiscrReason, n.SecurityType, n.LoanType, n.TotBags, n.DPNno, n.IsJointAc, n.LnSourceId, n.NpaLnCode,
+       n.TotSecuAmt, n.RIntRate, n.TotSancAmt, n.NpaExAmt, n.NpaExRisId, n.PayDmdInt, n.PayDmdPR, n.AcopMode,
+       n.AcopMode as OperateType, pp.Name as LoanPurposeName, pp.NameK as LoanPurposeNameK,
+       b.AcParentId as AcSubParentId
+from AcSubAll s
+join Loan n on n.AcmastId = s.AcmastId and n.R = 0
+left join AllMast pp on pp.AllMastId = n.LnPurpId
+left join Acmast b on b.AcmastId = s.AcSubBaseId;
+
+-- The live repayment schedule rows with their schedule's head, renewal flag and date
+-- (EffectDt), and the instalment in all (TotRPayAmt = principal + interest).
+create view RPayDetAll as
+select d.*, m.AcParentId, m.IsRenewal, m.Dt as EffectDt, d.Amount + d.IntAmt as TotRPayAmt
+from RPayDet d join RPayMast m on m.RPayMastID = d.RPayMastId
+where d.R = 0 and m.R = 0;
+
+-- The live deposits pledged to loans (PledgeDP): the loan's head (LnAcParentId) and the
+-- deposit account's number, name and head.
+create view PledgeDpAll as
+select d.*, ln.AcParentId as LnAcParentId, dp.Account, dp.Pfix, dp.Vcno, dp.Sfix,
+       dp.Pfix || dp.Vcno::text || dp.Sfix as ShortAc, dp.Name,
+       h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcPfix
+from PledgeDP d
+left join Acmast ln on ln.AcmastId = d.AcmastId
+left join Acmast dp on dp.AcmastId = d.DpAcSubId
+left join Account h on h.AcMastId = d.DpAcHeadId
+where d.R = 0;
+
+-- The balance of a sub-account (acSubId under head acHeadId): Cr - Dr of its live vouchers, so a
+-- loan that is owed comes back negative; SubAcClBal up to and on asOnDt, SubAcOpBal before
+-- fromDt. yrStartDt is not needed (the vouchers of every year count); locId/secId '#ALL' = all.
+create function dbo.SubAcClBal(pAcSubId text, pAcHeadId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+create function dbo.SubAcOpBal(pAcSubId text, pAcHeadId text, pFromDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
