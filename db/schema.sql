@@ -1719,3 +1719,124 @@ returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
       and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+-- The live loan detail of the voucher lines (VoLoanDet) with the voucher's date (VoDt), number
+-- (BillNo), transaction type and voucher type, the head's group and type, and the kind of the
+-- element (ElementType: P principal, I interest, IO interest on overdue or other charges, O other).
+create view VoLoanDetAll as
+select d.*, coalesce(b.Dt, v.Dt) as VoDt, b.BillNo, v.VoTrTypeId, v.VcTypeId, h.AcSuperId, h.AcActId,
+       case when d.ElementID = '#PRINCIPLE' then 'P'
+            when d.ElementID in ('#INT-NORMAL', '#INT-PENAL', '#INT-REBATE') then 'I'
+            when d.ElementID in ('#INT-ODINT', '#INT-OCHINT') then 'IO'
+            else 'O' end as ElementType
+from VoLoanDet d
+left join BillMast b on b.BillMastId = d.BillMastId
+left join Voucher v on v.VoucherId = d.VoucherID
+left join Account h on h.AcMastId = d.AcHeadID
+where d.R = 0;
+
+-- Its principal lines, and its interest lines (normal, penal, rebate).
+create view VoLoanDetPr as
+    select * from VoLoanDetAll where ElementID = '#PRINCIPLE';
+
+create view VoLoanDetInt as
+    select * from VoLoanDetAll where ElementID in ('#INT-NORMAL', '#INT-PENAL', '#INT-REBATE');
+
+-- The issues (disbursements) of a loan: its principal debits by a loan issue, or by its opening
+-- balance. LnIssueDt/LnLastIssueDt: the date of the first/last issue up to and on pAsOnDt (the
+-- date it takes effect), the sanction date when there is none; LnIssueAmt: their total.
+create function dbo.LnIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+returns timestamp language sql stable as $$
+    select coalesce(min(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+create function dbo.LnLastIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+returns timestamp language sql stable as $$
+    select coalesce(max(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+create function dbo.LnIssueAmt(pAcmastId text, pAsOnDt timestamp)
+returns numeric language sql stable as $$
+    select coalesce(sum(Dr), 0) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+-- The issues that make up a cash-credit loan's outstanding balance pBal (positive for a loan owed)
+-- as on pAsOnDt: taking the issues from the latest back until they cover pBal, GetIssuedtForBal is
+-- the date of the earliest of them (pBookBeginDt when there is no issue), GetIssueAmtForBal their
+-- total. Nothing outstanding: no date, 0.
+create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt timestamp)
+returns timestamp language plpgsql stable as $$
+declare
+    r record;
+    total numeric := 0;
+    issueDt timestamp := pBookBeginDt;
+begin
+    if coalesce(pBal, 0) <= 0 then
+        return null;
+    end if;
+    for r in select coalesce(EffectDt, VoDt) as Dt, Dr from VoLoanDetPr
+             where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date
+             order by coalesce(EffectDt, VoDt) desc loop
+        total := total + r.Dr;
+        issueDt := r.Dt;
+        exit when total >= pBal;
+    end loop;
+    return issueDt;
+end $$;
+
+-- The same with the book-begin date as text (a setting, '' when unset).
+create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt text)
+returns timestamp language sql stable as $$
+    select dbo.GetIssuedtForBal(pAcmastId, pAsOnDt, pBal, nullif(trim(pBookBeginDt), '')::timestamp) $$;
+
+create function dbo.GetIssueAmtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric)
+returns numeric language plpgsql stable as $$
+declare
+    r record;
+    total numeric := 0;
+begin
+    if coalesce(pBal, 0) <= 0 then
+        return 0;
+    end if;
+    for r in select Dr from VoLoanDetPr
+             where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date
+             order by coalesce(EffectDt, VoDt) desc loop
+        total := total + r.Dr;
+        exit when total >= pBal;
+    end loop;
+    return total;
+end $$;
+
+-- The date of the last live voucher line crediting the sub-account, up to and on pAsOnDt.
+create function dbo.getLastCrVoucherDt(pAcSubId text, pAsOnDt timestamp, pLocId text, pSecId text)
+returns timestamp language sql stable as $$
+    select max(Dt) from Voucher
+    where R = 0 and AcSubId = pAcSubId and Cr > 0 and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+-- The loan's instalment as on pAsOnDt: the EMI (else the amount a period, IntwlAmt) of its live
+-- repayment schedule in force then (the latest dated up to pAsOnDt, else its first).
+create function dbo.LnInstAmt(pAcmastId text, pAsOnDt timestamp)
+returns numeric language sql stable as $$
+    select case when EmiAmt <> 0 then EmiAmt else IntwlAmt end from RPayMast
+    where R = 0 and AcmastId = pAcmastId
+    order by case when coalesce(Dt, FirstDt)::date <= pAsOnDt::date then 0 else 1 end,
+             case when coalesce(Dt, FirstDt)::date <= pAsOnDt::date then coalesce(Dt, FirstDt) end desc,
+             coalesce(Dt, FirstDt)
+    limit 1 $$;
+
+-- The largest EMI of the loan's live repayment schedule rows due up to and on pAsOnDt.
+create function dbo.getMaxEMIAmt(pAcmastId text, pAsOnDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(max(EmiAmt), 0) from RPayDetAll
+    where AcmastId = pAcmastId and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocId = pLocId) $$;
+
+-- The balance (Cr - Dr, as SubAcClBal) that a linked head (pLinkedHeadId, e.g. service charges)
+-- holds for the sub-account pAcSubId of head pAcHeadId: its live voucher lines posted to the
+-- linked head (AcMastId) for that sub-account (AcHeadId, AcSubId), up to and on pAsOnDt.
+create function dbo.LinkedSubAcClBal(pLinkedHeadId text, pAcHeadId text, pAcSubId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pLinkedHeadId and AcHeadId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
+      and (upper(coalesce(pLocId, '#ALL')) = '#ALL' or LocID = pLocId) and (upper(coalesce(pSecId, '#ALL')) = '#ALL' or SecID = pSecId) $$;
