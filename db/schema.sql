@@ -1840,3 +1840,26 @@ returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pLinkedHeadId and AcHeadId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
       and (upper(coalesce(pLocId, '#ALL')) = '#ALL' or LocID = pLocId) and (upper(coalesce(pSecId, '#ALL')) = '#ALL' or SecID = pSecId) $$;
+
+-- Pay organisations.
+-- The live pay organisations.
+create view PayOrgAll as
+    select * from PayOrgMast where R = 0;
+
+-- The live pay organisations' disbursing officers, with the officer's village (and its taluk,
+-- district and state), area and designation.
+create view PayOrgDispOfAll as
+select o.PayOrgMastID, o.R, o.T, o.LocID, o.PhID, o.SecID, o.PayOrgNo, o.Pfix, o.Vcno, o.Sfix, o.Name,
+       o.POfName, o.PofAdd1, o.PofAdd2, o.PofAdd3, o.PofPost, o.PofPinCode, o.PofPinMastId, o.PofAreaId,
+       o.PofVillageId, o.PofPhoneCode, o.PofPhoneNo, o.PofSalute, o.PofEmail, o.DesignationId,
+       v.PlaceName, tk.PlaceName as Talukname, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::text as CountryName,
+       v.PlaceNameK, tk.PlaceNameK as TaluknameK, ds.PlaceNameK as DistrictNameK, st.PlaceNameK as StateNameK, ''::text as CountryNameK,
+       ar.Name as AreaName, ar.NameK as AreaNameK, dg.Name as DesignationName, dg.NameK as DesignationNameK
+from PayOrgMast o
+left join PlaceMast v on v.PlaceMastId = o.PofVillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+left join AllMast ar on ar.AllMastId = o.PofAreaId
+left join AllMast dg on dg.AllMastId = o.DesignationId
+where o.R = 0;

@@ -351,9 +351,7 @@ namespace Loan
 
 		public DataSet getPayOrgAndDispOfALL(string condstring)
 		{
-			// This overload calls getPayOrgDispOfALL, not getPayOrgAndDispOfALL, so the two
-			// overloads with this name query differently.
-			return getPayOrgDispOfALL(condstring,null);
+			return getPayOrgAndDispOfALL(condstring,null);
 		}
 		/// <summary>
 		/// Returns all the Payorgs and Diposing officers filtered 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Common;
 using Loan.DS;
 using Xunit;
@@ -43,6 +44,52 @@ namespace Loan.Tests
 
       Exception dup = Assert.Throws<Exception>(() => new PayOrgMast().insert(org("D9 Other Mill", 7), new ErrorData()));
       Assert.Equal("DUPLICATE REF.NUMBER", dup.Message);
+    }
+
+    [Fact]
+    public void OrganisationsAreFoundByConditionNumberAndEmployee()
+    {
+      db.Sql("INSERT INTO PayOrgMast (PayOrgMastID, LocID, EDt, PhID, MID, TNo, PayOrgNo, Pfix, VcNo, Name, POfName, T) VALUES "
+        + "('D10O1', 'LOC1', now(), 'LOC1', 'M', '5', 'D10-1', 'D10', 1, 'D10 Mill', 'D10 Officer', 0), "
+        + "('D10O2', 'LOC1', now(), 'LOC1', 'M', '4', 'D10-2', 'D10', 2, 'D10 Depot', '', 1)");
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D10P1', 'D10-P1', 'D10 Ravi')");
+      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D10E1', 'LOC1', now(), 'LOC1', 'D10O1', 'D10P1', 'RAVI')");
+
+      Assert.Equal("D10O1", new PayOrgMast().getLastPayOrgMastID("Pfix = 'D10'"));
+      Assert.Equal("D10O1", new PayOrgMast().getPayOrgMastIDByPartyMastID("D10P1"));
+      Assert.Equal(1, new PayOrgMast().isInActive("D10O2"));
+      Assert.Equal(new[] { "D10O1", "D10O2" }, ids(new PayOrgMast().getPayOrgMastListByCondi("Pfix = 'D10'").Tables[0]));
+
+      DataTable both = new PayOrgMast().getPayOrgAndDispOfALL("PayOrgAll.Pfix = 'D10'").Tables[0];
+      Assert.Equal(new[] { "D10O1", "D10O2" }, ids(both));
+      Assert.Equal("D10-1", both.Rows[0]["PayOrgNo"]);
+      Assert.Equal("D10 Officer", both.Rows[0]["POfName"]);
+    }
+
+    [Fact]
+    public void EmployeesPrintOrderNameIsSaved()
+    {
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D11P1', 'D11-P1', 'D11 Sita')");
+      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D11E1', 'LOC1', now(), 'LOC1', 'D11O1', 'D11P1', 'SITA')");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Name, PartyMastId) VALUES ('D11A1', 'LOC1', now(), 'LOC1', 'D11H1', 'D11 Sita', 'D11P1')");
+      db.Sql("INSERT INTO AcExtra (AcExtraId, LocID, EDt, PhID, AcMastId) VALUES ('D11X1', 'LOC1', now(), 'LOC1', 'D11A1')");
+
+      DataSet ds = new DataSet();
+      new PayOrgMast().fillPayOrgEmpList(ds, "PayOrgEmp.PayOrgMastID = 'D11O1'");
+      Assert.Equal("D11 Sita", ds.Tables["PayOrgEmp"].Rows[0]["Name"]);
+      ds.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"] = "A SITA";
+      Assert.True(new PayOrgMast().updatePrintOrdName(ds));
+
+      ds = new DataSet();
+      new PayOrgMast().fillPayOrgEmpList(ds, "PayOrgEmp.PayOrgMastID = 'D11O1'");
+      Assert.Equal("A SITA", ds.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"]);
+      DataTable accounts = new PayOrgMast().getPayOrgEmpListWithSubAc("PayOrgEmp.PayOrgMastID = 'D11O1'").Tables[0];
+      Assert.Equal("D11A1", accounts.Rows[0]["AcMastId"]);
+    }
+
+    static string[] ids(DataTable t)
+    {
+      return t.Rows.Cast<DataRow>().Select(r => r["PayOrgMastID"].ToString()).ToArray();
     }
   }
 }
