@@ -258,7 +258,7 @@ namespace Loan
 		#region DataAccessMethods
 
 		/// <summary>
-		/// Links each employee sub-account of the organisation to the given demand list, adding a
+		/// Links each open employee sub-account of the organisation, on a head set in #CM451, to the given demand list, adding a
 		/// pledge-salary row only where the account is not yet linked. Returns the result of the
 		/// last post only.
 		/// </summary>
@@ -271,8 +271,6 @@ namespace Loan
 			//Add condition to chk only Pledge acccounts
 			UserConfig configBR = new UserConfig();
 
-			// condiPayOrg is built here but never passed on; the query below filters on the
-			// organisation alone.
 			DataSet dsBalConfig = configBR.getUserConfigByConfigMastID("#CM451");
 			string empAcTypes = BusinessHelper.getInListString( 
 				dsBalConfig.Tables[0].Select("NumValue =1"),"AcmastId");
@@ -280,7 +278,7 @@ namespace Loan
 			condiPayOrg += " AND AcSub.AcParentId IN(" + empAcTypes + ")";
 			
 			PayOrgMast payOrgMast = new PayOrgMast();
-			DataSet acSubDs = payOrgMast.getPayOrgEmpListWithSubAc("PayOrgEmp.PayOrgMastId ='" + escapeQuote(orgmastid) + "'");
+			DataSet acSubDs = payOrgMast.getPayOrgEmpListWithSubAc(condiPayOrg);
             PaySalDmdMastDB paySalDmdMastDB = new PaySalDmdMastDB();
 			string payDmdMastID;
 			Loan.DS.Schema schema = new Loan.DS.Schema();
