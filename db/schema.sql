@@ -1863,3 +1863,11 @@ left join PlaceMast st on st.PlaceMastId = v.StateId
 left join AllMast ar on ar.AllMastId = o.PofAreaId
 left join AllMast dg on dg.AllMastId = o.DesignationId
 where o.R = 0;
+
+-- Pledge reports and lookups.
+-- The quantities pledged (PurchQty) and taken back (SalesQty) of each live pledge-loan pledge
+-- (PledgePLbaseId) of an account.
+create view PledgePLRefSum as
+select AcmastId, PledgePLbaseId, sum(PurchQty) as PurchQty, sum(SalesQty) as SalesQty
+from PledgePlDet where R = 0 and T = 0
+group by AcmastId, PledgePLbaseId;
