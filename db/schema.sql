@@ -1840,3 +1840,140 @@ returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pLinkedHeadId and AcHeadId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
       and (upper(coalesce(pLocId, '#ALL')) = '#ALL' or LocID = pLocId) and (upper(coalesce(pSecId, '#ALL')) = '#ALL' or SecID = pSecId) $$;
+
+-- The code lists kept in the general master (AllMast, by ParentId: '#CASTE', '#DESIGNATION',
+-- '#LANDTYPE', '#LOANPURPOSE', '#LOANSOURCE') and in PLCodeMast (codes, Type 2, by PLEntityId:
+-- '#INTERESTTYPE', '#LOANTERMS', '#LOANPRIORITY', '#ACOPMODE', '#PARTYSTATUS', '#PLEDGETYPE').
+create view Caste as
+    select AllMastId as CasteId, * from AllMast where ParentId = '#CASTE' and R = 0;
+
+create view Designation as
+    select AllMastId as DesignationId, * from AllMast where ParentId = '#DESIGNATION' and R = 0;
+
+create view LandType as
+    select AllMastId as LandTypeId, * from AllMast where ParentId = '#LANDTYPE' and R = 0;
+
+create view LoanPurpose as
+    select * from AllMast where ParentId = '#LOANPURPOSE' and R = 0;
+
+create view LoanSource as
+    select * from AllMast where ParentId = '#LOANSOURCE' and R = 0;
+
+create view InterestType as
+    select * from PLCodeMast where PLEntityId = '#INTERESTTYPE' and Type = 2;
+
+create view LoanTerms as
+    select * from PLCodeMast where PLEntityId = '#LOANTERMS' and Type = 2;
+
+create view LoanPriority as
+    select * from PLCodeMast where PLEntityId = '#LOANPRIORITY' and Type = 2;
+
+create view AcOpMode as
+    select * from PLCodeMast where PLEntityId = '#ACOPMODE' and Type = 2;
+
+create view PartyStatus as
+    select * from PLCodeMast where PLEntityId = '#PARTYSTATUS' and Type = 2;
+
+create view PledgeType as
+    select * from PLCodeMast where PLEntityId = '#PLEDGETYPE' and Type = 2;
+
+-- The live securities of the loans with the names of their codes and places. The gold's
+-- SecurityOutDt (the day it was given back) is left empty here: no table above records it.
+create view PledgeGoldAll as
+    select PledgeGold.*, null::timestamp as SecurityOutDt from PledgeGold where R = 0;
+
+create view PledgeLandAll as
+select l.*, v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
+       ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
+       ''::text as CountryName, ''::text as CountryNameK, lt.Name as LandTypeName, lt.NameK as LandTypeNameK
+from PledgeLand l
+left join PlaceMast v on v.PlaceMastId = l.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+left join LandType lt on lt.LandTypeId = l.LandTypeId
+where l.R = 0;
+
+create view PledgeOthrAll as
+select o.*, pt.PLCodeName as PledgeTypeName, pt.PLCodeNameK as PledgeTypeNameK
+from PledgeOthr o left join PledgeType pt on pt.IntCode = o.PledgeType
+where o.R = 0;
+
+-- A salary pledge: the pay organisation of the salary demand it is made on.
+create view PledgeSalaryAll as
+select s.*, o.PayOrgMastID as PayOrgMastId, o.PayOrgNo, o.salute, o.Name, o.Add1, o.Add2, o.Add3, o.Post, o.PinCode,
+       o.PhoneCode, o.PhoneNo, o.Email, o.CEName
+from PledgeSalary s
+left join PaySalDmdMast d on d.PaySalDmdMastID = s.PaySalDmdMastID
+left join PayOrgMast o on o.PayOrgMastID = d.PayOrgMastId
+where s.R = 0;
+
+-- A crop pledge: the crop's name is the loan use it is entered under (LnUsedMast), else its code.
+create view PledgeCropAll as
+select c.*, coalesce(u.Name, cm.Name, '') as CropName
+from PledgeCrop c
+left join LnUsedMast u on u.LnUsedMastID = c.LnUsedMastID
+left join AllMast cm on cm.AllMastId = c.CropId
+where c.R = 0;
+
+-- The share (member) accounts: the sub-accounts that are a customer's member account (MemId).
+create view ShareViewAll as
+select s.*, ''::text as BmrNo, null::timestamp as BmrDt, 0 as IsExpired, ''::text as OrgTypeName, ''::text as OrgSaluteName,
+       ''::text as TinNo, ''::text as CstNo, ''::text as TaxNo, ''::text as FaxNo, ''::text as AadharIdNo
+from AcSubAll s
+where exists (select 1 from PartyMast p where p.MemId = s.AcmastId);
+
+-- The live sureties of the loans (AcmastId) with the surety's sub-account (AcSubId under AcHeadId).
+create view SurityViewAll as
+select u.SurityId, u.AcmastId, u.PartyMastId, u.AcHeadId, u.AcSubId, u.SurOrder, u.R, u.T,
+       s.LocID, s.SecID, s.Account, s.Pfix, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname,
+       s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AcOpenDt, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo,
+       s.Sex, s.OfficePhoneCode, s.OfficePhoneNo, s.AreaName, s.AreaNameK, s.OccupationName, s.DesignationName,
+       s.BirthDt, s.CategoryName, s.IsClosed, s.AcParentName, s.AcParentNameK, s.AcPfix, s.PlaceName, s.PlaceNameK,
+       s.TalukName, s.TalukNameK, s.DistrictName, s.DistrictNameK, s.StateName, s.StateNameK, s.CountryName,
+       s.CountryNameK, s.PartyNo, s.MemberNo
+from Surity u left join AcSubAll s on s.AcmastId = u.AcSubId
+where u.R = 0;
+
+-- The live members of an account (AcMem) with the customer and the designation's name.
+create view AcMemView as
+select m.*, p.PartyNo, p.MemberNo, p.Salute, p.Name, p.Prelation, p.Pname, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post,
+       p.PinCode, d.Name as DesignationName
+from AcMem m
+left join PartyMast p on p.PartyMastId = m.PartyMastId
+left join AllMast d on d.AllMastId = m.DesignationId
+where m.R = 0;
+
+-- The legal actions taken on loans: each has its date, number and action code.
+create table LnLegalAction (
+    LnLegalActionId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcmastId text not null,
+    ActionDt timestamp not null,
+    ActionNo text not null default '',
+    ActionCode text not null default '',
+    Remark text not null default '',
+    primary key (LnLegalActionId)
+);
+
+-- The loan's latest live legal action up to and on pAsOnDt (any date when null), of the action
+-- pActionCode (any when null): its date, number and code.
+create function dbo.LoanLatestLegalActiondt(pAcmastId text, pAsOnDt timestamp, pActionCode text)
+returns timestamp language sql stable as $$
+    select max(ActionDt) from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+      and (pActionCode is null or ActionCode = pActionCode) $$;
+
+create function dbo.LoanLatestLegalActionNo(pAcmastId text, pAsOnDt timestamp, pActionCode text)
+returns text language sql stable as $$
+    select ActionNo from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+      and (pActionCode is null or ActionCode = pActionCode)
+    order by ActionDt desc limit 1 $$;
+
+create function dbo.LoanLatestLegalActioncode(pAcmastId text, pAsOnDt timestamp)
+returns text language sql stable as $$
+    select ActionCode from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+    order by ActionDt desc limit 1 $$;
