@@ -1923,6 +1923,14 @@ select s.*, ''::text as BmrNo, null::timestamp as BmrDt, 0 as IsExpired, ''::tex
 from AcSubAll s
 where exists (select 1 from PartyMast p where p.MemId = s.AcmastId);
 
+-- Two queries name columns as dbo.LoanViewAll.Col and dbo.ShareViewAll.Col: the same views under
+-- schema dbo, which the replacement's connections search first.
+create view dbo.LoanViewAll as
+    select * from public.LoanViewAll;
+
+create view dbo.ShareViewAll as
+    select * from public.ShareViewAll;
+
 -- The live sureties of the loans (AcmastId) with the surety's sub-account (AcSubId under AcHeadId).
 create view SurityViewAll as
 select u.SurityId, u.AcmastId, u.PartyMastId, u.AcHeadId, u.AcSubId, u.SurOrder, u.R, u.T,
