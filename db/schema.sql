@@ -1588,6 +1588,8 @@ alter table PartyMast add column if not exists VoterIdNo text not null default '
 alter table PartyMast add column if not exists DLNo text not null default '';
 alter table PartyMast add column if not exists RationCrdNo text not null default '';
 alter table PartyMast add column if not exists SrCitizen smallint not null default 0;
+alter table PartyMast add column if not exists PfNo text not null default '';
+alter table PartyMast add column if not exists PartyRefNo text not null default '';
 alter table PartyMast add column if not exists VillageId text;
 alter table PartyMast add column if not exists AreaId text;
 alter table PartyMast add column if not exists OccupationId text;
@@ -1623,7 +1625,7 @@ select a.AcmastId, a.R, a.T, a.SlNo, a.LocID, a.SecID, a.PhID, a.MID, a.TNo, a.E
        l.BrName, l.BrPfix,
        p.PartyNo, p.MemberNo, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post, p.PinCode, p.Sex, p.BirthDt,
        p.MobileCode, p.MobileNo, p.ResPhoneCode, p.ResPhoneNo, p.OfficePhoneCode, p.OfficePhoneNo, p.Email,
-       p.ContactPerson, p.Panno, p.PassPortNo, p.VoterIdNo, p.DLNo, p.RationCrdNo, p.SrCitizen,
+       p.ContactPerson, p.Panno, p.PassPortNo, p.VoterIdNo, p.DLNo, p.RationCrdNo, p.SrCitizen, p.PfNo, p.PartyRefNo,
        p.VillageId, p.CasteId, p.MemHdId, p.MemId,
        v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
        ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
@@ -1671,10 +1673,24 @@ from Loan join Acmast a on a.AcmastId = Loan.AcmastId
 left join Account h on h.AcMastId = a.AcParentId
 where Loan.R = 0 and a.R = 0;
 
--- The live loan accounts: the sub-account (AcSubAll) with its sanction (Loan), the purpose's name
--- and the head of the account it renews (AcSubParentId of AcSubBaseId).
+-- The live loan accounts: the sub-account (AcSubAll without TNo, which the queries joining a loan's
+-- rows read unqualified from those rows) with its sanction (Loan), the purpose's name and the
+-- head of the account it renews (AcSubParentId of AcSubBaseId).
 create view LoanViewAll as
-select s.*, n.LoanId, n.LnTermType, n.SancDt, n.IsAgriCulture, n.LnPurpId, n.LnPurpDesc, n.LnPriorityType,
+select s.AcmastId, s.R, s.T, s.SlNo, s.LocID, s.SecID, s.PhID, s.MID, s.EDt, s.AcParentId, s.Type, s.Account,
+       s.Pfix, s.Pzero, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname, s.PartyMastId,
+       s.AcOpenDt, s.IsClosed, s.BillMastId, s.BalSheet, s.HasSubAc, s.LinkSub, s.EccNo, s.AcParentName,
+       s.AcParentNameK, s.AcSuperId, s.AcActId, s.AcPfix, s.PrintOrder, s.DrCr, s.BrName, s.BrPfix,
+       s.PartyNo, s.MemberNo, s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.Sex, s.BirthDt,
+       s.MobileCode, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo, s.OfficePhoneCode, s.OfficePhoneNo, s.Email,
+       s.ContactPerson, s.Panno, s.PassPortNo, s.VoterIdNo, s.DLNo, s.RationCrdNo, s.SrCitizen, s.PfNo,
+       s.PartyRefNo, s.VillageId, s.CasteId, s.MemHdId, s.MemId, s.PlaceName, s.PlaceNameK, s.TalukName,
+       s.TalukNameK, s.DistrictName, s.DistrictNameK, s.StateName, s.StateNameK, s.CountryName,
+       s.CountryNameK, s.AreaName, s.AreaNameK, s.OccupationName, s.DesignationName, s.CategoryName,
+       s.MemAcPfix, s.MemAcParentName, s.MemShortAc, s.IgnorePayD, s.AcSubBaseId, s.InstAmt, s.IntroPartyId,
+       s.IntroName, s.OperatePartyId, s.OperateNos, s.CollectorAcId, s.CollectorSubId, s.ShgCircleId,
+       s.OrgBrMastId, s.IsSms, s.IsIVR,
+       n.LoanId, n.LnTermType, n.SancDt, n.IsAgriCulture, n.LnPurpId, n.LnPurpDesc, n.LnPriorityType,
        n.IntToPr, n.IntTrPrdType, n.IntwlPrd, n.IntwlPrdtype, n.IntToPrStartDt, n.Dt, n.IntRate, n.PintRate,
        n.SancAmt, n.IsMultiRepay, n.IntType, n.BmrNo, n.BmrDt, n.IsMultiDisp, n.AcHdIntRate, n.DiscriIntRate,
        n.DiscrReason, n.SecurityType, n.LoanType, n.TotBags, n.DPNno, n.IsJointAc, n.LnSourceId, n.NpaLnCode,
@@ -1899,13 +1915,21 @@ select o.*, pt.PLCodeName as PledgeTypeName, pt.PLCodeNameK as PledgeTypeNameK
 from PledgeOthr o left join PledgeType pt on pt.IntCode = o.PledgeType
 where o.R = 0;
 
--- A salary pledge: the pay organisation of the salary demand it is made on.
+-- A salary pledge: the pay organisation of the salary demand it is made on, with its place, area
+-- and type (AllMast).
 create view PledgeSalaryAll as
-select s.*, o.PayOrgMastID as PayOrgMastId, o.PayOrgNo, o.salute, o.Name, o.Add1, o.Add2, o.Add3, o.Post, o.PinCode,
-       o.PhoneCode, o.PhoneNo, o.Email, o.CEName
+select s.*, o.PayOrgMastID as PayOrgMastId, o.OrgClassCode, o.PayOrgNo, o.salute, o.Name, o.Add1, o.Add2, o.Add3, o.Post,
+       o.PinCode, o.Dt, o.PhoneCode, o.PhoneNo, o.Email, o.CEName, ot.Name as OrgTypeName, ar.Name as AreaName,
+       v.PlaceName, tk.PlaceName as TalukName, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::text as CountryName
 from PledgeSalary s
 left join PaySalDmdMast d on d.PaySalDmdMastID = s.PaySalDmdMastID
 left join PayOrgMast o on o.PayOrgMastID = d.PayOrgMastId
+left join AllMast ot on ot.AllMastId = o.OrgTypeId
+left join AllMast ar on ar.AllMastId = o.AreaId
+left join PlaceMast v on v.PlaceMastId = o.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
 where s.R = 0;
 
 -- A crop pledge: the crop's name is the loan use it is entered under (LnUsedMast), else its code.
@@ -1935,7 +1959,7 @@ create view dbo.ShareViewAll as
 create view SurityViewAll as
 select u.SurityId, u.AcmastId, u.PartyMastId, u.AcHeadId, u.AcSubId, u.SurOrder, u.R, u.T,
        s.LocID, s.SecID, s.Account, s.Pfix, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname,
-       s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AcOpenDt, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo,
+       s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AcOpenDt, s.Email, s.MobileCode, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo,
        s.Sex, s.OfficePhoneCode, s.OfficePhoneNo, s.AreaName, s.AreaNameK, s.OccupationName, s.DesignationName,
        s.BirthDt, s.CategoryName, s.IsClosed, s.AcParentName, s.AcParentNameK, s.AcPfix, s.PlaceName, s.PlaceNameK,
        s.TalukName, s.TalukNameK, s.DistrictName, s.DistrictNameK, s.StateName, s.StateNameK, s.CountryName,
