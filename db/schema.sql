@@ -2039,3 +2039,21 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- The gold pledged on each live loan account (its packet): the account's head, opening date and
+-- branch, the weights, and the day the gold was given back.
+create view GldInOutView as
+select a.AcParentId, h.Account as AcHeadName, a.AcOpenDt, a.AcmastId, g.NetWt, g.GrossWt, g.SecurityOutDt, a.LocID as LocId
+from Acmast a
+left join Account h on h.AcMastId = a.AcParentId
+join (select AcmastId, sum(NetWt) as NetWt, sum(GrossWt) as GrossWt, max(SecurityOutDt) as SecurityOutDt
+      from PledgeGoldAll where T = 0 group by AcmastId) g on g.AcmastId = a.AcmastId
+where a.R = 0;
+
+-- The gold loans verified, by the date of the verification (LnVerifyMast.StatusDt).
+create view LoanVerifyAll as
+select g.AcmastId, m.StatusDt, m.LnVerifyMastID, d.PledgeGoldId
+from LnVerifyDet d
+join LnVerifyMast m on m.LnVerifyMastID = d.LnVerifyMastID and m.R = 0
+join PledgeGold g on g.PledgeGoldId = d.PledgeGoldId
+where d.R = 0 and d.IsVerified = 1;

@@ -1995,7 +1995,7 @@ namespace Loan.DAL
             string cmdstr = " SELECT count(GldInOutView.acmastid) as OPPacket from  " +
                 "  GldInOutView  where GldInOutView.acopendt <='" + strDt + "'" +
                 "  and ( SecurityOutDt > '" + strDt + "' or SecurityoutDt is null ) " +
-                "  and acparentid = '" + strAcHeadId + "' and locid ='" + strLocID + "'";
+                "  and acparentid = '" + strAcHeadId + "' and locid = (CASE WHEN '" + strLocID + "'= '#ALL' THEN locid ELSE '" + strLocID + "' END)";
 
             DataBase dataBase = new DataBase();
             object outputObject;
@@ -2013,7 +2013,7 @@ namespace Loan.DAL
             string cmdstr = " SELECT sum(GldInOutView.NetWt) as OPNetWt from  " +
                 "  GldInOutView  where GldInOutView.acopendt <='" + strDt + "'" +
                 "  and ( SecurityOutDt > '" + strDt + "' or SecurityoutDt is null ) " +
-                "  and acparentid = '" + strAcHeadId + "' and locid ='" + strLocID + "'" ;
+                "  and acparentid = '" + strAcHeadId + "' and locid = (CASE WHEN '" + strLocID + "'= '#ALL' THEN locid ELSE '" + strLocID + "' END)" ;
 
             DataBase dataBase = new DataBase();
             object outputObject;
@@ -2031,7 +2031,7 @@ namespace Loan.DAL
             string cmdstr = " SELECT sum(GldInOutView.GrossWt) as OPGrossWt from  " +
                 "  GldInOutView  where GldInOutView.acopendt <='" + strDt + "'" +
                 "  and ( SecurityOutDt > '" + strDt + "' or SecurityoutDt is null ) " +
-                "  and acparentid = '" + strAcHeadId + "' and locid ='" + strLocID + "'" ;
+                "  and acparentid = '" + strAcHeadId + "' and locid = (CASE WHEN '" + strLocID + "'= '#ALL' THEN locid ELSE '" + strLocID + "' END)" ;
 
             DataBase dataBase = new DataBase();
             object outputObject;
