@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>D3: the loans raised against a pledged deposit.</summary>
+  [Collection("db")]
+  public class PledgedDepositTests
+  {
+    readonly DbFixture db;
+    public PledgedDepositTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void LoansAgainstADepositWithTheirBalance()
+    {
+      DLoans.open(db, "D3L1", "D3H1", new DateTime(2024, 4, 2), 4000);
+      DLoans.open(db, "D3L2", "D3H1", new DateTime(2024, 4, 2), 1000);
+      DLoans.principal(db, "D3V1", "D3L1", "D3H1", "#LNISSUE", new DateTime(2024, 4, 2), 4000, 0);
+      db.Sql("INSERT INTO PledgeDP (PledgeDPId, LocID, EDt, PhID, AcmastId, DpAcHeadId, DpAcSubId) VALUES "
+        + "('D3P1', 'LOC1', now(), 'LOC1', 'D3L1', 'D3DH', 'D3D1'), ('D3P2', 'LOC1', now(), 'LOC1', 'D3L2', 'D3DH', 'D3D1')");
+
+      PledgeDPBL dp = new PledgeDPBL();
+      DataTable bal = dp.getDpLeanedLoanBalStatus("D3DH", "D3D1", "2024-04-30", "2024-04-01").Tables[0];
+      Assert.Equal(1, bal.Rows.Count);
+      Assert.Equal("D3L1", bal.Rows[0]["AcmastId"]);
+      Assert.Equal(-4000m, bal.Rows[0]["BAL"]);
+
+      DataTable loans = dp.getDpLeanedLoanQuery("PledgeDpAll.DpAcSubId = 'D3D1'", "2024-04-30", "2024-04-01").Tables[0];
+      Assert.Equal(2, loans.Rows.Count);
+      DataTable others = dp.getDpLeanedOtherAcQuery("PledgeDp.DpAcSubId = 'D3D1'", "2024-04-30", "2024-04-01").Tables[0];
+      Assert.Equal(2, others.Rows.Count);
+
+    }
+  }
+}
