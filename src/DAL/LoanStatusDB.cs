@@ -1433,10 +1433,12 @@ namespace Loan.DAL
             DataBase db;
             IDbCommand dbCommand;
 
-            strSql = "SELECT LoanViewAll.AcmastId, PledgePL.PledgePLId, PledgePL.PLItName, ISNULL(PledgePL.Qty,0) PLQty, PledgePL.YadastuNo AS PLYadastuNo " +
+            strSql = "SELECT LoanViewAll.AcmastId, PledgePL.PledgePLId, itmast.Itname as PLItName, ISNULL(PledgePLDet.Qty,0) PLQty, PledgePL.YadastuNo AS PLYadastuNo " +
                 ", PledgePL.GodownNo AS PLGodownNo, ISNULL(PledgePL.Amount,0) AS PLAmount " +
                 " FROM LoanViewAll " + aliasSql + " INNER JOIN PledgePL " + aliasSql +
                 " ON LoanViewAll.AcmastId = PledgePL.Acmastid AND PledgePL.R = 0 " +
+                " inner join PledgePLDet on PledgePL.PledgeplId = PledgePLDet.PledgePLId " +
+                " and pledgeplDet.R = 0 and PledgePlDet.T = 0 inner join itmast on PledgePLDet.itmastid = itmast.itmastid " +
                 " INNER JOIN  (SELECT VOLOANDETALL.ACSUBID,ISNULL(SUM(VOLOANDETALL.CR),0) AS CR , " +
                 "ISNULL(SUM(VOLOANDETALL.DR),0) AS DR FROM VOLOANDETALL " + aliasSql +
                 " INNER JOIN LoanViewAll " + aliasSql + " ON VOLOANDETALL.ACSUBID = LoanViewAll.AcmastID WHERE " + paraCondi +
