@@ -11,6 +11,7 @@ namespace Loan.Tests
     readonly DbFixture db;
     public PledgeListTests(DbFixture db) { this.db = db; }
 
+    delegate DataSet Register(string paraCondi, string paraBalCondi, string paraClBalDate, string paraOrderString, string yrStartDt);
     delegate DataSet List(string paraCondi, string paraTranCondi, string paraDtCondi, string paraBalCondi, string paraClBalDate, string paraOrderString, string yrStartDt);
 
     /// <summary>One loan issued 1000 on 10 April, pledged with one security of every kind.</summary>
@@ -52,6 +53,29 @@ namespace Loan.Tests
         Assert.Equal(1000m, ds.Tables["LNTRAN"].Rows[0]["DR"]);
         ds = l.received("ACSUBSUM.ACHEADID='D1H1'", "1=1", "ACSUBSUM.DT<='2024-04-30'", "#ALL", "2024-04-30", "", "2024-04-01");
         Assert.Equal(0, ds.Tables["LNMASTTRAN"].Rows.Count);
+      }
+    }
+
+    [Fact]
+    public void BalanceRegistersShowTheOutstandingLoanWithItsPledge()
+    {
+      pledgeEverything("D2");
+      var registers = new (Register register, string pledgeColumn, string pledgeId)[]
+      {
+        (new PledgeGoldBL().jlBalanceRegister, "PledgeGoldId", "D2G1"),
+        (new PledgeDPBL().dlBalanceRegister, "PledgeDPId", "D2DP"),
+        (new PledgeLandBL().landPledgeLnBalanceRegister, "PledgeLandID", "D2LD"),
+        (new PledgeOthrBL().nscBalanceRegister, "PledgeOthrId", "D2OT"),
+        (new PledgePLBL().plBalanceRegister, "PledgePLId", "D2PL"),
+        (new PledgeSalaryBL().salaryPledgeLnBalanceRegister, "PledgeSalaryID", "D2SL"),
+        (new PledgeVLBL().vlBalanceRegister, "PledgeVLId", "D2VL"),
+      };
+      foreach (var r in registers)
+      {
+        DataTable t = r.register("ACSUBSUM.ACHEADID='D2H1'", "LEDGBALANCE.BAL<>0", "2024-04-30", "", "2024-04-01").Tables[0];
+        Assert.True(1 == t.Rows.Count, r.pledgeColumn);
+        Assert.Equal(1000m, t.Rows[0]["BAL"]);
+        Assert.Equal(r.pledgeId, t.Rows[0][r.pledgeColumn]);
       }
     }
   }
