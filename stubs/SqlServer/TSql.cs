@@ -51,9 +51,16 @@ namespace SqlServer
                 }
                 else if (c == '-' && j < s.Length && s[j] == '-') { j = s.IndexOf('\n', j); if (j < 0) j = s.Length; }
                 else if (c == '/' && j < s.Length && s[j] == '*') { j = s.IndexOf("*/", j + 1); j = j < 0 ? s.Length : j + 2; }
+                else if (char.IsDigit(c))
+                {
+                    // A number ends where its digits do, as SQL Server reads "<> 0GROUP BY" (not 1e5, 0x1F).
+                    while (j < s.Length && char.IsDigit(s[j])) j++;
+                    if (j < s.Length && "eExX".IndexOf(s[j]) >= 0) while (j < s.Length && Word(s[j])) j++;
+                    else if (j < s.Length && Word(s[j])) { t.Add(s.Substring(i, j - i)); t.Add(" "); i = j; }
+                }
                 else if (Word(c)) while (j < s.Length && Word(s[j])) j++;
                 else if (char.IsWhiteSpace(c)) while (j < s.Length && char.IsWhiteSpace(s[j])) j++;
-                t.Add(s.Substring(i, j - i));
+                if (j > i) t.Add(s.Substring(i, j - i));
             }
             return t;
         }

@@ -38,6 +38,9 @@ namespace Loan.Tests
 
       DataTable list = gold.getGoldStockList("LoanViewAll.AcParentId = 'D4H1'", "LEDGBALANCE.BAL <> 0", "2024-04-30", "", "2024-04-01").Tables[0];
       Assert.Equal(2, list.Rows.Count);
+      DataTable summary = gold.getGoldSummerisedStockList("LoanViewAll.AcParentId = 'D4H1'", "LEDGBALANCE.BAL <> 0", "2024-04-30", "", "2024-04-01").Tables[0];
+      Assert.Equal(1, summary.Rows.Count);
+      Assert.Equal(10m, summary.Rows[0]["NetWt"]);
     }
 
     [Fact]
