@@ -60,6 +60,10 @@ namespace Loan.Tests
       Assert.Equal(1, new PayOrgMast().isInActive("D10O2"));
       Assert.Equal(new[] { "D10O1", "D10O2" }, ids(new PayOrgMast().getPayOrgMastListByCondi("Pfix = 'D10'").Tables[0]));
 
+      Assert.Equal(2, new PayOrgMast().getPayOrgALL("Pfix = 'D10'").Tables[0].Rows.Count);
+      Assert.Equal("D10 Officer", new PayOrgMast().getPayOrgDispOfALL("Pfix = 'D10'").Tables[0].Rows[0]["POfName"]);
+      Assert.Equal("D10 Mill", new PayOrgMast().getentityproperty("D10O1").Tables[0].Rows[0]["Name"]);
+
       DataTable both = new PayOrgMast().getPayOrgAndDispOfALL("PayOrgAll.Pfix = 'D10'").Tables[0];
       Assert.Equal(new[] { "D10O1", "D10O2" }, ids(both));
       Assert.Equal("D10-1", both.Rows[0]["PayOrgNo"]);
