@@ -33,7 +33,7 @@ namespace Loan.Tests
 
       DataSet ds = gold.fillClStock(new DataSet(), "2024-04-30", "D4H1", "#ALL", "", "2024-04-01");
       DataRow cl = ds.Tables["CLSTOCK"].Rows[0];
-      Assert.Equal(2L, cl["OPNo"]);
+      Assert.Equal(2, Convert.ToInt32(cl["OPNo"]));
       Assert.Equal(10m, cl["NetWt"]);
 
       DataTable list = gold.getGoldStockList("LoanViewAll.AcParentId = 'D4H1'", "LEDGBALANCE.BAL <> 0", "2024-04-30", "", "2024-04-01").Tables[0];
