@@ -1719,3 +1719,23 @@ returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
       and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+-- Interest, repay schedule, CCL limits, extra sanction, alerts, voucher checks.
+
+-- The interest-slab items (Type 2 = an item under a slab parent such as '#ISLBLOAN').
+create table IntSlabItem (
+    IntSlabItemID text not null,
+    IntSlabItemName text not null default '',
+    IntSlabParentID text,
+    Type smallint not null default 0,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (IntSlabItemID)
+);
+
+-- The live drawing-power rows with their entry's user and the security type's name.
+create view DrawCCLDetALL as
+select d.*, m.MID, m.SecID, c.PLCodeName as SecurityTypeName
+from DrawCCLDet d join DrawCCLMast m on m.DrawCCLMastID = d.DrawCCLMastID
+left join PLCodeMast c on c.PLEntityId = '#LOANSECURITY' and c.Type = 2 and c.IntCode = d.SecurityType
+where d.R = 0 and m.R = 0;
