@@ -1739,3 +1739,9 @@ select d.*, m.MID, m.SecID, c.PLCodeName as SecurityTypeName
 from DrawCCLDet d join DrawCCLMast m on m.DrawCCLMastID = d.DrawCCLMastID
 left join PLCodeMast c on c.PLEntityId = '#LOANSECURITY' and c.Type = 2 and c.IntCode = d.SecurityType
 where d.R = 0 and m.R = 0;
+
+-- The live CCL limit rows (sanction and renewals) with their entry's user.
+create view LimitCCLDetAll as
+select d.*, m.MID, m.RefNo, m.AcHeadId
+from LimitCCLDet d join LimitCCLMast m on m.LimitCCLMastID = d.LimitCCLMastID
+where d.R = 0 and m.R = 0;

@@ -105,6 +105,7 @@ namespace Loan
             {
                 dispmastdr = lnAddsancMDS.Tables["Dispmast"].NewRow();
                 dispmastdr["DispMastID"] = BusinessHelper.NewPrimaryID("Dispmast");
+                Utility.FillLink(dispmastdr, drLnAddsancM, "LnAddsancMID", drLnAddsancM["LnAddsancMID"].ToString(), 0);
                 lnAddsancMDS.Tables["Dispmast"].Rows.Add(dispmastdr);
             }
 
@@ -130,6 +131,7 @@ namespace Loan
             {
                 dispTrackdr = lnAddsancMDS.Tables["DispTrack"].NewRow();
                 dispTrackdr["DispTrackId"] = BusinessHelper.NewPrimaryID("DispTrack");
+                Utility.FillLink(dispTrackdr, drLnAddsancM, "LnAddsancMID", drLnAddsancM["LnAddsancMID"].ToString(), 0);
                 lnAddsancMDS.Tables["DispTrack"].Rows.Add(dispTrackdr);
             }
 
@@ -172,7 +174,6 @@ namespace Loan
                     {
                         drRpayMast = dtRpayMast.NewRow();
                         drRpayMast["RPayMastId"] = BusinessHelper.NewPrimaryID("RPayMast");
-                        dtRpayMast.Rows.Add(drRpayMast);
                     }
                     else
                     {
@@ -200,12 +201,13 @@ namespace Loan
 
 
                     Utility.FillLink(drRpayMast, drLnAddsancM, "lnAddsancMId", drLnAddsancM["lnAddsancMId"].ToString(), 0);
+                    if (drRpayMast.RowState == DataRowState.Detached)
+                        dtRpayMast.Rows.Add(drRpayMast);
 
                     if (dtRpayDet.Rows.Count == 0)
                     {
                         drRpayDet = dtRpayDet.NewRow();
                         drRpayDet["RPayDetId"] = BusinessHelper.NewPrimaryID("RPayDet");
-                        dtRpayDet.Rows.Add(drRpayDet);
                     }
                     else
                     {
@@ -232,6 +234,8 @@ namespace Loan
                     drRpayDet["IntAmt"] = Utility.roundToNearest(amt, 0);
 
                     Utility.FillLink(drRpayDet, drLnAddsancM, "LnAddsancMId", drLnAddsancM["LnAddsancMId"].ToString(), 0);
+                    if (drRpayDet.RowState == DataRowState.Detached)
+                        dtRpayDet.Rows.Add(drRpayDet);
 
                 }
             }

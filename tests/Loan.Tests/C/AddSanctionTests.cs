@@ -1,0 +1,61 @@
+using System;
+using System.Data;
+using Common;
+using Loan.DS;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>C10: an additional sanction recorded on a loan.</summary>
+  [Collection("db")]
+  public class AddSanctionTests
+  {
+    readonly DbFixture db;
+    public AddSanctionTests(DbFixture db) { this.db = db; }
+
+    static LnAddsancMDS amendment(string id, string acmastId, DateTime dt, decimal amount, DateTime? rpayDt)
+    {
+      LnAddsancMDS ds = new LnAddsancMDS();
+      DataRow row = ds.Tables["LnAddsancM"].NewRow();
+      row["LnAddsancMID"] = id;
+      row["AcmastId"] = acmastId;
+      row["AcParentId"] = "C10H1";
+      row["Dt"] = dt;
+      row["SancAmt"] = amount;
+      row["RpayDt"] = rpayDt.HasValue ? (object)rpayDt.Value : DBNull.Value;
+      row["LocID"] = DbFixture.Location;
+      row["PhID"] = DbFixture.Location;
+      row["EDt"] = DateTime.Today;
+      row["MID"] = "U1";
+      ds.Tables["LnAddsancM"].Rows.Add(row);
+      return ds;
+    }
+
+    [Fact]
+    public void RecordAdditionalSanction()
+    {
+      CData.loan(db, "C10H1", "C10L1", 1, new DateTime(2024, 1, 1), 100000m, 10m);
+      LnAddsancM lnAddsancM = new LnAddsancM();
+      Assert.True(lnAddsancM.insert(amendment("C10A1", "C10L1", new DateTime(2024, 3, 1), 100000m, new DateTime(2024, 5, 13)), new ErrorData()));
+      Assert.Equal(200000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(2000m, CData.value("SELECT IntAmt FROM RPayDet WHERE LnAddsancMId = @p0", "C10A1"));
+      Assert.Equal(100000m, CData.value("SELECT Amount FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
+      Assert.Equal(100000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
+
+      LnAddsancMDS ds = new LnAddsancMDS();
+      lnAddsancM.fillByID(ds, "C10A1");
+      ds.Tables["LnAddsancM"].Rows[0]["SancAmt"] = 150000m;
+      Assert.True(lnAddsancM.update(ds, new ErrorData()));
+      Assert.Equal(250000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(150000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
+
+      Assert.True(lnAddsancM.delete(ds, new ErrorData()));
+      Assert.Equal(100000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(0, lnAddsancM.getLnSancAddMByAcmastID("C10L1").Tables[0].Rows.Count);
+
+      ErrorData errorData = new ErrorData();
+      Assert.False(lnAddsancM.insert(amendment("C10A2", "C10L1", new DateTime(2024, 1, 1), 5000m, null), errorData));
+      Assert.Contains("Amendment Date should be greater", errorData.errorMessages);
+    }
+  }
+}
