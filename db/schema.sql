@@ -2034,3 +2034,30 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- The interest rates in force on the loans (rate, element and date from which it holds).
+create view intRateTran as
+    select * from IntTran where R = 0;
+
+-- The voucher-loan lines of interest on overdue principal and on other charges.
+create view VoLoanDetOtrInt as
+    select * from VoLoanDetAll where ElementID in ('#INT-ODINT', '#INT-OCHINT');
+
+-- The voucher sub-types (VcTypeSubId of a bill) and the narrations written on bills.
+create table VoucherBillType (
+    VoucherBillTypeId text not null,
+    Name text not null default '',
+    Pfix text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (VoucherBillTypeId)
+);
+
+create table Narration (
+    NarrationId text not null,
+    BillMastId text,
+    Narration text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (NarrationId)
+);
