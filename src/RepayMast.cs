@@ -441,14 +441,14 @@ namespace Loan
 		}
 
 		/// <summary>
-		/// Uses the same query as getTotEMIAmount, so both return the same total.
+		/// The principal and interest due in the inclusive Dt range.
 		/// </summary>
 		public decimal getTotInstlAmount(string acmastID,string fromDt,string toDt)
 		{
 			fromDt  = Utility.CleanDate(fromDt);
 			toDt  = Utility.CleanDate(toDt);
 			RepayMastDB repayMastDB = new RepayMastDB();
-			return repayMastDB.getTotEMIAmount(acmastID,"Dt >='" + fromDt + "' AND Dt <='" + toDt + "'");
+			return repayMastDB.getTotInstlAmount(acmastID,"Dt >='" + fromDt + "' AND Dt <='" + toDt + "'");
 		}
 
 
