@@ -1571,3 +1571,22 @@ create table PartyMastK (
     PostK text not null default '',
     primary key (PartyMastId, Lang)
 );
+
+-- Loan status, DCB, NPA.
+-- Subsidy lines of loan vouchers (element #SUBSIDY), by effect date.
+create view VoLoanDetSubSidy as
+select VoLoanDet.* from VoLoanDet where VoLoanDet.ElementID = '#SUBSIDY' and VoLoanDet.R = 0;
+-- Other-charge lines of loan vouchers: neither principal, interest nor subsidy.
+create view VoLoanDetOTR as
+select VoLoanDet.* from VoLoanDet
+where VoLoanDet.R = 0 and VoLoanDet.ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');
+-- The banks' branches a loan account may name (LoanViewAll.OrgBrMastId), with the bank's name.
+create table OrgBrMast (
+    OrgBrMastId text not null,
+    R smallint not null default 0,
+    BrName text not null default '',
+    OrgName text not null default '',
+    primary key (OrgBrMastId)
+);
+create view OrgBrMastAll as
+select OrgBrMast.* from OrgBrMast where OrgBrMast.R = 0;

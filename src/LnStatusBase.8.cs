@@ -385,11 +385,11 @@ namespace Loan {
 			paraRow["TotODIntRcv"] = myStatusRow["TotODIntRcv"];
 			paraRow["TotOthrIntRcv"] = myStatusRow["TotOthrIntRcv"];
 			paraRow["TOTINTRCV"] = myStatusRow["TOTINTRCV"];
-			paraRow["BALINTB4ROUND"] = myStatusRow["BalInt"];
-			paraRow["BALPINTB4ROUND"] = myStatusRow["BalPInt"];
-			paraRow["BALRINTB4ROUND"] = myStatusRow["BalRInt"];
-			paraRow["BALODINTB4ROUND"] = myStatusRow["BalOdInt"];
-			paraRow["BALOTHRINTB4ROUND"] = myStatusRow["BalOthrInt"];
+			paraRow["BALINTB4ROUND"] = myStatusRow["BALINTB4ROUND"];
+			paraRow["BALPINTB4ROUND"] = myStatusRow["BALPINTB4ROUND"];
+			paraRow["BALRINTB4ROUND"] = myStatusRow["BALRINTB4ROUND"];
+			paraRow["BALODINTB4ROUND"] = myStatusRow["BALODINTB4ROUND"];
+			paraRow["BALOTHRINTB4ROUND"] = myStatusRow["BALOTHRINTB4ROUND"];
 
 			decimal vBalInt = myStatusRow["BalInt"] == System.DBNull.Value ? 0 : decimal.Parse(myStatusRow["BalInt"].ToString());
 			decimal vBalPInt = myStatusRow["BalPInt"] == System.DBNull.Value ? 0 : decimal.Parse(myStatusRow["BalPInt"].ToString());

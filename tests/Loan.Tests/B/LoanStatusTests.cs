@@ -1,0 +1,34 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>B1: the status of one loan on a date.</summary>
+  [Collection("db")]
+  public class LoanStatusTests
+  {
+    readonly DbFixture db;
+    public LoanStatusTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void StatusOfOneLoanOnADate()
+    {
+      LoanStatusData.Loan(db, "B1L1");
+
+      DataRow st = new LnStatus().getLnStatusByID("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      Assert.Equal(10000m, Convert.ToDecimal(st["TotDispAmt"]));
+      Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
+      Assert.Equal(2000m, Convert.ToDecimal(st["TotRepaybleAmt"]));
+      Assert.Equal(1000m, Convert.ToDecimal(st["TotCurDmd"]));
+      Assert.Equal(1000m, Convert.ToDecimal(st["TotODWithoutCurDmd"]));
+      Assert.Equal(2000m, Convert.ToDecimal(st["TotOD"]));
+      Assert.Equal(new DateTime(2024, 2, 1), Convert.ToDateTime(st["OdDt"]));
+      Assert.Equal(2, Convert.ToInt32(st["BALINSTALLMENT"]));
+      Assert.Equal(197.26m, Math.Round(Convert.ToDecimal(st["BALINTB4ROUND"]), 2));
+      Assert.Equal(197m, Convert.ToDecimal(st["BalInt"]));
+
+      Assert.Equal(2000m, new LnStatus().getLoanTotOD("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01"));
+    }
+  }
+}
