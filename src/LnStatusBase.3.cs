@@ -714,7 +714,7 @@ namespace Loan
                                 if (objDue == null || objDue == System.DBNull.Value)
                                 {
                                     dr["Rshdlamt"] = decimal.Parse(dr["Rshdlamt"].ToString()) + decimal.Parse(dr["TrAmount"].ToString());
-                                    dr["RpaybleAmt"] = decimal.Parse(dr["Rshdlamt"].ToString()) + decimal.Parse(dr["TrAmount"].ToString());
+                                    dr["RpaybleAmt"] = decimal.Parse(dr["RpaybleAmt"].ToString()) + decimal.Parse(dr["TrAmount"].ToString());
                                     dr["RepayDt"] = dr["dt"];
                                 }
                                 else

@@ -408,7 +408,7 @@ namespace Loan
 
             // Walks the charge rows from last to first, so each row receives the EffectDt of the
             // row after it as NextEffectDt and the last row keeps DBNull.
-            for (int intCounter = intRowCount - 1; intCounter == 0; intCounter--)
+            for (int intCounter = intRowCount - 1; intCounter >= 0; intCounter--)
             {
                 dr = repayDs.Tables[0].Rows[intCounter];
                 dr["NextEffectDt"] = tempNextEffectDt;

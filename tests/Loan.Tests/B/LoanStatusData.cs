@@ -10,11 +10,11 @@ namespace Loan.Tests
   {
     public static readonly DateTime Issued = new DateTime(2024, 1, 1);
 
-    public static void Loan(DbFixture db, string id)
+    public static void Loan(DbFixture db, string id, string acActId = "#LTL")
     {
       string head = id + "H", loc = DbFixture.Location;
       db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES (@p0, 'Main', '2020-04-01') ON CONFLICT DO NOTHING", loc);
-      db.Sql("INSERT INTO Account (AcMastId, Account, AcSuperId, AcActId) VALUES (@p0, @p0, '#ACMASLOANSASSET', '#LTL')", head);
+      db.Sql("INSERT INTO Account (AcMastId, Account, AcSuperId, AcActId) VALUES (@p0, @p0, '#ACMASLOANSASSET', @p1)", head, acActId);
       db.Sql("INSERT INTO PartyMast (PartyMastId, Name, PinCode) VALUES (@p0, 'Borrower', '560001')", id + "P");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Name, PartyMastId, AcOpenDt) VALUES (@p0, @p1, @p2, @p1, @p3, 'Borrower', @p4, @p2)",
         id, loc, Issued, head, id + "P");

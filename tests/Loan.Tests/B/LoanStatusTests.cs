@@ -30,5 +30,19 @@ namespace Loan.Tests
 
       Assert.Equal(2000m, new LnStatus().getLoanTotOD("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01"));
     }
+
+    [Fact]
+    public void InterestMovedToPrincipalAfterTheScheduleIsPayableOnce()
+    {
+      LoanStatusData.Loan(db, "B1T1");
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B1T1', '#CM747', 'B1T1H', 1)");
+      LoanStatusData.Voucher(db, "B1T1", "T", "#LNINTTOPRINCE", new DateTime(2024, 3, 15), 300, 0);
+      db.Sql("UPDATE VoLoanDet SET TrIntPrince = 1 WHERE VoLoanDetId = 'B1T1BT'");
+
+      DataRow st = new LnStatus().getLnStatusByID("B1T1", LoanStatusData.Config("2024-03-31"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      Assert.Equal(10300m, Convert.ToDecimal(st["Bal"]));
+      Assert.Equal(2300m, Convert.ToDecimal(st["TotRepaybleAmt"]));
+      Assert.Equal(2300m, Convert.ToDecimal(st["TotOD"]));
+    }
   }
 }
