@@ -1590,6 +1590,33 @@ create table OrgBrMast (
 );
 create view OrgBrMastAll as
 select OrgBrMast.* from OrgBrMast where OrgBrMast.R = 0;
+-- The members of a party that is a body (its office-bearers): a customer of the bank
+-- (PartyChildId) or a person named only here.
+create table PartyMem (
+    PartyMemId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    PartyChildId text,
+    DesignationId text,
+    Code integer not null default 0,
+    JoinDt timestamp,
+    Salute text not null default '',
+    Name text not null default '',
+    Prelation text not null default '',
+    Pname text not null default '',
+    DoorNo text not null default '',
+    Add1 text not null default '',
+    Add2 text not null default '',
+    Add3 text not null default '',
+    Post text not null default '',
+    PinCode text not null default '',
+    Sex text not null default '',
+    PhoneCode text not null default '',
+    PhoneNo text not null default '',
+    DOB timestamp,
+    primary key (PartyMemId)
+);
 -- Views and SQL functions shared by the jobs.
 
 -- What the shared views read and the tables above lack: the head's prefix, the customer's
@@ -1995,3 +2022,15 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+-- Loan status, DCB, NPA: the sureties of each loan (the loan as Base...), with the surety's
+-- member account.
+create view SurityWithSurityMemLoan as
+select s.SurityId, s.AcmastId, s.AcSubId, s.PartyMastId, l.AcParentId as BaseAcParentId, l.AcParentName as BaseAcParentName,
+       l.AcPfix as BaseAcPfix, l.AcParentNameK as BaseAcParentNameK, l.PrintOrder as BasePrintOrder, l.Pfix as BasePfix,
+       l.Vcno as BaseVcno, l.Sfix as BaseSfix, l.IsClosed as LnIsClosed, m.PrintOrder, s.Pfix, s.Vcno, s.Sfix, s.ShortAc, s.AcPfix,
+       s.Salute, s.Name, s.Prelation, s.Pname, s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AreaName,
+       s.PlaceName, s.TalukName, s.DistrictName, s.StateName, s.CountryName, s.PlaceNameK, s.TalukNameK, s.DistrictNameK,
+       s.StateNameK, s.CountryNameK, s.LocID as LocId, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo, s.OfficePhoneCode, s.OfficePhoneNo
+from SurityViewAll s
+join LoanViewAll l on l.AcmastId = s.AcmastId
+left join AcSubAll m on m.AcmastId = s.AcSubId;

@@ -318,6 +318,8 @@ namespace Loan {
         private void setLnStatusConfig(LnStatusConfig lnStatusConfig)
         {
             ConfigMast myConfig=new ConfigMast();
+            lnStatusConfig.processLnIntOnOdCharges = 0;
+            lnStatusConfig.processLnIntOnOtherCharges = 0;
             //@If its CCL,then We need to know the Day of the month on which Each issue is repaibale.IE will be used for interest calc.
             if(lnStatusConfig.lnAcActId == "#LCCL")
             {

@@ -28,5 +28,26 @@ namespace Loan.Tests
       Assert.Equal(197.26m, Math.Round(Convert.ToDecimal(st["BALINTB4ROUND"]), 2));
       Assert.Equal(0m, Convert.ToDecimal(st["TOTOTHCHARGE"]));
     }
+
+    [Fact]
+    public void OneHeadsInterestOnOverduesDoesNotCarryToTheNextLoan()
+    {
+      LoanStatusData.Loan(db, "B2A1");
+      LoanStatusData.Loan(db, "B2B1");
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B2A1a', '#CM427', 'B2A1H', 1), ('B2A1b', '#CM487', 'B2A1H', 3)");
+      db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM489', 1)");
+      try
+      {
+        DataTable reg = new LnStatus().getLnStatusALL("LoanViewAll.AcParentId IN ('B2A1H', 'B2B1H')", "#ALL", "2024-03-01", "1=1", "1=1",
+          LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0];
+        Assert.Equal(new[] { "B2A1", "B2B1" }, reg.Rows.Cast<DataRow>().Select(r => r["AcmastId"].ToString()));
+        Assert.NotEqual(0m, Convert.ToDecimal(reg.Rows[0]["BALODINT"]));
+        Assert.Equal(0m, Convert.ToDecimal(reg.Rows[1]["BALODINT"]));
+      }
+      finally
+      {
+        db.Sql("DELETE FROM ConfigMast WHERE ConfigMastId = '#CM489'");
+      }
+    }
   }
 }
