@@ -1781,6 +1781,31 @@ returns numeric language sql stable as $$
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
       and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
 
+-- Interest, repay schedule, CCL limits, extra sanction, alerts, voucher checks.
+
+-- The interest-slab items (Type 2 = an item under a slab parent such as '#ISLBLOAN').
+create table IntSlabItem (
+    IntSlabItemID text not null,
+    IntSlabItemName text not null default '',
+    IntSlabParentID text,
+    Type smallint not null default 0,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (IntSlabItemID)
+);
+
+-- The live drawing-power rows with their entry's user and the security type's name.
+create view DrawCCLDetALL as
+select d.*, m.MID, m.SecID, c.PLCodeName as SecurityTypeName
+from DrawCCLDet d join DrawCCLMast m on m.DrawCCLMastID = d.DrawCCLMastID
+left join PLCodeMast c on c.PLEntityId = '#LOANSECURITY' and c.Type = 2 and c.IntCode = d.SecurityType
+where d.R = 0 and m.R = 0;
+
+-- The live CCL limit rows (sanction and renewals) with their entry's user.
+create view LimitCCLDetAll as
+select d.*, m.MID, m.RefNo, m.AcHeadId
+from LimitCCLDet d join LimitCCLMast m on m.LimitCCLMastID = d.LimitCCLMastID
+where d.R = 0 and m.R = 0;
 -- The live loan detail of the voucher lines (VoLoanDet) with the voucher's date (VoDt), number
 -- (BillNo), transaction type and voucher type, the head's group and type, and the kind of the
 -- element (ElementType: P principal, I interest, IO interest on overdue or other charges, O other).
@@ -2066,3 +2091,30 @@ select s.SurityId, s.AcmastId, s.AcSubId, s.PartyMastId, l.AcParentId as BaseAcP
 from SurityViewAll s
 join LoanViewAll l on l.AcmastId = s.AcmastId
 left join AcSubAll m on m.AcmastId = s.AcSubId;
+
+-- The interest rates in force on the loans (rate, element and date from which it holds).
+create view intRateTran as
+    select * from IntTran where R = 0;
+
+-- The voucher-loan lines of interest on overdue principal and on other charges.
+create view VoLoanDetOtrInt as
+    select * from VoLoanDetAll where ElementID in ('#INT-ODINT', '#INT-OCHINT');
+
+-- The voucher sub-types (VcTypeSubId of a bill) and the narrations written on bills.
+create table VoucherBillType (
+    VoucherBillTypeId text not null,
+    Name text not null default '',
+    Pfix text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (VoucherBillTypeId)
+);
+
+create table Narration (
+    NarrationId text not null,
+    BillMastId text,
+    Narration text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (NarrationId)
+);
