@@ -17,7 +17,7 @@ namespace Loan.Tests
     {
       LoanStatusData.Loan(db, "B7L1");
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B7S', 'B7T', '2024-01-01', 3, 1)");
-      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1) VALUES ('B7S1', 'B7S', 1, 'Standard', 1, 3, 1, 0.4), ('B7S2', 'B7S', 2, 'Sub-standard', 2, 12, 1, 10)");
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1) VALUES ('B7S1', 'B7S', 1, 'Sub-standard', 2, 12, 1, 10), ('B7S2', 'B7S', 2, 'Doubtful', 3, 36, 1, 20)");
 
       LnStatusConfig cfg = LoanStatusData.Config("2024-06-30");
       cfg.prdSlabTrID = "B7T";
@@ -26,7 +26,8 @@ namespace Loan.Tests
       Assert.Equal(1, Convert.ToInt32(r["IsNPA"]));
       Assert.Equal(new DateTime(2024, 5, 1), Convert.ToDateTime(r["NpaDt"]));
       Assert.Equal("B7S1", r["PRDSLABID"]);
-      Assert.Equal(0.4m, Convert.ToDecimal(r["Provision1"]));
+      Assert.Equal(2, Convert.ToInt32(r["PRDSLABSUBID"]));
+      Assert.Equal(10m, Convert.ToDecimal(r["Provision1"]));
     }
   }
 }
