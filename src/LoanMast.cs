@@ -76,6 +76,7 @@ namespace Loan
                                                                 DateTime.Parse(repayMastRow["FirstDt"].ToString()));
                             decimal repayDetIntAmt = decimal.Parse(loanRow["SancAmt"].ToString()) * decimal.Parse(loanRow["IntRate"].ToString()) * n / 36500;
                             repayDetRow["IntAmt"] = Utility.roundToNearest(repayDetIntAmt, 0);
+                            repayDetRow["AcmastId"] = accountRow["AcmastId"];
                             
                             Utility.FillLink(repayDetRow, repayMastRow, "RPayMastId", repayMastRow["RPayMastId"].ToString(), 0);
                             loanMastDS.Tables["RPayDet"].Rows.Add(repayDetRow);
@@ -114,6 +115,7 @@ namespace Loan
             {
                 intTranRow = loanMastDS.Tables["IntTran"].NewRow();
                 intTranRow["IntTranId"] = BusinessHelper.NewPrimaryID("IntTran");
+                Utility.FillLink(intTranRow, accountRow, "AcmastId", accountRow["AcmastId"].ToString(), 0);
                 loanMastDS.Tables["IntTran"].Rows.Add(intTranRow);
             }
             intTranRow.BeginEdit();
@@ -134,6 +136,7 @@ namespace Loan
             {
                 intTranRow = loanMastDS.Tables["IntTran"].NewRow();
                 intTranRow["IntTranId"] = BusinessHelper.NewPrimaryID("IntTran");
+                Utility.FillLink(intTranRow, accountRow, "AcmastId", accountRow["AcmastId"].ToString(), 0);
                 loanMastDS.Tables["IntTran"].Rows.Add(intTranRow);
             }
             intTranRow.BeginEdit();
@@ -164,6 +167,7 @@ namespace Loan
                 {
                     intTranRow = loanMastDS.Tables["IntTran"].NewRow();
                     intTranRow["IntTranId"] = BusinessHelper.NewPrimaryID("IntTran");
+                    Utility.FillLink(intTranRow, accountRow, "AcmastId", accountRow["AcmastId"].ToString(), 0);
                     loanMastDS.Tables["IntTran"].Rows.Add(intTranRow);
                 }
             }
