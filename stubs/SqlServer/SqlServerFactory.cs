@@ -58,18 +58,25 @@ namespace SqlServer
         protected override void Dispose(bool disposing) { if (disposing) Inner.Dispose(); base.Dispose(disposing); }
     }
 
+    /// <summary>
+    /// The transaction last begun on this thread stays Open till it ends: a read WITH (NOLOCK)
+    /// made outside any transaction runs in it, so that it sees the rows the transaction wrote
+    /// and has not committed, as SQL Server's dirty read does (PostgreSQL has none).
+    /// </summary>
     public sealed class SqlServerTransaction : DbTransaction
     {
+        [ThreadStatic] internal static SqlServerTransaction Open;
         internal readonly NpgsqlTransaction Inner;
-        readonly SqlServerConnection conn;
+        internal readonly SqlServerConnection conn;
 
-        internal SqlServerTransaction(SqlServerConnection conn, NpgsqlTransaction inner) { this.conn = conn; Inner = inner; }
+        internal SqlServerTransaction(SqlServerConnection conn, NpgsqlTransaction inner) { this.conn = conn; Inner = inner; Open = this; }
 
         protected override DbConnection DbConnection => conn;
         public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
-        public override void Commit() => Inner.Commit();
-        public override void Rollback() => Inner.Rollback();
-        protected override void Dispose(bool disposing) { if (disposing) Inner.Dispose(); base.Dispose(disposing); }
+        public override void Commit() { End(); Inner.Commit(); }
+        public override void Rollback() { End(); Inner.Rollback(); }
+        void End() { if (Open == this) Open = null; }
+        protected override void Dispose(bool disposing) { if (disposing) { End(); Inner.Dispose(); } base.Dispose(disposing); }
     }
 
     /// <summary>
@@ -100,6 +107,13 @@ namespace SqlServer
         {
             var c = new NpgsqlCommand { Connection = ((SqlServerConnection)Connection)?.Inner, CommandTimeout = CommandTimeout };
             c.Transaction = ((SqlServerTransaction)Transaction)?.Inner;
+            SqlServerTransaction open = SqlServerTransaction.Open;
+            if (c.Transaction == null && open != null && open.conn != Connection && open.conn.State == ConnectionState.Open
+                && CommandText.IndexOf("NOLOCK", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                c.Connection = open.conn.Inner;
+                c.Transaction = open.Inner;
+            }
             foreach (DbParameter p in parameters) c.Parameters.Add(SqlServerParameter.Pg(p));
             c.CommandText = CommandType == CommandType.StoredProcedure
                 ? "select * from " + TSql.Rewrite(CommandText) + "(" + string.Join(", ", parameters.Cast<DbParameter>().Select(p => "@" + p.ParameterName.TrimStart('@'))) + ")"
