@@ -1109,7 +1109,7 @@ namespace Loan
             dr = loanMastDS.Tables["PledgeVL"].Select("VehicleNo IS NOT NULL OR VehicleNo <>''");
             if (dr.Length > 0)
             {
-                DataRow row = loanMastDS.Tables["PledgeVL"].Rows[0];
+                DataRow row = dr[0];
                 row["FactAcmastId"] = loanMastDS.Tables["Acmast"].Rows[0]["AcmastId"];
                 row["MID"] = loanMastDS.Tables["Acmast"].Rows[0]["Mid"];
                 row["SECID"] = loanMastDS.Tables["Acmast"].Rows[0]["SECID"];
@@ -1129,7 +1129,7 @@ namespace Loan
             dr = loanMastDS.Tables["LnInsuMast"].Select("PolicyNo IS NOT NULL OR PolicyNo <> ''");
             if (dr.Length > 0)
             {
-                DataRow row = loanMastDS.Tables["LnInsuMast"].Rows[0];
+                DataRow row = dr[0];
                 row["FactAcmastId"] = loanMastDS.Tables["Acmast"].Rows[0]["AcmastId"];
                 row["MID"] = loanMastDS.Tables["Acmast"].Rows[0]["Mid"];
                 row["SECID"] = loanMastDS.Tables["Acmast"].Rows[0]["SECID"];
@@ -1187,7 +1187,7 @@ namespace Loan
                 DataRow acMastRow = loanMastDS.Tables["Acmast"].Rows[0];
                 // Only the first pledge row and first detail row are filled. The detail row must
                 // already exist, or this throws.
-                DataRow pledgePlRow = loanMastDS.Tables["PledgePl"].Rows[0];
+                DataRow pledgePlRow = dr[0];
                 pledgePlRow["MID"] = acMastRow["MID"];
                 pledgePlRow["SecID"] = acMastRow["SECID"];
                 pledgePlRow["StockBookId"] = "#GS";

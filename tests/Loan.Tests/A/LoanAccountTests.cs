@@ -119,5 +119,28 @@ namespace Loan.Tests
       Assert.Equal("Loan Sanction & disbursement Amount is not equal", err.errorMessages);
       Assert.Equal(0, load("A1L2").Tables["Acmast"].Rows.Count);
     }
+
+    [Fact]
+    public void AVehicleAndPolicyReplacedOnModifyTakeTheLoansLinks()
+    {
+      addLoanHead(db, "A1H3", "VL");
+      addMember(db, "A1P3", "Anu");
+      LoanMastDS ds = newGoldLoan("A1L3", "A1H3", "A1P3", 10000, 12, new DateTime(2024, 4, 1), new DateTime(2025, 4, 1));
+      ds.Tables["Loan"].Rows[0]["SecurityType"] = (int)Common.Loan.SecurityType.VL;
+      add(ds, "PledgeVL", "A1V1", "A1L3", "VehicleName", "Car", "VehicleNo", "KA01", "Amount", 12000m);
+      add(ds, "LnInsuMast", "A1I1", "A1L3", "PolicyNo", "P1", "MID", "U1", "AcHeadId", "A1H3");
+      ErrorData err = new ErrorData();
+      Assert.True(new LoanMast().insert(ds, err, DbFixture.Location, "2024-04-01", 1, "2020-04-01"), err.errorMessages);
+
+      LoanMastDS loan = load("A1L3");
+      loan.Tables["PledgeVL"].Rows[0].Delete();
+      loan.Tables["LnInsuMast"].Rows[0].Delete();
+      add(loan, "PledgeVL", "A1V2", "A1L3", "VehicleName", "Van", "VehicleNo", "KA02", "Amount", 12000m);
+      add(loan, "LnInsuMast", "A1I2", "A1L3", "PolicyNo", "P2", "MID", "U1", "AcHeadId", "A1H3");
+      Assert.True(new LoanMast().update(loan, err, DbFixture.Location, "2024-04-01", 1, "2020-04-01"), err.errorMessages);
+      loan = load("A1L3");
+      Assert.Equal("KA02", Assert.Single(loan.Tables["PledgeVL"].Select())["VehicleNo"]);
+      Assert.Equal("P2", Assert.Single(loan.Tables["LnInsuMast"].Select())["PolicyNo"]);
+    }
   }
 }
