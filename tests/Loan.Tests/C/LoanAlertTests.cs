@@ -18,6 +18,7 @@ namespace Loan.Tests
     {
       DateTime sancDt = new DateTime(2024, 1, 15);
       CData.loan(db, "C11H1", "C11L1", 1, sancDt, 10000m, 12m);
+      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
       db.Sql("UPDATE Loan SET IsMultiRepay = 1 WHERE AcmastId = 'C11L1'");
       db.Sql("INSERT INTO PartyMast (PartyMastId, Name, MobileNo) VALUES ('C11P1', 'Borrower', '9900000011')");
       db.Sql("UPDATE Acmast SET PartyMastId = 'C11P1' WHERE AcmastId = 'C11L1'");
@@ -50,6 +51,12 @@ namespace Loan.Tests
       DataRow[] intDue = new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-15", "2024-06-15").Tables[0].Select();
       Assert.Single(intDue);
       Assert.Equal(10000m, intDue[0]["BAL"]);
+      Assert.Equal(2, new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-14", "2024-07-16").Tables[0].Select().Length);
+      Assert.Empty(new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-16", "2024-06-30").Tables[0].Select());
+
+      DataRow[] overdue = new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 1).Tables[0].Select();
+      Assert.Single(overdue);
+      Assert.Empty(new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 2).Tables[0].Select());
     }
   }
 }
