@@ -63,6 +63,26 @@ namespace Loan.Tests
       Assert.True(limitCCL.isCCLRenewed("C9L1"));
       Assert.Equal(2, limitCCL.getCCLSheduleListByID("C9L1").Tables[0].Rows.Count);
       Assert.Equal(new DateTime(2024, 3, 31), DateTime.Parse(limitCCL.getCCLMastRepayDt("C9L1")));
+      DataTable shedule = limitCCL.getCCLShedule("C9L1", "2024-02-01").Tables[0];
+      Assert.Equal(2, shedule.Rows.Count);
+      Assert.Equal(sancDt, shedule.Rows[0]["EffectDt"]);
+      Assert.Equal(new DateTime(2024, 1, 1), shedule.Rows[1]["EffectDt"]);
+      Assert.Equal("C9M2", limitCCL.getCCLRenewalList("LimitCCLMast.AcmastId = 'C9L1'").Tables[0].Rows[0]["LimitCCLMastID"]);
+
+      LimitCCLDS ds = new LimitCCLDS();
+      limitCCL.fillByID(ds, "C9M2");
+      ds.Tables["LimitCCLDet"].Rows[0]["Amount"] = 700000m;
+      Assert.True(limitCCL.update(ds, new ErrorData(), "1"));
+      Assert.Equal(700000m, limitCCL.getCCLLimitAmount("C9L1", "2024-02-01"));
+
+      LimitCCLDS single = renewal("C9M3", "C9L1", 600000m);
+      single.Tables["LimitCCLDet"].Rows[0]["RenwalType"] = 1;
+      errorData = new ErrorData();
+      Assert.False(limitCCL.insert(single, errorData, "1"));
+      Assert.Contains("A/c.Balance Should be Zero", errorData.errorMessages);
+
+      Assert.True(limitCCL.delete(ds, new ErrorData()));
+      Assert.Equal(500000m, limitCCL.getCCLLimitAmount("C9L1", "2024-02-01"));
     }
   }
 }
