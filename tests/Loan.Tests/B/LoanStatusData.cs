@@ -1,37 +1,62 @@
 using System;
+using System.Data;
+using Common;
+using Loan.DS;
+using Xunit;
 
 namespace Loan.Tests
 {
   /// <summary>
-  /// The loan the B tests report on: a term loan under head {id}H of 10000 issued on 01/01/2024
-  /// at 12%, repayable in two instalments of 1000 on 01/02 and 01/03/2024 (more can be added).
+  /// The loan the B tests report on, opened as the loan screen opens it (LoanMast.insert): a loan
+  /// of 10000 under head {id}H to party {id}P, sanctioned on 01/01/2024 at 12%, repayable in
+  /// instalments of 1000 on 01/02 and 01/03/2024 (more can be added); its issue of 10000 is
+  /// posted on 01/01/2024.
   /// </summary>
   static class LoanStatusData
   {
     public static readonly DateTime Issued = new DateTime(2024, 1, 1);
 
-    public static void Loan(DbFixture db, string id, string acActId = "#LTL")
+    public static void Loan(DbFixture db, string id, string acActId = "#LTL", Action<LoanMastDS> more = null)
     {
       string head = id + "H", loc = DbFixture.Location;
       db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES (@p0, 'Main', '2020-04-01') ON CONFLICT DO NOTHING", loc);
       db.Sql("INSERT INTO Account (AcMastId, Account, AcSuperId, AcActId) VALUES (@p0, @p0, '#ACMASLOANSASSET', @p1)", head, acActId);
-      db.Sql("INSERT INTO PartyMast (PartyMastId, Name, PinCode) VALUES (@p0, 'Borrower', '560001')", id + "P");
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Name, PartyMastId, AcOpenDt) VALUES (@p0, @p1, @p2, @p1, @p3, 'Borrower', @p4, @p2)",
-        id, loc, Issued, head, id + "P");
-      db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId, SancDt, Dt, IntRate, SancAmt, TotSancAmt, IsMultiRepay) VALUES (@p0, @p0, @p1, @p2, @p1, @p2, @p2, 12, 10000, 10000, 1)",
-        id, loc, Issued);
-      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, LocId, EDT, PhId, ElementID) VALUES (@p0, @p1, @p0, @p2, 12, @p3, @p2, @p3, '#INT-NORMAL')",
-        id, head, Issued, loc);
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, LocId, EDT, PhId, AcParentId, Mid) VALUES (@p0, @p0, @p1, @p2, @p1, @p3, @p1)", id, loc, Issued, head);
-      Instalment(db, id, 1, new DateTime(2024, 2, 1), 1000);
-      Instalment(db, id, 2, new DateTime(2024, 3, 1), 1000);
+      db.Sql("INSERT INTO Nomast (NomastId, AcMastId, LocID, SecID, Pfix, NoWidth) VALUES (@p0, @p1, @p2, @p3, @p4, 4)",
+        head + "N", head, loc, LoanAccountTests.Section, id);
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name, PinCode) VALUES (@p0, @p0, 'Borrower', '560001')", id + "P");
+
+      LoanMastDS ds = new LoanMastDS();
+      add(ds, "Acmast", id, id, "AcParentId", head, "SecID", LoanAccountTests.Section, "PartyMastId", id + "P", "AcOpenDt", Issued, "MID", "U1");
+      add(ds, "AcExtra", id + "X", id, "IgnorePayD", 1);
+      add(ds, "AcmastK", id + "K", id);
+      add(ds, "Loan", id + "L", id, "SancAmt", 10000m, "SancDt", Issued, "Dt", Issued, "IntRate", 12m, "IsMultiRepay", 1);
+      add(ds, "DispMast", id + "D", id, "DispName", "1", "Amount", 10000m);
+      add(ds, "RPayMast", id + "R", id, "AcParentId", head, "Mid", "U1", "FirstDt", new DateTime(2024, 2, 1));
+      add(ds, "RPayDet", id + "R1", id, "RPayMastId", id + "R", "Dt", new DateTime(2024, 2, 1), "Amount", 1000m);
+      add(ds, "RPayDet", id + "R2", id, "RPayMastId", id + "R", "Dt", new DateTime(2024, 3, 1), "Amount", 1000m);
+      more?.Invoke(ds);
+      ErrorData err = new ErrorData();
+      Assert.True(new LoanMast().insert(ds, err, loc, "2024-01-01", 1, "2020-04-01"), err.errorMessages);
       Voucher(db, id, "I", "#LNISSUE", Issued, 10000, 0);
+    }
+
+    public static void add(DataSet ds, string table, string key, string acmastId, params object[] values)
+    {
+      DataTable t = ds.Tables[table];
+      DataRow row = t.NewRow();
+      row[t.PrimaryKey[0]] = key;
+      row["AcmastId"] = acmastId;
+      row["LocID"] = DbFixture.Location;
+      row["PhID"] = DbFixture.Location;
+      row["EDt"] = DateTime.Now;
+      for (int i = 0; i < values.Length; i += 2) row[(string)values[i]] = values[i + 1];
+      t.Rows.Add(row);
     }
 
     public static void Instalment(DbFixture db, string id, int no, DateTime dt, decimal amount)
     {
-      db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES (@p0, @p1, @p1, @p2, @p3, @p4, @p2, @p4)",
-        id + "R" + no, id, dt, amount, DbFixture.Location);
+      db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p3, @p5)",
+        id + "R" + no, id + "R", id, dt, amount, DbFixture.Location);
     }
 
     /// <summary>A principal voucher on the loan: the bill, its voucher line and the loan detail.</summary>

@@ -34,11 +34,12 @@ namespace Loan.Tests
     [Fact]
     public void RenewedCashCreditIsNotOverdue()
     {
-      LoanStatusData.Loan(db, "B1C1", "#LCCL");
-      db.Sql("INSERT INTO LimitCCLMast (LimitCCLMastID, LocID, EDt, PhID, MID, AcmastId, Dt, AcHeadId) VALUES ('B1C1', @p0, @p1, @p0, @p0, 'B1C1', @p1, 'B1C1H')", DbFixture.Location, LoanStatusData.Issued);
-      db.Sql("INSERT INTO LimitCCLDet (LimitCCLDetID, LocID, EDt, PhID, LimitCCLMastID, AcmastId, Dt, EffectDt, DueDt, Amount) VALUES"
-        + " ('B1C1A', @p0, @p1, @p0, 'B1C1', 'B1C1', @p1, @p1, '2024-06-30', 10000), ('B1C1B', @p0, @p1, @p0, 'B1C1', 'B1C1', '2024-07-01', '2024-07-01', '2024-12-31', 10000)",
-        DbFixture.Location, LoanStatusData.Issued);
+      LoanStatusData.Loan(db, "B1C1", "#LCCL", ds =>
+      {
+        LoanStatusData.add(ds, "LimitCCLMast", "B1C1M", "B1C1", "MID", "U1", "Dt", LoanStatusData.Issued, "AcHeadId", "B1C1H");
+        LoanStatusData.add(ds, "LimitCCLDet", "B1C1A", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", LoanStatusData.Issued, "EffectDt", LoanStatusData.Issued, "DueDt", new DateTime(2024, 6, 30), "Amount", 10000m);
+        LoanStatusData.add(ds, "LimitCCLDet", "B1C1B", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", new DateTime(2024, 7, 1), "EffectDt", new DateTime(2024, 7, 1), "DueDt", new DateTime(2024, 12, 31), "Amount", 10000m);
+      });
 
       DataRow st = new LnStatus().getLnStatusByID("B1C1", LoanStatusData.Config("2024-08-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
       Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
