@@ -2003,3 +2003,12 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- Loan status, DCB, NPA (statements, registers, NPA lists).
+
+-- The ledger summary: a sub-account's (AcSubId) live voucher lines under its head (AcMastId), by
+-- location and date; Bal = Cr - Dr, as SubAcClBal.
+create view AcSubSum as
+select AcMastId, AcSubId, LocID, Dt, sum(Dr) as Dr, sum(Cr) as Cr, sum(Cr - Dr) as Bal
+from Voucher where R = 0
+group by AcMastId, AcSubId, LocID, Dt;

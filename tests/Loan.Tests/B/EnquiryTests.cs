@@ -1,0 +1,34 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>B11: the totals a loan enquiry shows (issued, repaid, charges, issue date, legal action).</summary>
+  [Collection("db")]
+  public class EnquiryTests
+  {
+    readonly DbFixture db;
+    public EnquiryTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void LoanTotals()
+    {
+      StatusData.Head(db, "B11H1", "#ACMASLOANSASSET", "#LTL");
+      StatusData.Loan(db, "B11L1", "B11H1", "LOC1", new DateTime(2024, 1, 1), 10000, 12);
+      StatusData.Entry(db, "B11E1", "B11L1", "B11H1", "LOC1", new DateTime(2024, 1, 5), "#LNISSUE", "#PRINCIPLE", 10000, 0);
+      StatusData.Entry(db, "B11E2", "B11L1", "B11H1", "LOC1", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
+      StatusData.Entry(db, "B11E3", "B11L1", "B11H1", "LOC1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 300);
+      StatusData.Entry(db, "B11E4", "B11L1", "B11H1", "LOC1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount) VALUES ('B11T1', 'B11M1', 'B11L1', 'B11L1', 10000, 10000)");
+
+      LnStatus st = new LnStatus();
+      Assert.Equal(800m, st.getTotLoanCr("B11L1"));
+      Assert.Equal(300m, st.getTotLoanCr("B11L1", null, "VoLoanDetPr.VoDt >'02/01/2024'"));
+      Assert.Equal(10000m, st.getTotLoanDr("B11L1"));
+      Assert.Equal(920m, st.getLoanChargesCr("B11L1"));
+      Assert.Equal(10000m, st.getTotDispAmount("B11L1"));
+      Assert.Equal("2024-01-05", st.getLoanIssueDate("B11L1", "03/31/2024"));
+    }
+  }
+}
