@@ -2012,3 +2012,16 @@ create view AcSubSum as
 select AcMastId, AcSubId, LocID, Dt, sum(Dr) as Dr, sum(Cr) as Cr, sum(Cr - Dr) as Bal
 from Voucher where R = 0
 group by AcMastId, AcSubId, LocID, Dt;
+
+-- The recovery state a loan account is put in on a date (LnRecoveryCode: N normal, U unsecured,
+-- L loss asset); the latest one (by Dt, then TNo) up to a date holds.
+create table AcActiveState (
+    AcActiveStateId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcSubId text not null,
+    Dt timestamp not null,
+    TNo text not null default '',
+    LnRecoveryCode text not null default 'N',
+    primary key (AcActiveStateId)
+);

@@ -2041,7 +2041,7 @@ namespace Loan.DAL
             DataSet dataset;
             DataBase db;
             IDbConnection dbConnection;
-            strSql = "SELECT AcMastId , ISNULL(" + Settings.dbFuncPfix + "LoanLatestLegalActioncode(AcmastId," + asonDate + "),'') As LnActionCode " +
+            strSql = "SELECT AcMastId , ISNULL(" + Settings.dbFuncPfix + "LoanLatestLegalActioncode(AcmastId,'" + asonDate + "'),'') As LnActionCode " +
                 " FROM LoanViewAll WHERE T = 0 AND " + filterString;
 
             db = new DataBase();

@@ -30,5 +30,16 @@ namespace Loan.Tests
       Assert.Equal(10000m, st.getTotDispAmount("B11L1"));
       Assert.Equal("2024-01-05", st.getLoanIssueDate("B11L1", "03/31/2024"));
     }
+
+    [Fact]
+    public void LatestLegalActionAsOnADate()
+    {
+      StatusData.Head(db, "B11H2", "#ACMASLOANSASSET", "#LTL");
+      StatusData.Loan(db, "B11L2", "B11H2", "LOC1", new DateTime(2024, 1, 1), 10000, 12);
+      db.Sql("INSERT INTO LnLegalAction (LnLegalActionId, AcmastId, ActionDt, ActionNo, ActionCode) VALUES ('B11A1', 'B11L2', '2024-02-10', '1', 'NOTICE'), ('B11A2', 'B11L2', '2024-05-10', '2', 'SUIT')");
+
+      DataTable t = new LnStatus().getLastLoanActionCodeList("LoanViewAll.AcmastId='B11L2'", "03/31/2024").Tables[0];
+      Assert.Equal("NOTICE", t.Rows[0]["LnActionCode"]);
+    }
   }
 }
