@@ -1,0 +1,54 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>B9: the NPA provision proforma drawn from the NPA list (standard, sub-standard and
+  /// loss assets, gross NPA).</summary>
+  [Collection("db")]
+  public class NpaProformaTests
+  {
+    readonly DbFixture db;
+    public NpaProformaTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void ProformaOfTheNpaList()
+    {
+      foreach (string id in new[] { "B9L1", "B9L2", "B9L3" })
+        LoanStatusData.Loan(db, id);
+      LoanStatusData.Voucher(db, "B9L1", "C", "#LNRECEIPT", new DateTime(2024, 3, 15), 0, 2000);
+      db.Sql("INSERT INTO AcActiveState (AcActiveStateId, AcSubId, Dt, TNo, LnRecoveryCode) VALUES ('B9A1', 'B9L3', '2024-05-01', '1', 'L')");
+      db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B9S', '#LNSTATUSPRD6', '2024-07-31', 3, 1)");
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B9S1', 'B9S', 1, 'Sub-standard', 2, 12, 1, 10, 10)");
+      db.Sql("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PLCodeName) VALUES ('B9C1', '#PRDSLSUBTYPE', 1, 'Standard Assets'), ('B9C2', '#PRDSLSUBTYPE', 2, 'Sub-standard Assets')");
+      db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM494', 90)");
+      DataTable t;
+      try
+      {
+        string filter = "LOANVIEWALL.AcParentId IN ('B9L1H','B9L2H','B9L3H')";
+        LnNpa npa = new LnNpa();
+        DataSet list = npa.getVaidyaNathaNPAList(filter, "07/31/2024", DbFixture.Location, "04/01/2024", "04/01/2020");
+        t = npa.getLnNpaProforma(list, filter, "07/31/2024").Tables[0];
+      }
+      finally
+      {
+        db.Sql("DELETE FROM ConfigMast WHERE ConfigMastId = '#CM494'");
+      }
+      DataRow row(string name) => t.Select("PARTICULARS = '" + name + "'")[0];
+      Assert.Equal("Total Loans And Advances", t.Rows[0]["PARTICULARS"]);
+      Assert.Equal(3, t.Rows[0]["TOTACS"]);
+      Assert.Equal(28000m, t.Rows[0]["TOTAMOUNT"]);
+      Assert.Equal(8000m, row("Standard Assets")["TOTAMOUNT"]);
+      DataRow sub = row("Sub-standard Assets");
+      Assert.Equal(10000m, sub["TOTAMOUNT"]);
+      Assert.Equal(10m, sub["PROVPRCNT"]);
+      Assert.Equal(1000m, sub["PROVAMOUNT"]);
+      Assert.Equal(10000m, row("9.Loss Assets")["PROVAMOUNT"]);
+      DataRow gross = t.Rows[t.Rows.Count - 1];
+      Assert.Equal("Gross Npa", gross["PARTICULARS"]);
+      Assert.Equal(2, gross["TOTACS"]);
+      Assert.Equal(20000m, gross["TOTAMOUNT"]);
+    }
+  }
+}
