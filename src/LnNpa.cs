@@ -595,7 +595,7 @@ namespace Loan
                                     (DateTime.Parse(drLoanMast["LastRcptDt"].ToString()).AddDays(extraDays) < AsOnDate))
                                 {
                                     isNPA = true;
-                                    npaDt = drLoanMast["TillDt"];
+                                    npaDt = drLoanMast["LastRcptDt"];
                                 }
                             }
                             break;
