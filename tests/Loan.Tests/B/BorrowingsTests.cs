@@ -15,11 +15,11 @@ namespace Loan.Tests
     public void BorrowingsReceivedAndPaid()
     {
       StatusData.Head(db, "B13H1", "#ACMASLOANSBORROWINGS", "#LTL");
-      StatusData.Loan(db, "B13L1", "B13H1", "LOC1", new DateTime(2024, 4, 20), 80000, 9);
-      StatusData.Entry(db, "B13E1", "B13L1", "B13H1", "LOC1", new DateTime(2024, 5, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 50000);
-      StatusData.Entry(db, "B13E2", "B13L1", "B13H1", "LOC1", new DateTime(2024, 6, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 30000);
-      StatusData.Entry(db, "B13E3", "B13L1", "B13H1", "LOC1", new DateTime(2024, 9, 1), "#LNBRRECEIPT", "#PRINCIPLE", 20000, 0);
-      StatusData.Entry(db, "B13E4", "B13L1", "B13H1", "LOC1", new DateTime(2025, 5, 1), "#LNBRRECEIPT", "#PRINCIPLE", 5000, 0);
+      StatusData.Loan(db, "B13L1", "B13H1");
+      StatusData.Entry(db, "B13E1", "B13L1", "B13H1", new DateTime(2024, 5, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 50000);
+      StatusData.Entry(db, "B13E2", "B13L1", "B13H1", new DateTime(2024, 6, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 30000);
+      StatusData.Entry(db, "B13E3", "B13L1", "B13H1", new DateTime(2024, 9, 1), "#LNBRRECEIPT", "#PRINCIPLE", 20000, 0);
+      StatusData.Entry(db, "B13E4", "B13L1", "B13H1", new DateTime(2025, 5, 1), "#LNBRRECEIPT", "#PRINCIPLE", 5000, 0);
 
       LnBrStatus br = new LnBrStatus();
       DataSet got = br.loanBorrowingReceivedList("ACSUBSUM.ACMASTID='B13H1'", "1=1",

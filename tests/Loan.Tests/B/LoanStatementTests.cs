@@ -14,12 +14,9 @@ namespace Loan.Tests
     [Fact]
     public void StatementOfAPeriod()
     {
-      StatusData.Head(db, "B10H1", "#ACMASLOANSASSET", "#LTL");
-      StatusData.Loan(db, "B10L1", "B10H1", "LOC1", new DateTime(2024, 1, 1), 10000, 12);
-      StatusData.Entry(db, "B10E1", "B10L1", "B10H1", "LOC1", new DateTime(2024, 1, 1), "#LNISSUE", "#PRINCIPLE", 10000, 0);
-      StatusData.Schedule(db, "B10L1", "B10H1", "LOC1", 1000, new DateTime(2024, 2, 1), new DateTime(2024, 3, 1), new DateTime(2024, 4, 1));
+      LoanStatusData.Loan(db, "B10L1");
 
-      DataSet ds = new LnStatus().getLoanStatementStatus("LoanViewAll.AcmastId='B10L1'", "01/01/2024", "03/01/2024", "LOC1", "B10S1", "04/01/2023", "04/01/2020");
+      DataSet ds = new LnStatus().getLoanStatementStatus("LoanViewAll.AcmastId='B10L1'", "01/01/2024", "03/01/2024", DbFixture.Location, "B10S1", "04/01/2023", "04/01/2020");
       DataRow r = ds.Tables[0].Rows[0];
       Assert.Equal(0m, r["OPBAL"]);
       Assert.Equal(10000m, r["DR"]);
