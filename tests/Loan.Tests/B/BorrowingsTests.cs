@@ -38,6 +38,9 @@ namespace Loan.Tests
         "ACSUBSUM.DT>='04/01/2024' AND ACSUBSUM.DT<='03/31/2025'", "#ALL", "03/31/2025", null, "04/01/2024");
       Assert.Single(paid.Tables["LNTRAN"].Rows);
       Assert.Equal(20000m, paid.Tables["LNTRAN"].Rows[0]["DR"]);
+
+      DataRow bal = br.getLoanBorrowingBalanceRegister("LoanViewAll.AcParentId='B13H1'", "#ALL", "03/31/2025", null, "04/01/2024").Tables[0].Rows[0];
+      Assert.Equal(-60000m, bal["BAL"]);
     }
   }
 }

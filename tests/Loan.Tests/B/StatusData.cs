@@ -13,6 +13,7 @@ namespace Loan.Tests
 
     public static void Loan(DbFixture db, string id, string head)
     {
+      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES (@p0, 'Main', '2020-04-01') ON CONFLICT DO NOTHING", DbFixture.Location);
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Pfix, Vcno, Name, AcOpenDt) VALUES (@p0, @p2, '2024-01-01', @p2, @p1, @p0, @p0, 1, @p0, '2024-01-01')",
         id, head, DbFixture.Location);
       db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId, SancDt, Dt, IntRate, SancAmt, TotSancAmt, IsMultiRepay) VALUES (@p0, @p0, @p1, '2024-01-01', @p1, '2024-01-01', '2024-01-01', 12, 10000, 10000, 1)",
