@@ -2117,6 +2117,7 @@ create table Narration (
     R smallint not null default 0,
     T smallint not null default 0,
     primary key (NarrationId)
+);
 
 -- Loan status, DCB, NPA (statements, registers, NPA lists).
 
