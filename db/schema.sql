@@ -2009,3 +2009,34 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- The loan account job.
+
+-- The deposit accounts' own settings, as Loan holds the loan accounts': a joint account or not,
+-- and how it is operated (OperateType 2: jointly).
+create table Deposit (
+    DepositId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcmastId text not null,
+    IsJointAc smallint not null default 0,
+    OperateType smallint not null default 0,
+    primary key (DepositId)
+);
+
+-- The live deposit accounts (under heads of group #ACMASDEPOSITLIABILITIES), their customer and settings.
+create view DepositViewAll as
+select a.AcmastId, a.AcParentId, a.Account, a.Name, a.PartyMastId, a.LocID, a.SecID, a.IsClosed,
+       coalesce(d.IsJointAc, 0) as IsJointAc, coalesce(d.OperateType, 0) as OperateType
+from Acmast a
+join Account h on h.AcMastId = a.AcParentId and h.AcSuperId = '#ACMASDEPOSITLIABILITIES'
+left join Deposit d on d.AcmastId = a.AcmastId and d.R = 0
+where a.R = 0;
+
+-- The live locker accounts (under heads of type #LOCKER); their PledgeDP rows are the deposits
+-- pledged to the locker.
+create view LockerViewAll as
+select a.AcmastId, a.AcParentId, a.Account, a.Name, a.PartyMastId, a.IsClosed, h.Account as AcParentName
+from Acmast a
+join Account h on h.AcMastId = a.AcParentId and h.AcActId = '#LOCKER'
+where a.R = 0;
