@@ -1899,7 +1899,7 @@ namespace Loan.DAL
                 " FROM LoanViewAll INNER JOIN " +
                 " AcSubK ON LoanViewAll.AcMastId = AcSubK.AcMastId " +
                 " LEFT OUTER JOIN LoanPurpose ON LoanViewAll.LnPurpId = LoanPurpose.AllMastId " +
-                " LEFT OUTER JOIN LoanSource ON LoanViewAll.LnPurpId = LoanSource.AllMastId " +
+                " LEFT OUTER JOIN LoanSource ON LoanViewAll.LnSourceId = LoanSource.AllMastId " +
                 " WHERE LoanViewAll.Acmastid ='" + acmastID + "' AND (AcSubK.PartyLang IS NULL OR AcSubK.PartyLang ='" + Settings.generalSetting.lang.Trim() + "')";
 
             DataBase database = new DataBase();
@@ -2075,7 +2075,7 @@ namespace Loan.DAL
 							" Rpaymast.EndDt,Rpaymast.NoofInstment,Rpaymast.IntwlPrdType,Rpaymast.IntwlPrd, PARTYMAST.MemberNo as Smno, " +
 							" plcodemast.plcodename  as lnSequrityType , DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt) as LnPeriodtotMonths," +
 							" convert(int,DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt)/12) as lnPeriodMYrs," +
-							" DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt-convert(int,DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt)/12)*12) as lnPeriodMonths " +
+							" DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt)-convert(int,DATEDIFF(month,loanviewAll.AcOpenDt,Rpaymast.EndDt)/12)*12 as lnPeriodMonths " +
                             " , isnull(dbo.LinkedSubAcClBal('" + strServiceChargeAcMastId + "', loanviewAll.AcParentid,loanviewAll.AcmastId,'" + StrTDt + "','" + strYrStartDt + "',loanviewAll.LocId,loanviewAll.SecId),0) as SerViceCharge " +
 							" , AcNote.Note " +
 							", partymastk.SaluteK, partymastk.NameK,partymastk.PNameK,partymastk.DoorNoK,partymastk.Add1k,partymastk.Add2k,partymastk.Add3k,partymastk.PostK,ISNULL(surity.SurOrder,0) AS SurOrder " +

@@ -42,5 +42,20 @@ namespace Loan.Tests
       Assert.Equal(2, Convert.ToInt32(row["lnPeriodMYrs"]));
       Assert.Equal(6, Convert.ToInt32(row["lnPeriodMonths"]));
     }
+
+    [Fact]
+    public void RegionalNamesOfPurposeAndSource()
+    {
+      DateTime d = new DateTime(2024, 4, 1);
+      LoanRows.loan(db, "A5L4", "A5H4", null, 10000, d);
+      db.Sql("INSERT INTO AllMast (AllMastId, ParentId, Name, NameK) VALUES ('A5PURP', '#LOANPURPOSE', 'Dairy', 'Hainu'), ('A5SRC', '#LOANSOURCE', 'NABARD', 'Nabard-K')");
+      db.Sql("UPDATE Loan SET LnPurpId = 'A5PURP', LnSourceId = 'A5SRC' WHERE AcmastId = 'A5L4'");
+      db.Sql("INSERT INTO AcmastK (AcmastKId, LocID, EDt, PhID, AcMastId, Lang, NameK) VALUES ('A5K4', 'LOC1', @p0, 'LOC1', 'A5L4', 'K', 'Ravi-K')", d);
+
+      DataRow row = new LoanMast().getLoanMastDetailInKannada("A5L4").Tables[0].Rows[0];
+      Assert.Equal("Ravi-K", row["NameK"]);
+      Assert.Equal("Hainu", row["LnPurposeK"]);
+      Assert.Equal("Nabard-K", row["LnSourceK"]);
+    }
   }
 }
