@@ -1977,3 +1977,21 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- Loan accounts: registers.
+
+-- The live loan-use lines (VoLnUsedDet: what an issue or receipt of principal was for) with the
+-- voucher's date (VoDt), number (BillNo) and the transaction type of the loan's voucher line, the
+-- element (the principal), the amounts tracked (TrackDr, TrackCr) and the names of the use, the
+-- tool and the source.
+create view VoLnUsedDetAll as
+select d.*, coalesce(b.Dt, d.Dt) as VoDt, b.BillNo,
+       (select v.VoTrTypeId from Voucher v where v.BillMastId = d.BillMastId and v.AcSubId = d.AcSubId and v.R = 0 limit 1) as VoTrTypeId,
+       '#PRINCIPLE'::text as ElementID, d.Dr as TrackDr, d.Cr as TrackCr,
+       u.Name as LnUsedMastName, t.LnToolName, s.Name as LnSource, s.NameK as LnSourceK
+from VoLnUsedDet d
+left join BillMast b on b.BillMastId = d.BillMastId
+left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
+left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
+left join AllMast s on s.AllMastId = d.LnSourceId
+where d.R = 0 and d.T = 0;

@@ -21,8 +21,14 @@ namespace Loan.Tests
       db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, SecID, BillNo, Dt) VALUES (@p0, 'LOC1', @p1, 'LOC1', 'SEC1', @p0, @p1)", id, dt);
       db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, SecID, BillMastId, Dt, VoTrTypeId, AcMastId, AcHeadId, AcSubId, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', 'SEC1', @p0, @p1, @p2, @p3, @p3, @p4, @p5, @p6)",
         id, dt, voTrType, head, loan, dr, cr);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, SecID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', 'SEC1', @p0, @p0, @p2, @p2, @p3, @p4, @p5, @p6)",
-        id, dt, head, loan, element, dr, cr);
+      detail(db, id, id, loan, head, dt, dr, cr, element);
+    }
+
+    /// <summary>A loan-detail line of the voucher `voucherId` (and its bill) for the element.</summary>
+    public static void detail(DbFixture db, string id, string voucherId, string loan, string head, DateTime dt, decimal dr, decimal cr, string element)
+    {
+      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, SecID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', 'SEC1', @p2, @p2, @p3, @p3, @p4, @p5, @p6, @p7)",
+        id, dt, voucherId, head, loan, element, dr, cr);
     }
   }
 }
