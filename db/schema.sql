@@ -1995,3 +1995,17 @@ left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
 left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
 left join AllMast s on s.AllMastId = d.LnSourceId
 where d.R = 0 and d.T = 0;
+
+-- Loan accounts: voter lists.
+
+-- The members on the voter list already made (the old list), by customer; the voter lists of the
+-- loan module add the borrowers to them.
+create table ShareVoter (
+    ShareVoterId text not null,
+    R smallint not null default 0,
+    PartyMastId text not null,
+    primary key (ShareVoterId)
+);
+
+create view ShareVoterViewAll as
+    select * from ShareVoter where R = 0;
