@@ -14,8 +14,7 @@ namespace SqlServer
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
     /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT,
     /// statements run together without ';', and UPDATE t SET ... FROM t JOIN u ON c WHERE w
-    /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)), dbo.table.column (to table.column, the table
-    /// standing unqualified in FROM). String literals and comments stay as they are.
+    /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
     /// </summary>
     public static class TSql
     {
@@ -99,11 +98,6 @@ namespace SqlServer
                 if (u == "WITH" && nu == "(" && n2 < end && t[n2].ToUpperInvariant() == "NOLOCK" || w == "(" && nu == "NOLOCK")
                 {
                     i = Close(t, w == "(" ? i : n, end);
-                    continue;
-                }
-                if (u == "DBO" && nu == "." && n2 < end && Sig(t, n2 + 1, end) < end && t[Sig(t, n2 + 1, end)] == ".")
-                {
-                    i = n;
                     continue;
                 }
                 if (u == "TOP" && (prev == "SELECT" || prev == "DISTINCT") && n < end)
