@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>A10: the status (balance) registers of loans, by amount and period slab.</summary>
+  [Collection("db")]
+  public class BalanceRegisterTests
+  {
+    readonly DbFixture db;
+    public BalanceRegisterTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void BalancesByAmountSlab()
+    {
+      DateTime d = new DateTime(2024, 4, 1);
+      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
+      LoanRows.loan(db, "A10L1", "A10H1", null, 10000, d);
+      LoanRows.voucher(db, "A10V1", "A10L1", "A10H1", d, 10000, 0, "#LNISSUE");
+      LoanRows.voucher(db, "A10V2", "A10L1", "A10H1", new DateTime(2024, 6, 1), 0, 2000, "#LNRECEIPT");
+      db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, Name, Dt) VALUES ('A10S', 'Amount', @p0)", d);
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, UptoValue) VALUES ('A10S1', 'A10S', 1, '0-50k', 50000), ('A10S2', 'A10S', 2, 'Above 50k', 999999999)");
+
+      LnStatusConfig config = new LnStatusConfig();
+      config.prdSlabTrID = "A10S";
+      DataTable reg = new LoanMast().getLoanMastStatusAmountWiseByCondi("LoanViewAll.AcParentId = 'A10H1'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0];
+      DataRow row = Assert.Single(reg.Rows.Cast<DataRow>());
+      Assert.Equal(8000m, Convert.ToDecimal(row["BAL"]));
+      Assert.Equal(d, row["LnIssueDt"]);
+      Assert.Equal("0-50k", row["PRDSLABNAME"]);
+      Assert.Equal(1, row["PRDSLABSLNO"]);
+
+      // By the period from issue to the last due date (12 months): the first slab reaching it.
+      db.Sql("INSERT INTO RPayDet (RPayDetID, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES ('A10D1', 'A10L1', @p0, 10000, 'LOC1', @p1, 'LOC1')", new DateTime(2025, 3, 31), d);
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, UptoValue, IntwlPrdtype) VALUES ('A10T1', 'A10T', 1, 'Short', 6, 1), ('A10T2', 'A10T', 2, 'Medium', 36, 1)");
+      config.prdSlabTrID = "A10T";
+      config.showLnPeriodSlab = true;
+      row = new LoanMast().getLoanMastStatusPeriodWiseByCondi("LoanViewAll.AcParentId = 'A10H1'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0].Rows[0];
+      Assert.Equal(new DateTime(2025, 3, 31), row["RepayDt"]);
+      Assert.Equal("Medium", row["PRDSLABNAME"]);
+    }
+  }
+}
