@@ -35,5 +35,20 @@ namespace Loan.Tests
       Assert.Equal(new DateTime(2025, 6, 30), limit["DueDt"]);
       Assert.Equal(3, Convert.ToInt32(limit["IntwlPrd"]));
     }
+
+    [Fact]
+    public void OverdueInstalmentsMoveAfterTheLastDueDate()
+    {
+      // Instalments of 1000 due 01/02 and 01/03/2024, unpaid: overdue on 01/03/2024.
+      LoanStatusData.Loan(db, "A3L5");
+      Assert.True(new LoanMast().updateRePaymentSheduleDt("A3L5H", "2024-02-01", "2024-03-01", 1, "1", "2023-12-01", "2024-01-31", DbFixture.Location, "2020-04-01"));
+
+      DataTable rows = new DAL.LoanMastDB().getRepayDs("A3L5").Tables["RPAYDET"];
+      Assert.Equal(2, rows.Rows.Count);
+      foreach (DataRow row in rows.Rows)
+        Assert.Equal(new DateTime(2024, 4, 1), row["Dt"]);
+      Assert.Equal(new DateTime(2024, 2, 1), rows.Compute("MIN(PreviousDt)", ""));
+      Assert.Equal(new DateTime(2024, 3, 1), rows.Compute("MAX(PreviousDt)", ""));
+    }
   }
 }
