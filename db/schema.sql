@@ -2080,3 +2080,72 @@ create table AcActiveState (
     LnRecoveryCode text not null default 'N',
     primary key (AcActiveStateId)
 );
+
+-- Loan accounts: address lists.
+
+-- What the address list reads of a customer and the party master lacks: the party number's parts,
+-- the day the customer was entered and the category of the address to write to (ComAddressId).
+alter table PartyMast add column if not exists Pfix text not null default '';
+alter table PartyMast add column if not exists Vcno integer not null default 0;
+alter table PartyMast add column if not exists Sfix text not null default '';
+alter table PartyMast add column if not exists Dt timestamp;
+alter table PartyMast add column if not exists ComAddressId text;
+
+-- A customer's addresses, one a category (AddCategoryId, e.g. '#PA' permanent), and their names in
+-- a regional language.
+create table Address (
+    AddressId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    AddCategoryId text,
+    Salute text not null default '',
+    OrgSaluteId text,
+    Name text not null default '',
+    Prelation text not null default '',
+    Pname text not null default '',
+    DoorNo text not null default '',
+    Add1 text not null default '',
+    Add2 text not null default '',
+    Add3 text not null default '',
+    Post text not null default '',
+    PinCode text not null default '',
+    primary key (AddressId)
+);
+
+create table AddressK (
+    AddressId text not null,
+    Lang text not null,
+    R smallint not null default 0,
+    SaluteK text not null default '',
+    NameK text not null default '',
+    PnameK text not null default '',
+    DoorNoK text not null default '',
+    Add1K text not null default '',
+    Add2K text not null default '',
+    Add3K text not null default '',
+    PostK text not null default '',
+    primary key (AddressId, Lang)
+);
+
+-- The live addresses with the name of the organisation's salutation (AllMast).
+create view AddressAll as
+select a.*, os.Name as OrgSaluteName, os.NameK as OrgSaluteNameK
+from Address a left join AllMast os on os.AllMastId = a.OrgSaluteId
+where a.R = 0;
+
+-- The live customers with their member account's number parts and head prefix, area and place.
+create view PartyAll as
+select p.*, m.Pfix as MemNoPfix, m.Vcno as MemNoVcno, m.Sfix as MemNoSfix, mh.AcPfix as MemHdPfix,
+       ar.Name as AreaName, ar.NameK as AreaNameK, v.PlaceName as VillageName, v.PlaceNameK,
+       tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK, ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK,
+       st.PlaceName as StateName, st.PlaceNameK as StateNameK, ''::text as CountryName, ''::text as CountryNameK
+from PartyMast p
+left join Acmast m on m.AcmastId = p.MemId
+left join Account mh on mh.AcMastId = m.AcParentId
+left join AllMast ar on ar.AllMastId = p.AreaId
+left join PlaceMast v on v.PlaceMastId = p.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+where p.R = 0;

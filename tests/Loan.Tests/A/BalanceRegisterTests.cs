@@ -41,5 +41,20 @@ namespace Loan.Tests
       Assert.Equal(new DateTime(2025, 3, 31), row["RepayDt"]);
       Assert.Equal("Medium", row["PRDSLABNAME"]);
     }
+
+    [Fact]
+    public void AddressListWithBalances()
+    {
+      DateTime d = new DateTime(2024, 4, 1);
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('A10P2', 'A10-2', 'Ravi')");
+      db.Sql("INSERT INTO Address (AddressId, PartyMastId, AddCategoryId, Name, Add1) VALUES ('A10AD1', 'A10P2', '#PA', 'Ravi', 'Main Road'), ('A10AD2', 'A10P2', '#CA', 'Ravi', 'Office')");
+      LoanRows.loan(db, "A10L2", "A10H2", "A10P2", 10000, d);
+      LoanRows.voucher(db, "A10V3", "A10L2", "A10H2", d, 10000, 0, "#LNISSUE");
+
+      DataRow row = Assert.Single(new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10H2'", "1=1", "#ALL", "", "#PA").Tables[0].Rows.Cast<DataRow>());
+      Assert.Equal("Main Road", row["Add1"]);
+      Assert.Equal("A10-2", row["PartyNo"]);
+      Assert.Equal(-10000m, Convert.ToDecimal(row["BAL"]));
+    }
   }
 }
