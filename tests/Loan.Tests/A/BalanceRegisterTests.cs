@@ -56,5 +56,29 @@ namespace Loan.Tests
       Assert.Equal("A10-2", row["PartyNo"]);
       Assert.Equal(-10000m, Convert.ToDecimal(row["BAL"]));
     }
+
+    [Fact]
+    public void MembersAndSuretiesOfTheLoans()
+    {
+      DateTime d = new DateTime(2024, 4, 1);
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('A10P4', 'A10-4', 'Group'), ('A10P5', 'A10-5', 'Lakshmi'), ('A10P6', 'A10-6', 'Surety')");
+      LoanRows.loan(db, "A10L4", "A10H4", "A10P4", 10000, d);
+      // Members of the borrowing group: one a customer (A10P5), one named only here.
+      db.Sql("INSERT INTO PartyMem (PartyMemId, PartyMastId, PartyChildId, Code) VALUES ('A10M1', 'A10P4', 'A10P5', 1)");
+      db.Sql("INSERT INTO PartyMem (PartyMemId, PartyMastId, Name, Code) VALUES ('A10M2', 'A10P4', 'Gowri', 2)");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('A10S6', 'LOC1', @p0, 'LOC1', 'A10SH', 'SH-6', 'Surety', 'A10P6')", d);
+      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, AcHeadId, AcSubId) VALUES ('A10U1', 'LOC1', @p0, 'LOC1', 'A10L4', 'A10P6', 'A10SH', 'A10S6')", d);
+
+      LoanMast loan = new LoanMast();
+      DataSet lists = new DataSet();
+      loan.fillLoanPartyMemByCondi(lists, "LoanViewAll.AcParentId = 'A10H4'", "");
+      loan.fillLoanSurityBalStatusByCondi(lists, "LoanViewAll.AcParentId = 'A10H4'", "#ALL", "2024-12-31", "");
+      DataTable members = lists.Tables["PARTYMEMALL"];
+      Assert.Equal(new[] { "Lakshmi", "Gowri" }, members.Rows.Cast<DataRow>().Select(r => r["name"].ToString()).ToArray());
+      Assert.Equal("A10-5", members.Rows[0]["PartyNo"]);
+      DataRow surety = Assert.Single(lists.Tables["SURITYALL"].Rows.Cast<DataRow>());
+      Assert.Equal("Surety", surety["Name"]);
+      Assert.Equal("A10L4", surety["BaseAcmstId"]);
+    }
   }
 }
