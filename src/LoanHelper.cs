@@ -410,6 +410,7 @@ namespace Loan
                 
 
                 balance -= princAmt;
+                Utility.FillLink(repayDetRow, rpayMastRow, "RPayMastId", rpayMastRow["RPayMastId"].ToString(), j);
                 repayMastDS.Tables["RPayDet"].Rows.Add(repayDetRow);
                 prev_dt = startDt;
 
@@ -554,6 +555,7 @@ namespace Loan
                      repayDetRow["IntAmt"] = this.getNormalIntAmount(totAmount, d1, startDt, int_rate);
                  }
 
+                 Utility.FillLink(repayDetRow, mastRow, "RPayMastId", mastRow["RPayMastId"].ToString(), j);
                  repayMastDS.Tables["RPayDet"].Rows.Add(repayDetRow);
                  totAmount -= amount;
                  d1 = startDt;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Common;
+using Loan.DS;
 using Xunit;
 
 namespace Loan.Tests
@@ -29,6 +30,26 @@ namespace Loan.Tests
     {
       // 1000 over 10 days at 1% a day: 1000 * 0.01 * 1.01^10 / (1.01^10 - 1) = 105.58, rounded up.
       Assert.Equal(106m, LoanXtn.calculateEMI(1000, 1, RateTypeEnum.Daily, 10, TermEnum.Days));
+    }
+
+    [Fact]
+    public void EmiScheduleRowsOfARepaymentMaster()
+    {
+      RepayMastDS ds = new RepayMastDS();
+      DataRow m = ds.Tables["RPayMast"].NewRow();
+      m["RPayMastID"] = "A13R1"; m["AcmastId"] = "A13L1"; m["AcParentId"] = "A13H1"; m["Mid"] = "M";
+      m["LocId"] = m["PhId"] = "LOC1"; m["EDT"] = m["Dt"] = new DateTime(2024, 1, 1);
+      m["FirstDt"] = new DateTime(2024, 2, 1); m["RPayAmt"] = 100000m; m["EmiAmt"] = 8885m; m["IntRate"] = 12m;
+      m["IntwlPrd"] = 1; m["IntwlPrdtype"] = 1; m["NoOfInstment"] = 12;
+      ds.Tables["RPayMast"].Rows.Add(m);
+
+      new LoanHelper().fillEMIShedule(ds, "2024-01-01", 0);
+      DataTable rows = ds.Tables["RPayDet"];
+      Assert.Equal(12, rows.Rows.Count);
+      Assert.Equal(100000m, rows.Compute("SUM(Amount)", ""));
+      Assert.Equal(1019m, rows.Rows[0]["IntAmt"]);
+      Assert.Equal(8885m, rows.Rows[0]["EmiAmt"]);
+      Assert.Equal("A13R1", rows.Rows[11]["RPayMastId"]);
     }
   }
 }
