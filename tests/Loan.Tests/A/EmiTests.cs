@@ -32,17 +32,23 @@ namespace Loan.Tests
       Assert.Equal(106m, LoanXtn.calculateEMI(1000, 1, RateTypeEnum.Daily, 10, TermEnum.Days));
     }
 
-    [Fact]
-    public void EmiScheduleRowsOfARepaymentMaster()
+    static DataRow master(RepayMastDS ds)
     {
-      RepayMastDS ds = new RepayMastDS();
       DataRow m = ds.Tables["RPayMast"].NewRow();
       m["RPayMastID"] = "A13R1"; m["AcmastId"] = "A13L1"; m["AcParentId"] = "A13H1"; m["Mid"] = "M";
       m["LocId"] = m["PhId"] = "LOC1"; m["EDT"] = m["Dt"] = new DateTime(2024, 1, 1);
-      m["FirstDt"] = new DateTime(2024, 2, 1); m["RPayAmt"] = 100000m; m["EmiAmt"] = 8885m; m["IntRate"] = 12m;
+      m["FirstDt"] = new DateTime(2024, 2, 1); m["IntRate"] = 12m;
       m["IntwlPrd"] = 1; m["IntwlPrdtype"] = 1; m["NoOfInstment"] = 12;
       ds.Tables["RPayMast"].Rows.Add(m);
+      return m;
+    }
 
+    [Fact]
+    public void EmiAndFlatSchedulesOfARepaymentMaster()
+    {
+      RepayMastDS ds = new RepayMastDS();
+      DataRow m = master(ds);
+      m["RPayAmt"] = 100000m; m["EmiAmt"] = 8885m;
       new LoanHelper().fillEMIShedule(ds, "2024-01-01", 0);
       DataTable rows = ds.Tables["RPayDet"];
       Assert.Equal(12, rows.Rows.Count);
@@ -50,6 +56,17 @@ namespace Loan.Tests
       Assert.Equal(1019m, rows.Rows[0]["IntAmt"]);
       Assert.Equal(8885m, rows.Rows[0]["EmiAmt"]);
       Assert.Equal("A13R1", rows.Rows[11]["RPayMastId"]);
+
+      // Flat: 1000 a month with a fixed 100 interest on the instalments dated in 2024.
+      ds = new RepayMastDS();
+      m = master(ds);
+      m["RpayType"] = 2; m["RPayAmt"] = 12000m; m["FirstAmt"] = m["IntwlAmt"] = 1000m; m["IntAmount"] = 100m;
+      m["IntFromDt"] = new DateTime(2024, 1, 1); m["IntToDt"] = new DateTime(2024, 12, 31);
+      new LoanHelper().fillNORMALFLATShedule(ds, "2024-01-01");
+      rows = ds.Tables["RPayDet"];
+      Assert.Equal(12000m, rows.Compute("SUM(Amount)", ""));
+      Assert.Equal(1100m, rows.Compute("SUM(IntAmt)", ""));
+      Assert.Equal("A13R1", rows.Rows[0]["RPayMastId"]);
     }
   }
 }
