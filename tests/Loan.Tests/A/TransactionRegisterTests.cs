@@ -37,6 +37,12 @@ namespace Loan.Tests
       Assert.Single(query.Rows);
       Assert.Equal(2000m, query.Rows[0]["CR"]);
       Assert.Equal(d, query.Rows[0]["GetIssuedtForBal"]);
+      // With the period: receipts in it are marked C, with the opening balance at its start.
+      query = loan.getLoanReceivedQueryList("ACSUBSUM.ACMASTID='A9H1'", "1=1", "ACSUBSUM.DT>='2024-05-01'", "#ALL", "2024-12-31", "", "2024-04-01", "ACSUBSUM.DT<'2024-05-01'", "2024-05-01", "2024-12-31").Tables[0];
+      Assert.Single(query.Rows);
+      Assert.Equal("C", query.Rows[0]["PRD"]);
+      Assert.Equal(300m, query.Rows[0]["INTCR"]);
+      Assert.Equal(-10000m, query.Rows[0]["OPBAL"]);
 
       // The issue by its use.
       db.Sql("INSERT INTO LnUsedMast (LnUsedMastID, LocID, EDt, PhID, MID, Name) VALUES ('A9U1', 'LOC1', @p0, 'LOC1', 'M', 'Dairy')", d);
