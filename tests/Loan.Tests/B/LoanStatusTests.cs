@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>B1: the status of one loan on a date.</summary>
+  [Collection("db")]
+  public class LoanStatusTests
+  {
+    readonly DbFixture db;
+    public LoanStatusTests(DbFixture db) { this.db = db; }
+
+    [Fact]
+    public void StatusOfOneLoanOnADate()
+    {
+      LoanStatusData.Loan(db, "B1L1");
+
+      DataRow st = new LnStatus().getLnStatusByID("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      Assert.Equal(10000m, Convert.ToDecimal(st["TotDispAmt"]));
+      Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
+      Assert.Equal(2000m, Convert.ToDecimal(st["TotRepaybleAmt"]));
+      Assert.Equal(1000m, Convert.ToDecimal(st["TotCurDmd"]));
+      Assert.Equal(1000m, Convert.ToDecimal(st["TotODWithoutCurDmd"]));
+      Assert.Equal(2000m, Convert.ToDecimal(st["TotOD"]));
+      Assert.Equal(new DateTime(2024, 2, 1), Convert.ToDateTime(st["OdDt"]));
+      Assert.Equal(2, Convert.ToInt32(st["BALINSTALLMENT"]));
+      Assert.Equal(197.26m, Math.Round(Convert.ToDecimal(st["BALINTB4ROUND"]), 2));
+      Assert.Equal(197m, Convert.ToDecimal(st["BalInt"]));
+
+      Assert.Equal(2000m, new LnStatus().getLoanTotOD("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01"));
+    }
+
+    [Fact]
+    public void RenewedCashCreditIsNotOverdue()
+    {
+      LoanStatusData.Loan(db, "B1C1", "#LCCL");
+      db.Sql("INSERT INTO LimitCCLMast (LimitCCLMastID, LocID, EDt, PhID, MID, AcmastId, Dt, AcHeadId) VALUES ('B1C1', @p0, @p1, @p0, @p0, 'B1C1', @p1, 'B1C1H')", DbFixture.Location, LoanStatusData.Issued);
+      db.Sql("INSERT INTO LimitCCLDet (LimitCCLDetID, LocID, EDt, PhID, LimitCCLMastID, AcmastId, Dt, EffectDt, DueDt, Amount) VALUES"
+        + " ('B1C1A', @p0, @p1, @p0, 'B1C1', 'B1C1', @p1, @p1, '2024-06-30', 10000), ('B1C1B', @p0, @p1, @p0, 'B1C1', 'B1C1', '2024-07-01', '2024-07-01', '2024-12-31', 10000)",
+        DbFixture.Location, LoanStatusData.Issued);
+
+      DataRow st = new LnStatus().getLnStatusByID("B1C1", LoanStatusData.Config("2024-08-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
+      Assert.Equal(0m, Convert.ToDecimal(st["TotOD"]));
+    }
+
+    [Fact]
+    public void InterestMovedToPrincipalAfterTheScheduleIsPayableOnce()
+    {
+      LoanStatusData.Loan(db, "B1T1");
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B1T1', '#CM747', 'B1T1H', 1)");
+      LoanStatusData.Voucher(db, "B1T1", "T", "#LNINTTOPRINCE", new DateTime(2024, 3, 15), 300, 0);
+      db.Sql("UPDATE VoLoanDet SET TrIntPrince = 1 WHERE VoLoanDetId = 'B1T1BT'");
+
+      DataRow st = new LnStatus().getLnStatusByID("B1T1", LoanStatusData.Config("2024-03-31"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      Assert.Equal(10300m, Convert.ToDecimal(st["Bal"]));
+      Assert.Equal(2300m, Convert.ToDecimal(st["TotRepaybleAmt"]));
+      Assert.Equal(2300m, Convert.ToDecimal(st["TotOD"]));
+    }
+  }
+}
