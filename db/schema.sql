@@ -2270,25 +2270,3 @@ create table Narration (
     T smallint not null default 0,
     primary key (NarrationId)
 );
-
--- Loan status, DCB, NPA (statements, registers, NPA lists).
-
--- The ledger summary: a sub-account's (AcSubId) live voucher lines under its head (AcMastId), by
--- location and date; Bal = Cr - Dr, as SubAcClBal.
-create view AcSubSum as
-select AcMastId, AcSubId, LocID, Dt, sum(Dr) as Dr, sum(Cr) as Cr, sum(Cr - Dr) as Bal
-from Voucher where R = 0
-group by AcMastId, AcSubId, LocID, Dt;
-
--- The recovery state a loan account is put in on a date (LnRecoveryCode: N normal, U unsecured,
--- L loss asset); the latest one (by Dt, then TNo) up to a date holds.
-create table AcActiveState (
-    AcActiveStateId text not null,
-    R smallint not null default 0,
-    T smallint not null default 0,
-    AcSubId text not null,
-    Dt timestamp not null,
-    TNo text not null default '',
-    LnRecoveryCode text not null default 'N',
-    primary key (AcActiveStateId)
-);

@@ -31,9 +31,9 @@ namespace Loan.Tests
       add(ds, "AcmastK", id + "K", id);
       add(ds, "Loan", id + "L", id, "SancAmt", 10000m, "SancDt", Issued, "Dt", Issued, "IntRate", 12m, "IsMultiRepay", 1);
       add(ds, "DispMast", id + "D", id, "DispName", "1", "Amount", 10000m);
-      add(ds, "RPayMast", id + "R", id, "AcParentId", head, "Mid", "U1", "FirstDt", new DateTime(2024, 2, 1));
-      add(ds, "RPayDet", id + "R1", id, "RPayMastId", id + "R", "Dt", new DateTime(2024, 2, 1), "Amount", 1000m);
-      add(ds, "RPayDet", id + "R2", id, "RPayMastId", id + "R", "Dt", new DateTime(2024, 3, 1), "Amount", 1000m);
+      add(ds, "RPayMast", id, id, "AcParentId", head, "Mid", "U1", "FirstDt", new DateTime(2024, 2, 1));
+      add(ds, "RPayDet", id + "R1", id, "RPayMastId", id, "Dt", new DateTime(2024, 2, 1), "Amount", 1000m);
+      add(ds, "RPayDet", id + "R2", id, "RPayMastId", id, "Dt", new DateTime(2024, 3, 1), "Amount", 1000m);
       more?.Invoke(ds);
       ErrorData err = new ErrorData();
       Assert.True(new LoanMast().insert(ds, err, loc, "2024-01-01", 1, "2020-04-01"), err.errorMessages);
@@ -56,7 +56,7 @@ namespace Loan.Tests
     public static void Instalment(DbFixture db, string id, int no, DateTime dt, decimal amount)
     {
       db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p3, @p5)",
-        id + "R" + no, id + "R", id, dt, amount, DbFixture.Location);
+        id + "R" + no, id, id, dt, amount, DbFixture.Location);
     }
 
     /// <summary>A principal voucher on the loan: the bill, its voucher line and the loan detail.</summary>
