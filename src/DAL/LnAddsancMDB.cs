@@ -17,7 +17,7 @@ namespace Loan.DAL
                     paraTotSanAmt = decimal.Parse(lnAddsancMDS.Tables["LnAddsancM"].Rows[0]["SancAmt"].ToString());
                     break;
                 case EntryEnum.Edit:
-                    decimal paraTotSancAmt = getLnAddSancAmt(lnAddsancMDS.Tables["LnAddsancM"].Rows[0]["AcmastId"].ToString());
+                    decimal paraTotSancAmt = getLnAddSancAmt(lnAddsancMDS.Tables["LnAddsancM"].Rows[0]["AcmastId"].ToString(), lnAddsancMDS.Tables["LnAddsancM"].Rows[0]["LnAddsancMId"].ToString());
                     decimal paraCurSancAmt = decimal.Parse(lnAddsancMDS.Tables["LnAddsancM"].Rows[0]["SancAmt"].ToString());
                     paraTotSanAmt = (paraTotSancAmt - paraCurSancAmt) * -1;
                     break;
@@ -114,10 +114,10 @@ namespace Loan.DAL
             return dataset;
         }
 
-        private decimal getLnAddSancAmt(string acmastID)
+        private decimal getLnAddSancAmt(string acmastID, string lnAddsancMId)
         {
             string sql = "SELECT SancAmt FROM LnAddsancM " + Settings.dbNoLockString +
-                      " WHERE AcmastId ='" + EscapeSql(acmastID) + "' AND R = 0 AND T = 0";
+                      " WHERE AcmastId ='" + EscapeSql(acmastID) + "' AND LnAddsancMId ='" + EscapeSql(lnAddsancMId) + "' AND R = 0 AND T = 0";
 
             object limitAmount = 0;
             DataBase dataBase = new DataBase();

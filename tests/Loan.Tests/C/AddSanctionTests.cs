@@ -41,6 +41,7 @@ namespace Loan.Tests
       Assert.Equal(2000m, CData.value("SELECT IntAmt FROM RPayDet WHERE LnAddsancMId = @p0", "C10A1"));
       Assert.Equal(100000m, CData.value("SELECT Amount FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
       Assert.Equal(100000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
+      Assert.Single(lnAddsancM.getLnAddSancMList("lnAddsancM.AcmastId = 'C10L1'").Tables[0].Rows);
 
       LnAddsancMDS ds = new LnAddsancMDS();
       lnAddsancM.fillByID(ds, "C10A1");
@@ -56,6 +57,22 @@ namespace Loan.Tests
       ErrorData errorData = new ErrorData();
       Assert.False(lnAddsancM.insert(amendment("C10A2", "C10L1", new DateTime(2024, 1, 1), 5000m, null), errorData));
       Assert.Contains("Amendment Date should be greater", errorData.errorMessages);
+    }
+  
+    [Fact]
+    public void ChangeSecondSanction()
+    {
+      CData.loan(db, "C10H1", "C10L2", 1, new DateTime(2024, 1, 1), 100000m, 10m);
+      LnAddsancM lnAddsancM = new LnAddsancM();
+      Assert.True(lnAddsancM.insert(amendment("C10B1", "C10L2", new DateTime(2024, 3, 1), 100000m, null), new ErrorData()));
+      Assert.True(lnAddsancM.insert(amendment("C10B2", "C10L2", new DateTime(2024, 4, 1), 50000m, null), new ErrorData()));
+      Assert.Equal(250000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
+
+      LnAddsancMDS ds = new LnAddsancMDS();
+      lnAddsancM.fillByID(ds, "C10B2");
+      ds.Tables["LnAddsancM"].Rows[0]["SancAmt"] = 60000m;
+      Assert.True(lnAddsancM.update(ds, new ErrorData()));
+      Assert.Equal(260000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
     }
   }
 }

@@ -50,6 +50,8 @@ namespace Loan.Tests
       Assert.Equal(60000m, drawCCL.getCCLDrawLimitAmount("C8L1", "2024-05-31"));
       Assert.Equal(0m, drawCCL.getCCLDrawLimitAmount("C8L1", "2024-04-30"));
       Assert.Equal("U1", drawCCL.getDrawCCLList("C8L1").Tables[0].Rows[0]["MID"]);
+      Assert.Equal("C8D1", drawCCL.getCCLRenewalList("DrawCCLMast.AcmastId = 'C8L1'").Tables[0].Rows[0]["DrawCCLMastID"]);
+      Assert.Single(drawCCL.getLastDrawSecurity("C8L1", "2024-06-01").Tables[0].Rows);
 
       ErrorData errorData = new ErrorData();
       Assert.False(drawCCL.insert(drawing("C8D2", "C8L1", new DateTime(2024, 5, 1), 90000m, 70000m), errorData));

@@ -83,7 +83,11 @@ namespace Loan.Tests
     {
       RepayMast repayMast = new RepayMast();
       Assert.True(repayMast.insert(schedule("C6R1", "C6L1", 12, 1000), new ErrorData()));
-      Assert.Equal(12, repayMast.getRpaySheduleByCondi("AcmastId = 'C6L1'", null).Tables[0].Rows.Count);
+      LnStatusConfig config = new LnStatusConfig();
+      config.lnAcmastId = "CH1";
+      config.lnAcSubId = "C6L1";
+      Assert.Equal(12, repayMast.getRpayShedule(config).Tables[0].Rows.Count);
+      Assert.Equal(new DateTime(2025, 4, 10), DateTime.Parse(repayMast.getLastIntSheduleDate("AcmastId = 'C6L1'")));
       Assert.Equal(3, repayMast.getRepayDetList("C6L1", "2024-06-01", "2024-08-31").Tables[0].Rows.Count);
       Assert.Equal(new DateTime(2025, 4, 10), DateTime.Parse(repayMast.getLastDueDate("C6L1")));
       Assert.Equal(1000m, repayMast.getFirstDueDateAmount("C6L1").Tables[0].Rows[0]["Amount"]);
