@@ -57,6 +57,23 @@ namespace Loan.Tests
       Assert.False(voucherLN.voucherLoanTranValidate(voucher("C12H1", "C12L1", 0m, 6000m, 1), null, EntryEnum.Add, errorData, "2024-04-01"));
       Assert.Contains("Receipt Amount greater than Balance", errorData.errorMessages);
       Assert.True(voucherLN.voucherLoanTranValidate(voucher("C12H1", "C12L1", 0m, 5000m, 1), null, EntryEnum.Add, new ErrorData(), "2024-04-01"));
+
+      // A closing (contra, #ACCLOSE) must leave exactly nothing.
+      DataSet closing = voucher("C12H1", "C12L1", 0m, 4000m, 1);
+      closing.Tables["BillMast"].Rows[0]["VoFormType"] = (int)VoucherForm.Contra;
+      closing.Tables["VoLoanDet"].Rows[0]["VoMastId"] = "C12M1";
+      DataRow voMast = closing.Tables["VoMast"].NewRow();
+      voMast["VoMastId"] = "C12M1";
+      voMast["LocID"] = DbFixture.Location;
+      voMast["PhID"] = DbFixture.Location;
+      voMast["EDt"] = DateTime.Today;
+      voMast["VoTrTypeId"] = "#ACCLOSE";
+      closing.Tables["VoMast"].Rows.Add(voMast);
+      errorData = new ErrorData();
+      Assert.False(voucherLN.voucherLoanTranValidate(closing, null, EntryEnum.Add, errorData, "2024-04-01"));
+      Assert.Equal("#CM326", errorData[0].errorID);
+      closing.Tables["VoLoanDet"].Rows[0]["Cr"] = 5000m;
+      Assert.True(voucherLN.voucherLoanTranValidate(closing, null, EntryEnum.Add, new ErrorData(), "2024-04-01"));
     }
 
     [Fact]
