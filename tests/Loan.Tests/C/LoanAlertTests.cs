@@ -54,6 +54,9 @@ namespace Loan.Tests
       Assert.Equal(2, new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-14", "2024-07-16").Tables[0].Select().Length);
       Assert.Empty(new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-16", "2024-06-30").Tables[0].Select());
 
+      Assert.Single(new LoanAlert().getLoanIntDueListPeriodWise("LoanViewAll.AcmastId = 'C11L1'", "2024-02-01", "2024-02-29", "1").Tables[0].Select());
+      Assert.Empty(new LoanAlert().getLoanIntDueListPeriodWise("LoanViewAll.AcmastId = 'C11L1'", "2024-02-01", "2024-02-29", "2").Tables[0].Select());
+
       DataRow[] overdue = new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 1).Tables[0].Select();
       Assert.Single(overdue);
       Assert.Empty(new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 2).Tables[0].Select());
