@@ -13,22 +13,28 @@ namespace Loan.Tests
     readonly DbFixture db;
     public LoanAlertTests(DbFixture db) { this.db = db; }
 
+    /// <summary>A loan of 10000 at 12% issued on its sanction date, on a customer's mobile,
+    /// flagged for SMS or IVR, with one instalment of 5000 on 10-Jun-2024.</summary>
+    void alertLoan(string id, DateTime sancDt, string flag)
+    {
+      CData.loan(db, "C11H1", id, 1, sancDt, 10000m, 12m);
+      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
+      db.Sql("UPDATE Loan SET IsMultiRepay = 1 WHERE AcmastId = @p0", id);
+      db.Sql("INSERT INTO PartyMast (PartyMastId, Name, MobileNo) VALUES (@p0, 'Borrower', '9900000011')", id + "P");
+      db.Sql("UPDATE Acmast SET PartyMastId = @p0 WHERE AcmastId = @p1", id + "P", id);
+      db.Sql("INSERT INTO AcExtra (AcExtraId, AcMastId, LocID, EDt, PhID, " + flag + ") VALUES (@p0, @p0, 'LOC1', @p1, 'LOC1', 1)", id, sancDt);
+      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, LocId, EDT, PhId, ElementID) VALUES (@p0, 'C11H1', @p0, @p1, 12, 'LOC1', @p1, 'LOC1', '#INT-NORMAL')", id, sancDt);
+      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, LocId, EDT, PhId, AcParentId, Mid) VALUES (@p0, @p0, 'LOC1', @p1, 'LOC1', 'C11H1', 'U1')", id, sancDt);
+      db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES (@p0, @p0, @p0, @p1, 5000, 'LOC1', @p1, 'LOC1')", id, new DateTime(2024, 6, 10));
+      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p1)", id, sancDt);
+      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, BillMastId, Dt, VoTrTypeId, AcMastId, AcHeadId, AcSubId, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p1, '#LNISSUE', 'C11H1', 'C11H1', @p0, 10000, 0)", id, sancDt);
+      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p0, 'C11H1', 'C11H1', @p0, '#PRINCIPLE', @p1, 10000, 0)", id, sancDt);
+    }
+
     [Fact]
     public void InstalmentAndInterestDueAlerts()
     {
-      DateTime sancDt = new DateTime(2024, 1, 15);
-      CData.loan(db, "C11H1", "C11L1", 1, sancDt, 10000m, 12m);
-      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
-      db.Sql("UPDATE Loan SET IsMultiRepay = 1 WHERE AcmastId = 'C11L1'");
-      db.Sql("INSERT INTO PartyMast (PartyMastId, Name, MobileNo) VALUES ('C11P1', 'Borrower', '9900000011')");
-      db.Sql("UPDATE Acmast SET PartyMastId = 'C11P1' WHERE AcmastId = 'C11L1'");
-      db.Sql("INSERT INTO AcExtra (AcExtraId, AcMastId, LocID, EDt, PhID, IsSms) VALUES ('C11X1', 'C11L1', 'LOC1', @p0, 'LOC1', 1)", sancDt);
-      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, LocId, EDT, PhId, ElementID) VALUES ('C11I1', 'C11H1', 'C11L1', @p0, 12, 'LOC1', @p0, 'LOC1', '#INT-NORMAL')", sancDt);
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, LocId, EDT, PhId, AcParentId, Mid) VALUES ('C11R1', 'C11L1', 'LOC1', @p0, 'LOC1', 'C11H1', 'U1')", sancDt);
-      db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES ('C11R1D1', 'C11R1', 'C11L1', @p0, 5000, 'LOC1', @p0, 'LOC1')", new DateTime(2024, 6, 10));
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt) VALUES ('C11B1', 'LOC1', @p0, 'LOC1', @p0)", sancDt);
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, BillMastId, Dt, VoTrTypeId, AcMastId, AcHeadId, AcSubId, Dr, Cr) VALUES ('C11B1', 'LOC1', @p0, 'LOC1', 'C11B1', @p0, '#LNISSUE', 'C11H1', 'C11H1', 'C11L1', 10000, 0)", sancDt);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, Dr, Cr) VALUES ('C11B1', 'LOC1', @p0, 'LOC1', 'C11B1', 'C11B1', 'C11H1', 'C11H1', 'C11L1', '#PRINCIPLE', @p0, 10000, 0)", sancDt);
+      alertLoan("C11L1", new DateTime(2024, 1, 15), "IsSms");
 
       // The due date comes back as dd/mm/yyyy text and is read back in the session's culture:
       // the bank's, day first.
@@ -60,6 +66,16 @@ namespace Loan.Tests
       DataRow[] overdue = new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 1).Tables[0].Select();
       Assert.Single(overdue);
       Assert.Empty(new LoanAlert().getLoanInstallmentDueSMSAlertList("LoanViewAll.AcmastId = 'C11L1'", "2024-06-30", 2).Tables[0].Select());
+    }
+  
+    [Fact]
+    public void InterestDueOnMonthEnd()
+    {
+      alertLoan("C11L2", new DateTime(2024, 1, 31), "IsIVR");
+      DataRow[] intDue = new LoanAlert().getLoanIntDueIVRAlertList("LoanViewAll.AcmastId = 'C11L2'", "2024-06-30", "2024-06-30").Tables[0].Select();
+      Assert.Single(intDue);
+      Assert.Equal(10000m, intDue[0]["BAL"]);
+      Assert.Empty(new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L2'", "2024-06-30", "2024-06-30").Tables[0].Select());
     }
   }
 }
