@@ -13,7 +13,8 @@ namespace SqlServer
     /// [name] and "name" (to a quoted lower-case name, as PostgreSQL folds unquoted ones), #temp
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
     /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT,
-    /// statements run together without ';', and UPDATE t SET ... FROM t JOIN u ON c WHERE w
+    /// statements run together without ';', '' compared in order ('' as text, for compat.sql's
+    /// date operators), and UPDATE t SET ... FROM t JOIN u ON c WHERE w
     /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
     /// </summary>
     public static class TSql
@@ -127,11 +128,19 @@ namespace SqlServer
                 else if (w[0] == '"') w = w.ToLowerInvariant();
                 else if (w[0] == '#' && w.Length > 1) w = (prev == "INTO" && first == "SELECT" ? "TEMP " : "") + "\"" + w.ToLowerInvariant() + "\"";
                 else if (u == "TABLE" && prev == "CREATE" && nu.StartsWith("#")) w = "TEMP " + w;
+                else if (w == "''" && InOrder(sb)) w = "''::text";
                 sb.Append(w);
                 prev = u;
             }
             if (limit != null) sb.Append(" LIMIT " + limit);
             return sb.ToString();
+        }
+
+        // After <, <=, > or >= (not <>): a '' there is compared in order, as a date is (compat.sql).
+        static bool InOrder(StringBuilder sb)
+        {
+            string s = sb.ToString().TrimEnd();
+            return s.EndsWith("<") || s.EndsWith("<=") || s.EndsWith(">=") || s.EndsWith(">") && !s.EndsWith("<>");
         }
 
         // CONVERT(type, x) is a cast; with a date style (103 dd/mm/yyyy, 21 yyyy-mm-dd hh:mi:ss.mmm, ...)

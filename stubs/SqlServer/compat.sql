@@ -52,3 +52,16 @@ create or replace function datediff(u text, a timestamp, b timestamp) returns in
     when lower(u) in ('minute', 'mi', 'n') then extract(epoch from date_trunc('minute', b) - date_trunc('minute', a)) / 60
     when lower(u) in ('second', 'ss', 's') then extract(epoch from date_trunc('second', b) - date_trunc('second', a))
     else b::date - a::date end)::integer $$;
+
+-- A date compared in order with '' (dt >= ''): SQL Server reads the '' as 1 Jan 1900. The rewriter
+-- marks such a '' as text, so these operators take it.
+create or replace function text_to_timestamp(t text) returns timestamp language sql immutable as
+  $$ select case when t = '' then timestamp '1900-01-01' else t::timestamp end $$;
+create or replace function timestamp_ge_text(d timestamp, t text) returns boolean language sql immutable as 'select d >= text_to_timestamp(t)';
+create or replace function timestamp_gt_text(d timestamp, t text) returns boolean language sql immutable as 'select d > text_to_timestamp(t)';
+create or replace function timestamp_le_text(d timestamp, t text) returns boolean language sql immutable as 'select d <= text_to_timestamp(t)';
+create or replace function timestamp_lt_text(d timestamp, t text) returns boolean language sql immutable as 'select d < text_to_timestamp(t)';
+create operator >= (leftarg = timestamp, rightarg = text, function = timestamp_ge_text);
+create operator > (leftarg = timestamp, rightarg = text, function = timestamp_gt_text);
+create operator <= (leftarg = timestamp, rightarg = text, function = timestamp_le_text);
+create operator < (leftarg = timestamp, rightarg = text, function = timestamp_lt_text);

@@ -89,6 +89,7 @@ namespace Loan.Tests
       Assert.Equal(12, repayMast.getRpayShedule(config).Tables[0].Rows.Count);
       Assert.Equal(new DateTime(2025, 4, 10), DateTime.Parse(repayMast.getLastIntSheduleDate("AcmastId = 'C6L1'")));
       Assert.Equal(3, repayMast.getRepayDetList("C6L1", "2024-06-01", "2024-08-31").Tables[0].Rows.Count);
+      Assert.Equal(12, repayMast.getRepayDetList("C6L1").Tables[0].Rows.Count);
       Assert.Equal(new DateTime(2025, 4, 10), DateTime.Parse(repayMast.getLastDueDate("C6L1")));
       Assert.Equal(1000m, repayMast.getFirstDueDateAmount("C6L1").Tables[0].Rows[0]["Amount"]);
       Assert.Equal(new DateTime(2024, 7, 10), (DateTime)repayMast.getNextRepaySheduleDate("C6L1", "2024-06-10"));
