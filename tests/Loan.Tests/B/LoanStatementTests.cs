@@ -37,7 +37,7 @@ namespace Loan.Tests
       db.Sql("UPDATE BillMast SET VcTypeSubId = 'B10VT' WHERE BillMastId LIKE 'B10E2%'");
       db.Sql("INSERT INTO Narration (NarrationId, BillMastId, Narration) VALUES ('B10N1', 'B10E22', 'First instalment')");
 
-      DataTable t = new LnStatus().getLnMultiAcSubLedger("04/01/2024", "06/30/2024", "LOC1", "#ALL", "LoanViewAll.AcmastId='B10L2'", "04/01/2024").Tables[0];
+      DataTable t = new LnStatus().getLnMultiAcSubLedger("04/01/2024", "06/30/2024", DbFixture.Location, "#ALL", "LoanViewAll.AcmastId='B10L2'", "04/01/2024").Tables[0];
       Assert.Equal(2, t.Rows.Count);
       Assert.Equal(-10000m, t.Rows[0]["OPBAL"]);
       Assert.Equal(1000m, t.Rows[0]["CR"]);
