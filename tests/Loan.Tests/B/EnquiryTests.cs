@@ -14,12 +14,10 @@ namespace Loan.Tests
     [Fact]
     public void LoanTotals()
     {
-      StatusData.Head(db, "B11H1", "#ACMASLOANSASSET", "#LTL");
-      StatusData.Loan(db, "B11L1", "B11H1");
-      StatusData.Entry(db, "B11E1", "B11L1", "B11H1", new DateTime(2024, 1, 5), "#LNISSUE", "#PRINCIPLE", 10000, 0);
-      StatusData.Entry(db, "B11E2", "B11L1", "B11H1", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
-      StatusData.Entry(db, "B11E3", "B11L1", "B11H1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 300);
-      StatusData.Entry(db, "B11E4", "B11L1", "B11H1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
+      LoanStatusData.Loan(db, "B11L1");
+      StatusData.Entry(db, "B11E2", "B11L1", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
+      StatusData.Entry(db, "B11E3", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 300);
+      StatusData.Entry(db, "B11E4", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
       db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount) VALUES ('B11T1', 'B11M1', 'B11L1', 'B11L1', 10000, 10000)");
 
       LnStatus st = new LnStatus();
@@ -28,14 +26,13 @@ namespace Loan.Tests
       Assert.Equal(10000m, st.getTotLoanDr("B11L1"));
       Assert.Equal(920m, st.getLoanChargesCr("B11L1"));
       Assert.Equal(10000m, st.getTotDispAmount("B11L1"));
-      Assert.Equal("2024-01-05", st.getLoanIssueDate("B11L1", "03/31/2024"));
+      Assert.Equal("2024-01-01", st.getLoanIssueDate("B11L1", "03/31/2024"));
     }
 
     [Fact]
     public void LatestLegalActionAsOnADate()
     {
-      StatusData.Head(db, "B11H2", "#ACMASLOANSASSET", "#LTL");
-      StatusData.Loan(db, "B11L2", "B11H2");
+      LoanStatusData.Loan(db, "B11L2");
       db.Sql("INSERT INTO LnLegalAction (LnLegalActionId, AcmastId, ActionDt, ActionNo, ActionCode) VALUES ('B11A1', 'B11L2', '2024-02-10', '1', 'NOTICE'), ('B11A2', 'B11L2', '2024-05-10', '2', 'SUIT')");
 
       DataTable t = new LnStatus().getLastLoanActionCodeList("LoanViewAll.AcmastId='B11L2'", "03/31/2024").Tables[0];

@@ -28,13 +28,11 @@ namespace Loan.Tests
     [Fact]
     public void LedgerOfAPeriod()
     {
-      StatusData.Head(db, "B10H2", "#ACMASLOANSASSET", "#LTL");
-      StatusData.Loan(db, "B10L2", "B10H2");
-      StatusData.Entry(db, "B10E21", "B10L2", "B10H2", new DateTime(2024, 1, 1), "#LNISSUE", "#PRINCIPLE", 10000, 0);
-      StatusData.Entry(db, "B10E22", "B10L2", "B10H2", new DateTime(2024, 4, 10), "#LNRECEIPT", "#PRINCIPLE", 0, 1000);
-      StatusData.Entry(db, "B10E23", "B10L2", "B10H2", new DateTime(2024, 4, 12), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
+      LoanStatusData.Loan(db, "B10L2");
+      StatusData.Entry(db, "B10E22", "B10L2", new DateTime(2024, 4, 10), "#LNRECEIPT", "#PRINCIPLE", 0, 1000);
+      StatusData.Entry(db, "B10E23", "B10L2", new DateTime(2024, 4, 12), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
       db.Sql("INSERT INTO VoucherBillType (VoucherBillTypeId, Name, Pfix) VALUES ('B10VT', 'Cash receipt', 'CR')");
-      db.Sql("UPDATE BillMast SET VcTypeSubId = 'B10VT' WHERE BillMastId LIKE 'B10E2%'");
+      db.Sql("UPDATE BillMast SET VcTypeSubId = 'B10VT' WHERE AcSubId = 'B10L2'");
       db.Sql("INSERT INTO Narration (NarrationId, BillMastId, Narration) VALUES ('B10N1', 'B10E22', 'First instalment')");
 
       DataTable t = new LnStatus().getLnMultiAcSubLedger("04/01/2024", "06/30/2024", DbFixture.Location, "#ALL", "LoanViewAll.AcmastId='B10L2'", "04/01/2024").Tables[0];

@@ -19,19 +19,16 @@ namespace Loan.Tests
       LoanStatusData.Loan(db, "B8L2");
       db.Sql("INSERT INTO AcActiveState (AcActiveStateId, AcSubId, Dt, TNo, LnRecoveryCode) VALUES ('B8A1', 'B8L2', '2024-03-01', '1', 'U'), ('B8A2', 'B8L2', '2024-05-01', '2', 'L'), ('B8A3', 'B8L2', '2024-07-15', '3', 'N')");
       // A cash credit (LoanType 1) whose interest is paid till 06/01 but whose last credit is of 02/01.
-      StatusData.Head(db, "B8H3", "#ACMASLOANSASSET", "#LCC");
-      StatusData.Loan(db, "B8L3", "B8H3");
-      db.Sql("UPDATE Loan SET LoanType = 1 WHERE AcmastId = 'B8L3'");
-      StatusData.Entry(db, "B8E1", "B8L3", "B8H3", new DateTime(2024, 1, 1), "#LNISSUE", "#PRINCIPLE", 10000, 0);
-      StatusData.Entry(db, "B8E2", "B8L3", "B8H3", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
-      StatusData.Entry(db, "B8E3", "B8L3", "B8H3", new DateTime(2024, 6, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 300);
+      LoanStatusData.Loan(db, "B8L3", "#LCC", ds => { ds.Tables["Loan"].Rows[0]["LoanType"] = 1; ds.Tables["RPayDet"].Clear(); });
+      StatusData.Entry(db, "B8E2", "B8L3", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
+      StatusData.Entry(db, "B8E3", "B8L3", new DateTime(2024, 6, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 300);
       db.Sql("UPDATE VoLoanDet SET TillDt = '2024-06-01' WHERE VoLoanDetId = 'B8E3'");
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B8S', '#LNSTATUSPRD6', '2024-06-29', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B8S1', 'B8S', 1, 'Sub-standard', 2, 12, 1, 10, 10), ('B8S2', 'B8S', 2, 'Doubtful', 3, 36, 1, 20, 100)");
       db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM494', 90)");
       try
       {
-        DataTable t = new LnNpa().getVaidyaNathaNPAList("LOANVIEWALL.AcParentId IN ('B8L1H','B8L2H','B8H3')", "06/30/2024", DbFixture.Location, "04/01/2024", "04/01/2020").Tables[0];
+        DataTable t = new LnNpa().getVaidyaNathaNPAList("LOANVIEWALL.AcParentId IN ('B8L1H','B8L2H','B8L3H')", "06/30/2024", DbFixture.Location, "04/01/2024", "04/01/2020").Tables[0];
         DataRow r = t.Select("AcmastId='B8L1'")[0];
         Assert.Equal(10000m, r["BAL"]);
         Assert.Equal(1, r["IsNpa"]);
