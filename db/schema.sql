@@ -1720,7 +1720,8 @@ where Loan.R = 0 and a.R = 0;
 
 -- The live loan accounts: the sub-account (AcSubAll without TNo, which the queries joining a loan's
 -- rows read unqualified from those rows) with its sanction (Loan), the purpose's name and the
--- head of the account it renews (AcSubParentId of AcSubBaseId).
+-- head of the account it renews (AcSubParentId of AcSubBaseId); LnSecuCode S for a loan that holds
+-- security, U for one that holds none.
 create view LoanViewAll as
 select s.AcmastId, s.R, s.T, s.SlNo, s.LocID, s.SecID, s.PhID, s.MID, s.EDt, s.AcParentId, s.Type, s.Account,
        s.Pfix, s.Pzero, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname, s.PartyMastId,
@@ -1741,7 +1742,7 @@ select s.AcmastId, s.R, s.T, s.SlNo, s.LocID, s.SecID, s.PhID, s.MID, s.EDt, s.A
        n.DiscrReason, n.SecurityType, n.LoanType, n.TotBags, n.DPNno, n.IsJointAc, n.LnSourceId, n.NpaLnCode,
        n.TotSecuAmt, n.RIntRate, n.TotSancAmt, n.NpaExAmt, n.NpaExRisId, n.PayDmdInt, n.PayDmdPR, n.AcopMode,
        n.AcopMode as OperateType, pp.Name as LoanPurposeName, pp.NameK as LoanPurposeNameK,
-       b.AcParentId as AcSubParentId
+       b.AcParentId as AcSubParentId, case when n.TotSecuAmt > 0 then 'S' else 'U' end as LnSecuCode
 from AcSubAll s
 join Loan n on n.AcmastId = s.AcmastId and n.R = 0
 left join AllMast pp on pp.AllMastId = n.LnPurpId
