@@ -31,6 +31,9 @@ namespace Loan.Tests
       DataTable others = dp.getDpLeanedOtherAcQuery("PledgeDp.DpAcSubId = 'D3D1'", "2024-04-30", "2024-04-01").Tables[0];
       Assert.Equal(2, others.Rows.Count);
 
+      DataTable open = dp.getDpLeanedLoanAllStatus("PledgeDpAll.DpAcSubId = 'D3D1'", "2024-04-30", "LOC1", "2024-04-01", "2020-04-01").Tables[0];
+      Assert.Equal(1, open.Rows.Count);
+      Assert.Equal("D3L1", open.Rows[0]["AcMastId"]);
     }
   }
 }
