@@ -14,14 +14,14 @@ namespace Loan.Tests
     [Fact]
     public void GoldStockOfOutstandingLoans()
     {
-      DLoans.open(db, "D4L1", "D4H1", new DateTime(2024, 4, 2), 8000);
-      DLoans.open(db, "D4L2", "D4H1", new DateTime(2024, 4, 3), 2000);
+      LoanRows.loan(db, "D4L1", "D4H1", null, 8000, new DateTime(2024, 4, 2));
+      LoanRows.loan(db, "D4L2", "D4H1", null, 2000, new DateTime(2024, 4, 3));
       DLoans.gold(db, "D4G1", "D4L1", 6, 5000);
       DLoans.gold(db, "D4G2", "D4L1", 4, 3000);
       DLoans.gold(db, "D4G3", "D4L2", 2, 2000);
-      DLoans.principal(db, "D4V1", "D4L1", "D4H1", "#LNISSUE", new DateTime(2024, 4, 2), 8000, 0);
-      DLoans.principal(db, "D4V2", "D4L2", "D4H1", "#LNISSUE", new DateTime(2024, 4, 3), 2000, 0);
-      DLoans.principal(db, "D4V3", "D4L2", "D4H1", "#LNRECEIPT", new DateTime(2024, 4, 20), 0, 2000);
+      LoanRows.voucher(db, "D4V1", "D4L1", "D4H1", new DateTime(2024, 4, 2), 8000, 0, "#LNISSUE");
+      LoanRows.voucher(db, "D4V2", "D4L2", "D4H1", new DateTime(2024, 4, 3), 2000, 0, "#LNISSUE");
+      LoanRows.voucher(db, "D4V3", "D4L2", "D4H1", new DateTime(2024, 4, 20), 0, 2000, "#LNRECEIPT");
 
       PledgeGoldBL gold = new PledgeGoldBL();
       Assert.Equal(8000m, gold.getPledgeGoldValue("D4L1"));
@@ -46,9 +46,9 @@ namespace Loan.Tests
     [Fact]
     public void ControlRegisterCountsPacketsInAndOut()
     {
-      DLoans.open(db, "D5L0", "D5H1", new DateTime(2024, 3, 20), 500);
+      LoanRows.loan(db, "D5L0", "D5H1", null, 500, new DateTime(2024, 3, 20));
       DLoans.gold(db, "D5G0", "D5L0", 5, 500);
-      DLoans.open(db, "D5L1", "D5H1", new DateTime(2024, 4, 2), 1000);
+      LoanRows.loan(db, "D5L1", "D5H1", null, 1000, new DateTime(2024, 4, 2));
       DLoans.gold(db, "D5G1", "D5L1", 9, 1000);
 
       // Every branch ("#ALL") counts as the one branch that holds all the packets.

@@ -18,8 +18,8 @@ namespace Loan.Tests
     void pledgeEverything(string p)
     {
       string loan = p + "L1";
-      DLoans.open(db, loan, p + "H1", new DateTime(2024, 4, 10), 1000);
-      DLoans.principal(db, p + "V1", loan, p + "H1", "#LNISSUE", new DateTime(2024, 4, 10), 1000, 0);
+      LoanRows.loan(db, loan, p + "H1", null, 1000, new DateTime(2024, 4, 10));
+      LoanRows.voucher(db, p + "V1", loan, p + "H1", new DateTime(2024, 4, 10), 1000, 0, "#LNISSUE");
       DLoans.gold(db, p + "G1", loan, 9, 1000);
       db.Sql("INSERT INTO PledgeDP (PledgeDPId, LocID, EDt, PhID, AcmastId, DpAcHeadId, DpAcSubId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1, 'DH', 'D1')", p + "DP", loan);
       db.Sql("INSERT INTO PledgeLand (PledgeLandID, AcmastId, LocId, EDT, PhId) VALUES (@p0, @p1, 'LOC1', now(), 'LOC1')", p + "LD", loan);

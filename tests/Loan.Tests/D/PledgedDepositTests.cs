@@ -14,9 +14,9 @@ namespace Loan.Tests
     [Fact]
     public void LoansAgainstADepositWithTheirBalance()
     {
-      DLoans.open(db, "D3L1", "D3H1", new DateTime(2024, 4, 2), 4000);
-      DLoans.open(db, "D3L2", "D3H1", new DateTime(2024, 4, 2), 1000);
-      DLoans.principal(db, "D3V1", "D3L1", "D3H1", "#LNISSUE", new DateTime(2024, 4, 2), 4000, 0);
+      LoanRows.loan(db, "D3L1", "D3H1", null, 4000, new DateTime(2024, 4, 2));
+      LoanRows.loan(db, "D3L2", "D3H1", null, 1000, new DateTime(2024, 4, 2));
+      LoanRows.voucher(db, "D3V1", "D3L1", "D3H1", new DateTime(2024, 4, 2), 4000, 0, "#LNISSUE");
       db.Sql("INSERT INTO PledgeDP (PledgeDPId, LocID, EDt, PhID, AcmastId, DpAcHeadId, DpAcSubId) VALUES "
         + "('D3P1', 'LOC1', now(), 'LOC1', 'D3L1', 'D3DH', 'D3D1'), ('D3P2', 'LOC1', now(), 'LOC1', 'D3L2', 'D3DH', 'D3D1')");
 
