@@ -54,6 +54,9 @@ namespace Loan.Tests
         ds = l.received("ACSUBSUM.ACHEADID='D1H1'", "1=1", "ACSUBSUM.DT<='2024-04-30'", "#ALL", "2024-04-30", "", "2024-04-01");
         Assert.Equal(0, ds.Tables["LNMASTTRAN"].Rows.Count);
       }
+      DataRow pl = new PledgePLBL().plIssueList("ACSUBSUM.ACHEADID='D1H1'", "1=1", "ACSUBSUM.DT<='2024-04-30'", "#ALL", "2024-04-30", "", "2024-04-01").Tables["PLEDGEPLALL"].Rows[0];
+      Assert.Equal("Paddy", pl["PLItName"]);
+      Assert.Equal(12m, pl["PLQty"]);
     }
 
     [Fact]
