@@ -1571,3 +1571,35 @@ create table PartyMastK (
     PostK text not null default '',
     primary key (PartyMastId, Lang)
 );
+
+-- Insurance, verification, release, vehicle tax, opening balance, other charges (group D).
+create table SecurityOut (
+    SecurityOutID varchar(40) not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    SlNo integer not null default 0,
+    LocID varchar(40) not null,
+    EDt timestamp not null,
+    PhID varchar(40) not null,
+    MID varchar(40) not null,
+    UID varchar(40),
+    UN varchar(20) not null default '',
+    UCID varchar(40),
+    UC varchar(20) not null default '',
+    AID varchar(40),
+    AP varchar(20) not null default '',
+    SecID varchar(40),
+    TNo varchar(30) not null default '',
+    BillmastId varchar(40),
+    AcmastId varchar(40) not null,
+    AcHeadId varchar(40) not null,
+    Dt timestamp not null,
+    VomastId varchar(40),
+    IsSecuirtyOut smallint not null default 0,
+    BalQty numeric not null default 0,
+    SecurityType varchar(5) not null default '',
+    OID varchar(40),
+    OutModeId varchar(40),
+    Remark varchar(100) not null default '',
+    primary key (SecurityOutID)
+);

@@ -51,7 +51,7 @@ namespace Loan.DAL
                         {
                             if (!rToTPDBUpdate.IsNull("ReleaseDt"))
                             {
-                                if(entry == EntryEnum.Update)
+                                if(entry == EntryEnum.Delete)
                                 {
                                     cmdText = "UPDATE PLEDGEDP SET RELEASEDT = null,EDT ='" + edt + "',SECURITYOUTID =null " +
                                     " WHERE PledgeDPId ='" + cleanSqlValue(rToTPDBUpdate["PledgeDPId"]) + "'";

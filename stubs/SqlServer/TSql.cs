@@ -12,7 +12,8 @@ namespace SqlServer
     /// Rewrites: TOP n (to LIMIT n at the end of its query), WITH (NOLOCK) and (NOLOCK) (dropped),
     /// [name] and "name" (to a quoted lower-case name, as PostgreSQL folds unquoted ones), #temp
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
-    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT,
+    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT, COUNT(..)
+    /// (to an int, as SQL Server's COUNT is),
     /// statements run together without ';', and UPDATE t SET ... FROM t JOIN u ON c WHERE w
     /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
     /// </summary>
@@ -111,6 +112,14 @@ namespace SqlServer
                     int c = Close(t, n, end);
                     List<string> a = Args(t, n, c);
                     sb.Append(u == "CONVERT" ? Convert(a) : u.ToLowerInvariant() + "(" + (a[0].StartsWith("'") ? a[0] : "'" + a[0] + "'") + ", " + string.Join(", ", a.Skip(1)) + ")");
+                    i = c;
+                    prev = ")";
+                    continue;
+                }
+                if (nu == "(" && u == "COUNT" && prev != ".")
+                {
+                    int c = Close(t, n, end);
+                    sb.Append("CAST(count(").Append(Rw(t, n + 1, c, false)).Append(") AS int)");
                     i = c;
                     prev = ")";
                     continue;
