@@ -1603,3 +1603,13 @@ create table SecurityOut (
     Remark varchar(100) not null default '',
     primary key (SecurityOutID)
 );
+
+-- The loan-usage lines of the loans (VoLnUsedDet) with their item, tool and source names.
+create view VoLnUsedTrackView as
+select d.VoLnUsedDetId, d.VomastId, d.AcmastId, d.AcSubId, d.Dt, d.LnUsedMastID, d.LnToolMastID, d.LnSourceId,
+       u.Name as LnUsedMastName, t.LnToolName, s.Name as LnSource, d.Dr, d.Cr
+from VoLnUsedDet d
+left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
+left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
+left join AllMast s on s.AllMastId = d.LnSourceId
+where d.R = 0 and d.T = 0;

@@ -1,0 +1,50 @@
+using System;
+using System.Data;
+using Common;
+using Loan.DS;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>D20: vehicle tax/insurance renewal – a renewal links to the latest earlier entry of
+  /// the loan, must fall due after it, and an account's due date is taken once.</summary>
+  [Collection("db")]
+  public class VehicleTaxTests
+  {
+    readonly DbFixture db;
+    public VehicleTaxTests(DbFixture db) { this.db = db; }
+
+    static LnVLTaxMastDS renewal(string id, DateTime dt, DateTime matDt)
+    {
+      LnVLTaxMastDS ds = new LnVLTaxMastDS();
+      DataRow r = ds.Tables["PledgeVL"].NewRow();
+      r["PledgeVLId"] = id; r["AcmastId"] = "D20L1"; r["LocId"] = DbFixture.Location; r["PhId"] = DbFixture.Location;
+      r["EDT"] = DateTime.Now; r["AP"] = ""; r["Dt"] = dt; r["MatDt"] = matDt; r["VehicleNo"] = "KA01";
+      ds.Tables["PledgeVL"].Rows.Add(r);
+      return ds;
+    }
+
+    [Fact]
+    public void RenewalLinksToLatestEarlierEntry()
+    {
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, SecID, AcParentId, Account) VALUES ('D20L1', 'LOC1', now(), 'LOC1', 'D20S', 'D20H1', '20')");
+      db.Sql("INSERT INTO PledgeVL (PledgeVLId, AcmastId, LocId, EDT, PhId, Dt, MatDt, Factacmastid, VehicleNo) VALUES ('D20V0', 'D20L1', 'LOC1', now(), 'LOC1', '2024-01-01', '2024-12-31', 'D20L1', 'KA01')");
+
+      ErrorData err = new ErrorData();
+      Assert.True(new LnVLTaxMast().insert(renewal("D20V1", new DateTime(2024, 12, 20), new DateTime(2025, 12, 31)), err));
+      DataRow v1 = new LnVLTaxMast().getEntityproperty("D20V1").Tables[0].Rows[0];
+      Assert.Equal("D20V0", v1["ParentID"]);
+      Assert.Equal("D20S", v1["SecID"]);
+      DataTable open = new LnVLTaxMast().getParentRefByCondi("AcmastId = 'D20L1'").Tables[0];
+      Assert.Equal("D20V1", Assert.Single(open.Select())["PledgeVLId"]);
+
+      // Later than the parent's due date but the account already has an entry due then.
+      Exception dup = Assert.Throws<Exception>(() => new LnVLTaxMast().insert(renewal("D20V2", new DateTime(2024, 6, 1), new DateTime(2025, 12, 31)), err));
+      Assert.Equal("DUPLICATE RENEWAL ENTRY", dup.Message);
+      // Due on the parent's (D20V1's) date.
+      Assert.False(new LnVLTaxMast().insert(renewal("D20V3", new DateTime(2024, 12, 25), new DateTime(2025, 12, 31)), err));
+      Assert.Contains("31/12/2025", err.errorMessages);
+      Assert.False(new LnVLTaxMast().validateDelete(renewal("D20V0", DateTime.Today, DateTime.Today)));
+    }
+  }
+}
