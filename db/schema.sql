@@ -1613,3 +1613,440 @@ left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
 left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
 left join AllMast s on s.AllMastId = d.LnSourceId
 where d.R = 0 and d.T = 0;
+-- Views and SQL functions shared by the jobs.
+
+-- What the shared views read and the tables above lack: the head's prefix, the customer's
+-- contacts, place, codes (AllMast ids) and share (member) account, the account's extra settings.
+alter table Account add column if not exists AcPfix text not null default '';
+alter table PartyMast add column if not exists MobileCode text not null default '';
+alter table PartyMast add column if not exists OfficePhoneCode text not null default '';
+alter table PartyMast add column if not exists OfficePhoneNo text not null default '';
+alter table PartyMast add column if not exists Email text not null default '';
+alter table PartyMast add column if not exists ContactPerson text not null default '';
+alter table PartyMast add column if not exists Panno text not null default '';
+alter table PartyMast add column if not exists PassPortNo text not null default '';
+alter table PartyMast add column if not exists VoterIdNo text not null default '';
+alter table PartyMast add column if not exists DLNo text not null default '';
+alter table PartyMast add column if not exists RationCrdNo text not null default '';
+alter table PartyMast add column if not exists SrCitizen smallint not null default 0;
+alter table PartyMast add column if not exists PfNo text not null default '';
+alter table PartyMast add column if not exists PartyRefNo text not null default '';
+alter table PartyMast add column if not exists VillageId text;
+alter table PartyMast add column if not exists AreaId text;
+alter table PartyMast add column if not exists OccupationId text;
+alter table PartyMast add column if not exists DesignationId text;
+alter table PartyMast add column if not exists CategoryId text;
+alter table PartyMast add column if not exists CasteId text;
+alter table PartyMast add column if not exists MemHdId text;
+alter table PartyMast add column if not exists MemId text;
+alter table AcExtra add column if not exists IntroPartyId text;
+alter table AcExtra add column if not exists OperatePartyId text;
+alter table AcExtra add column if not exists OperateNos smallint not null default 0;
+alter table AcExtra add column if not exists CollectorAcId text;
+alter table AcExtra add column if not exists CollectorSubId text;
+alter table AcExtra add column if not exists ShgCircleId text;
+alter table AcExtra add column if not exists OrgBrMastId text;
+alter table AcExtra add column if not exists IsSms smallint not null default 0;
+alter table AcExtra add column if not exists IsIVR smallint not null default 0;
+
+-- The live customers.
+create view PartyList as
+    select * from PartyMast where R = 0;
+
+-- The live sub-accounts (Acmast) with their head (Account), branch (LocSec), customer, the
+-- customer's place, codes and share account, and the account's extra settings (AcExtra).
+-- ShortAc is the account's number (Pfix, Vcno, Sfix); AcPfix the head's prefix.
+create view AcSubAll as
+select a.AcmastId, a.R, a.T, a.SlNo, a.LocID, a.SecID, a.PhID, a.MID, a.TNo, a.EDt, a.AcParentId, a.Type,
+       a.Account, a.Pfix, a.Pzero, a.Vcno, a.Sfix, a.Pfix || a.Vcno::text || a.Sfix as ShortAc,
+       a.Salute, a.Name, a.Prelation, a.Pname, a.PartyMastId, a.AcOpenDt, a.IsClosed, a.BillMastId,
+       a.BalSheet, a.HasSubAc, a.LinkSub, a.EccNo,
+       h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcSuperId, h.AcActId, h.AcPfix, h.PrintOrder,
+       0::smallint as DrCr,
+       l.BrName, l.BrPfix,
+       p.PartyNo, p.MemberNo, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post, p.PinCode, p.Sex, p.BirthDt,
+       p.MobileCode, p.MobileNo, p.ResPhoneCode, p.ResPhoneNo, p.OfficePhoneCode, p.OfficePhoneNo, p.Email,
+       p.ContactPerson, p.Panno, p.PassPortNo, p.VoterIdNo, p.DLNo, p.RationCrdNo, p.SrCitizen, p.PfNo, p.PartyRefNo,
+       p.VillageId, p.CasteId, p.MemHdId, p.MemId,
+       v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
+       ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
+       ''::text as CountryName, ''::text as CountryNameK,
+       ar.Name as AreaName, ar.NameK as AreaNameK, oc.Name as OccupationName, dg.Name as DesignationName, ct.Name as CategoryName,
+       mh.AcPfix as MemAcPfix, mh.Account as MemAcParentName, m.Pfix || m.Vcno::text || m.Sfix as MemShortAc,
+       x.IgnorePayD, x.AcSubBaseId, x.InstAmt, x.IntroPartyId, ip.Name as IntroName, x.OperatePartyId, x.OperateNos,
+       x.CollectorAcId, x.CollectorSubId, x.ShgCircleId, x.OrgBrMastId, x.IsSms, x.IsIVR
+from Acmast a
+left join Account h on h.AcMastId = a.AcParentId
+left join LocSec l on l.LocSecId = a.LocID
+left join PartyMast p on p.PartyMastId = a.PartyMastId
+left join PlaceMast v on v.PlaceMastId = p.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+left join AllMast ar on ar.AllMastId = p.AreaId
+left join AllMast oc on oc.AllMastId = p.OccupationId
+left join AllMast dg on dg.AllMastId = p.DesignationId
+left join AllMast ct on ct.AllMastId = p.CategoryId
+left join Acmast m on m.AcmastId = p.MemId
+left join Account mh on mh.AcMastId = m.AcParentId
+left join AcExtra x on x.AcMastId = a.AcmastId and x.R = 0
+left join PartyMast ip on ip.PartyMastId = x.IntroPartyId
+where a.R = 0;
+
+create view AcSub as
+    select * from AcSubAll;
+
+-- The account's names in a regional language: the account's own (AcmastK) where it has them,
+-- else its customer's (PartyMastK, whose language is PartyLang).
+create view AcSubK as
+select a.AcmastId, coalesce(k.Lang, pk.Lang) as Lang, pk.Lang as PartyLang,
+       coalesce(k.SaluteK, pk.SaluteK) as SaluteK, coalesce(k.NameK, pk.NameK) as NameK,
+       coalesce(k.PnameK, pk.PnameK) as PNameK, pk.DoorNoK, pk.Add1K, pk.Add2K, pk.Add3K, pk.PostK
+from Acmast a
+left join AcmastK k on k.AcMastId = a.AcmastId and k.R = 0
+left join PartyMastK pk on pk.PartyMastId = a.PartyMastId and pk.R = 0 and (k.Lang is null or pk.Lang = k.Lang)
+where a.R = 0 and (k.AcmastKId is not null or pk.PartyMastId is not null);
+
+-- The live loans: the sanction (Loan) with the account's head.
+create view LoanView as
+select Loan.*, a.AcParentId, h.AcSuperId, h.AcActId
+from Loan join Acmast a on a.AcmastId = Loan.AcmastId
+left join Account h on h.AcMastId = a.AcParentId
+where Loan.R = 0 and a.R = 0;
+
+-- The live loan accounts: the sub-account (AcSubAll without TNo, which the queries joining a loan's
+-- rows read unqualified from those rows) with its sanction (Loan), the purpose's name and the
+-- head of the account it renews (AcSubParentId of AcSubBaseId).
+create view LoanViewAll as
+select s.AcmastId, s.R, s.T, s.SlNo, s.LocID, s.SecID, s.PhID, s.MID, s.EDt, s.AcParentId, s.Type, s.Account,
+       s.Pfix, s.Pzero, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname, s.PartyMastId,
+       s.AcOpenDt, s.IsClosed, s.BillMastId, s.BalSheet, s.HasSubAc, s.LinkSub, s.EccNo, s.AcParentName,
+       s.AcParentNameK, s.AcSuperId, s.AcActId, s.AcPfix, s.PrintOrder, s.DrCr, s.BrName, s.BrPfix,
+       s.PartyNo, s.MemberNo, s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.Sex, s.BirthDt,
+       s.MobileCode, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo, s.OfficePhoneCode, s.OfficePhoneNo, s.Email,
+       s.ContactPerson, s.Panno, s.PassPortNo, s.VoterIdNo, s.DLNo, s.RationCrdNo, s.SrCitizen, s.PfNo,
+       s.PartyRefNo, s.VillageId, s.CasteId, s.MemHdId, s.MemId, s.PlaceName, s.PlaceNameK, s.TalukName,
+       s.TalukNameK, s.DistrictName, s.DistrictNameK, s.StateName, s.StateNameK, s.CountryName,
+       s.CountryNameK, s.AreaName, s.AreaNameK, s.OccupationName, s.DesignationName, s.CategoryName,
+       s.MemAcPfix, s.MemAcParentName, s.MemShortAc, s.IgnorePayD, s.AcSubBaseId, s.InstAmt, s.IntroPartyId,
+       s.IntroName, s.OperatePartyId, s.OperateNos, s.CollectorAcId, s.CollectorSubId, s.ShgCircleId,
+       s.OrgBrMastId, s.IsSms, s.IsIVR,
+       n.LoanId, n.LnTermType, n.SancDt, n.IsAgriCulture, n.LnPurpId, n.LnPurpDesc, n.LnPriorityType,
+       n.IntToPr, n.IntTrPrdType, n.IntwlPrd, n.IntwlPrdtype, n.IntToPrStartDt, n.Dt, n.IntRate, n.PintRate,
+       n.SancAmt, n.IsMultiRepay, n.IntType, n.BmrNo, n.BmrDt, n.IsMultiDisp, n.AcHdIntRate, n.DiscriIntRate,
+       n.DiscrReason, n.SecurityType, n.LoanType, n.TotBags, n.DPNno, n.IsJointAc, n.LnSourceId, n.NpaLnCode,
+       n.TotSecuAmt, n.RIntRate, n.TotSancAmt, n.NpaExAmt, n.NpaExRisId, n.PayDmdInt, n.PayDmdPR, n.AcopMode,
+       n.AcopMode as OperateType, pp.Name as LoanPurposeName, pp.NameK as LoanPurposeNameK,
+       b.AcParentId as AcSubParentId
+from AcSubAll s
+join Loan n on n.AcmastId = s.AcmastId and n.R = 0
+left join AllMast pp on pp.AllMastId = n.LnPurpId
+left join Acmast b on b.AcmastId = s.AcSubBaseId;
+
+-- The live repayment schedule rows with their schedule's head, renewal flag and date
+-- (EffectDt), and the instalment in all (TotRPayAmt = principal + interest).
+create view RPayDetAll as
+select d.*, m.AcParentId, m.IsRenewal, m.Dt as EffectDt, d.Amount + d.IntAmt as TotRPayAmt
+from RPayDet d join RPayMast m on m.RPayMastID = d.RPayMastId
+where d.R = 0 and m.R = 0;
+
+-- The live deposits pledged to loans (PledgeDP): the loan's head (LnAcParentId) and the
+-- deposit account's number, name and head.
+create view PledgeDpAll as
+select d.*, ln.AcParentId as LnAcParentId, dp.Account, dp.Pfix, dp.Vcno, dp.Sfix,
+       dp.Pfix || dp.Vcno::text || dp.Sfix as ShortAc, dp.Name,
+       h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcPfix
+from PledgeDP d
+left join Acmast ln on ln.AcmastId = d.AcmastId
+left join Acmast dp on dp.AcmastId = d.DpAcSubId
+left join Account h on h.AcMastId = d.DpAcHeadId
+where d.R = 0;
+
+-- The balance of a sub-account (acSubId under head acHeadId): Cr - Dr of its live vouchers, so a
+-- loan that is owed comes back negative; SubAcClBal up to and on asOnDt, SubAcOpBal before
+-- fromDt. yrStartDt is not needed (the vouchers of every year count); locId/secId '#ALL' = all.
+create function dbo.SubAcClBal(pAcSubId text, pAcHeadId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+create function dbo.SubAcOpBal(pAcSubId text, pAcHeadId text, pFromDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+-- The live loan detail of the voucher lines (VoLoanDet) with the voucher's date (VoDt), number
+-- (BillNo), transaction type and voucher type, the head's group and type, and the kind of the
+-- element (ElementType: P principal, I interest, IO interest on overdue or other charges, O other).
+create view VoLoanDetAll as
+select d.*, coalesce(b.Dt, v.Dt) as VoDt, b.BillNo, v.VoTrTypeId, v.VcTypeId, h.AcSuperId, h.AcActId,
+       case when d.ElementID = '#PRINCIPLE' then 'P'
+            when d.ElementID in ('#INT-NORMAL', '#INT-PENAL', '#INT-REBATE') then 'I'
+            when d.ElementID in ('#INT-ODINT', '#INT-OCHINT') then 'IO'
+            else 'O' end as ElementType
+from VoLoanDet d
+left join BillMast b on b.BillMastId = d.BillMastId
+left join Voucher v on v.VoucherId = d.VoucherID
+left join Account h on h.AcMastId = d.AcHeadID
+where d.R = 0;
+
+-- Its principal lines, and its interest lines (normal, penal, rebate).
+create view VoLoanDetPr as
+    select * from VoLoanDetAll where ElementID = '#PRINCIPLE';
+
+create view VoLoanDetInt as
+    select * from VoLoanDetAll where ElementID in ('#INT-NORMAL', '#INT-PENAL', '#INT-REBATE');
+
+-- The issues (disbursements) of a loan: its principal debits by a loan issue, or by its opening
+-- balance. LnIssueDt/LnLastIssueDt: the date of the first/last issue up to and on pAsOnDt (the
+-- date it takes effect), the sanction date when there is none; LnIssueAmt: their total.
+create function dbo.LnIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+returns timestamp language sql stable as $$
+    select coalesce(min(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+create function dbo.LnLastIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+returns timestamp language sql stable as $$
+    select coalesce(max(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+create function dbo.LnIssueAmt(pAcmastId text, pAsOnDt timestamp)
+returns numeric language sql stable as $$
+    select coalesce(sum(Dr), 0) from VoLoanDetPr
+    where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
+
+-- The issues that make up a cash-credit loan's outstanding balance pBal (positive for a loan owed)
+-- as on pAsOnDt: taking the issues from the latest back until they cover pBal, GetIssuedtForBal is
+-- the date of the earliest of them (pBookBeginDt when there is no issue), GetIssueAmtForBal their
+-- total. Nothing outstanding: no date, 0.
+create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt timestamp)
+returns timestamp language plpgsql stable as $$
+declare
+    r record;
+    total numeric := 0;
+    issueDt timestamp := pBookBeginDt;
+begin
+    if coalesce(pBal, 0) <= 0 then
+        return null;
+    end if;
+    for r in select coalesce(EffectDt, VoDt) as Dt, Dr from VoLoanDetPr
+             where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date
+             order by coalesce(EffectDt, VoDt) desc loop
+        total := total + r.Dr;
+        issueDt := r.Dt;
+        exit when total >= pBal;
+    end loop;
+    return issueDt;
+end $$;
+
+-- The same with the book-begin date as text (a setting, '' when unset).
+create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt text)
+returns timestamp language sql stable as $$
+    select dbo.GetIssuedtForBal(pAcmastId, pAsOnDt, pBal, nullif(trim(pBookBeginDt), '')::timestamp) $$;
+
+create function dbo.GetIssueAmtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric)
+returns numeric language plpgsql stable as $$
+declare
+    r record;
+    total numeric := 0;
+begin
+    if coalesce(pBal, 0) <= 0 then
+        return 0;
+    end if;
+    for r in select Dr from VoLoanDetPr
+             where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date
+             order by coalesce(EffectDt, VoDt) desc loop
+        total := total + r.Dr;
+        exit when total >= pBal;
+    end loop;
+    return total;
+end $$;
+
+-- The date of the last live voucher line crediting the sub-account, up to and on pAsOnDt.
+create function dbo.getLastCrVoucherDt(pAcSubId text, pAsOnDt timestamp, pLocId text, pSecId text)
+returns timestamp language sql stable as $$
+    select max(Dt) from Voucher
+    where R = 0 and AcSubId = pAcSubId and Cr > 0 and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
+
+-- The loan's instalment as on pAsOnDt: the EMI (else the amount a period, IntwlAmt) of its live
+-- repayment schedule in force then (the latest dated up to pAsOnDt, else its first).
+create function dbo.LnInstAmt(pAcmastId text, pAsOnDt timestamp)
+returns numeric language sql stable as $$
+    select case when EmiAmt <> 0 then EmiAmt else IntwlAmt end from RPayMast
+    where R = 0 and AcmastId = pAcmastId
+    order by case when coalesce(Dt, FirstDt)::date <= pAsOnDt::date then 0 else 1 end,
+             case when coalesce(Dt, FirstDt)::date <= pAsOnDt::date then coalesce(Dt, FirstDt) end desc,
+             coalesce(Dt, FirstDt)
+    limit 1 $$;
+
+-- The largest EMI of the loan's live repayment schedule rows due up to and on pAsOnDt.
+create function dbo.getMaxEMIAmt(pAcmastId text, pAsOnDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(max(EmiAmt), 0) from RPayDetAll
+    where AcmastId = pAcmastId and Dt::date <= pAsOnDt::date
+      and (upper(pLocId) = '#ALL' or LocId = pLocId) $$;
+
+-- The balance (Cr - Dr, as SubAcClBal) that a linked head (pLinkedHeadId, e.g. service charges)
+-- holds for the sub-account pAcSubId of head pAcHeadId: its live voucher lines posted to the
+-- linked head (AcMastId) for that sub-account (AcHeadId, AcSubId), up to and on pAsOnDt.
+create function dbo.LinkedSubAcClBal(pLinkedHeadId text, pAcHeadId text, pAcSubId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+returns numeric language sql stable as $$
+    select coalesce(sum(Cr - Dr), 0) from Voucher
+    where R = 0 and AcMastId = pLinkedHeadId and AcHeadId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
+      and (upper(coalesce(pLocId, '#ALL')) = '#ALL' or LocID = pLocId) and (upper(coalesce(pSecId, '#ALL')) = '#ALL' or SecID = pSecId) $$;
+
+-- The code lists kept in the general master (AllMast, by ParentId: '#CASTE', '#DESIGNATION',
+-- '#LANDTYPE', '#LOANPURPOSE', '#LOANSOURCE') and in PLCodeMast (codes, Type 2, by PLEntityId:
+-- '#INTERESTTYPE', '#LOANTERMS', '#LOANPRIORITY', '#ACOPMODE', '#PARTYSTATUS', '#PLEDGETYPE').
+create view Caste as
+    select AllMastId as CasteId, * from AllMast where ParentId = '#CASTE' and R = 0;
+
+create view Designation as
+    select AllMastId as DesignationId, * from AllMast where ParentId = '#DESIGNATION' and R = 0;
+
+create view LandType as
+    select AllMastId as LandTypeId, * from AllMast where ParentId = '#LANDTYPE' and R = 0;
+
+create view LoanPurpose as
+    select * from AllMast where ParentId = '#LOANPURPOSE' and R = 0;
+
+create view LoanSource as
+    select * from AllMast where ParentId = '#LOANSOURCE' and R = 0;
+
+create view InterestType as
+    select * from PLCodeMast where PLEntityId = '#INTERESTTYPE' and Type = 2;
+
+create view LoanTerms as
+    select * from PLCodeMast where PLEntityId = '#LOANTERMS' and Type = 2;
+
+create view LoanPriority as
+    select * from PLCodeMast where PLEntityId = '#LOANPRIORITY' and Type = 2;
+
+create view AcOpMode as
+    select * from PLCodeMast where PLEntityId = '#ACOPMODE' and Type = 2;
+
+create view PartyStatus as
+    select * from PLCodeMast where PLEntityId = '#PARTYSTATUS' and Type = 2;
+
+create view PledgeType as
+    select * from PLCodeMast where PLEntityId = '#PLEDGETYPE' and Type = 2;
+
+-- The live securities of the loans with the names of their codes and places. The gold's
+-- SecurityOutDt (the day it was given back) is left empty here: no table above records it.
+create view PledgeGoldAll as
+    select PledgeGold.*, null::timestamp as SecurityOutDt from PledgeGold where R = 0;
+
+create view PledgeLandAll as
+select l.*, v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
+       ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
+       ''::text as CountryName, ''::text as CountryNameK, lt.Name as LandTypeName, lt.NameK as LandTypeNameK
+from PledgeLand l
+left join PlaceMast v on v.PlaceMastId = l.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+left join LandType lt on lt.LandTypeId = l.LandTypeId
+where l.R = 0;
+
+create view PledgeOthrAll as
+select o.*, pt.PLCodeName as PledgeTypeName, pt.PLCodeNameK as PledgeTypeNameK
+from PledgeOthr o left join PledgeType pt on pt.IntCode = o.PledgeType
+where o.R = 0;
+
+-- A salary pledge: the pay organisation of the salary demand it is made on, with its place, area
+-- and type (AllMast).
+create view PledgeSalaryAll as
+select s.*, o.PayOrgMastID as PayOrgMastId, o.OrgClassCode, o.PayOrgNo, o.salute, o.Name, o.Add1, o.Add2, o.Add3, o.Post,
+       o.PinCode, o.Dt, o.PhoneCode, o.PhoneNo, o.Email, o.CEName, ot.Name as OrgTypeName, ar.Name as AreaName,
+       v.PlaceName, tk.PlaceName as TalukName, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::text as CountryName
+from PledgeSalary s
+left join PaySalDmdMast d on d.PaySalDmdMastID = s.PaySalDmdMastID
+left join PayOrgMast o on o.PayOrgMastID = d.PayOrgMastId
+left join AllMast ot on ot.AllMastId = o.OrgTypeId
+left join AllMast ar on ar.AllMastId = o.AreaId
+left join PlaceMast v on v.PlaceMastId = o.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+where s.R = 0;
+
+-- A crop pledge: the crop's name is the loan use it is entered under (LnUsedMast), else its code.
+create view PledgeCropAll as
+select c.*, coalesce(u.Name, cm.Name, '') as CropName
+from PledgeCrop c
+left join LnUsedMast u on u.LnUsedMastID = c.LnUsedMastID
+left join AllMast cm on cm.AllMastId = c.CropId
+where c.R = 0;
+
+-- The share (member) accounts: the sub-accounts that are a customer's member account (MemId).
+create view ShareViewAll as
+select s.*, ''::text as BmrNo, null::timestamp as BmrDt, 0 as IsExpired, ''::text as OrgTypeName, ''::text as OrgSaluteName,
+       ''::text as TinNo, ''::text as CstNo, ''::text as TaxNo, ''::text as FaxNo, ''::text as AadharIdNo
+from AcSubAll s
+where exists (select 1 from PartyMast p where p.MemId = s.AcmastId);
+
+-- Two queries name columns as dbo.LoanViewAll.Col and dbo.ShareViewAll.Col: the same views under
+-- schema dbo, which the replacement's connections search first.
+create view dbo.LoanViewAll as
+    select * from public.LoanViewAll;
+
+create view dbo.ShareViewAll as
+    select * from public.ShareViewAll;
+
+-- The live sureties of the loans (AcmastId) with the surety's sub-account (AcSubId under AcHeadId).
+create view SurityViewAll as
+select u.SurityId, u.AcmastId, u.PartyMastId, u.AcHeadId, u.AcSubId, u.SurOrder, u.R, u.T,
+       s.LocID, s.SecID, s.Account, s.Pfix, s.Vcno, s.Sfix, s.ShortAc, s.Salute, s.Name, s.Prelation, s.Pname,
+       s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AcOpenDt, s.Email, s.MobileCode, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo,
+       s.Sex, s.OfficePhoneCode, s.OfficePhoneNo, s.AreaName, s.AreaNameK, s.OccupationName, s.DesignationName,
+       s.BirthDt, s.CategoryName, s.IsClosed, s.AcParentName, s.AcParentNameK, s.AcPfix, s.PlaceName, s.PlaceNameK,
+       s.TalukName, s.TalukNameK, s.DistrictName, s.DistrictNameK, s.StateName, s.StateNameK, s.CountryName,
+       s.CountryNameK, s.PartyNo, s.MemberNo
+from Surity u left join AcSubAll s on s.AcmastId = u.AcSubId
+where u.R = 0;
+
+-- The live members of an account (AcMem) with the customer and the designation's name.
+create view AcMemView as
+select m.*, p.PartyNo, p.MemberNo, p.Salute, p.Name, p.Prelation, p.Pname, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post,
+       p.PinCode, d.Name as DesignationName
+from AcMem m
+left join PartyMast p on p.PartyMastId = m.PartyMastId
+left join AllMast d on d.AllMastId = m.DesignationId
+where m.R = 0;
+
+-- The legal actions taken on loans: each has its date, number and action code.
+create table LnLegalAction (
+    LnLegalActionId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcmastId text not null,
+    ActionDt timestamp not null,
+    ActionNo text not null default '',
+    ActionCode text not null default '',
+    Remark text not null default '',
+    primary key (LnLegalActionId)
+);
+
+-- The loan's latest live legal action up to and on pAsOnDt (any date when null), of the action
+-- pActionCode (any when null): its date, number and code.
+create function dbo.LoanLatestLegalActiondt(pAcmastId text, pAsOnDt timestamp, pActionCode text)
+returns timestamp language sql stable as $$
+    select max(ActionDt) from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+      and (pActionCode is null or ActionCode = pActionCode) $$;
+
+create function dbo.LoanLatestLegalActionNo(pAcmastId text, pAsOnDt timestamp, pActionCode text)
+returns text language sql stable as $$
+    select ActionNo from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+      and (pActionCode is null or ActionCode = pActionCode)
+    order by ActionDt desc limit 1 $$;
+
+create function dbo.LoanLatestLegalActioncode(pAcmastId text, pAsOnDt timestamp)
+returns text language sql stable as $$
+    select ActionCode from LnLegalAction
+    where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
+    order by ActionDt desc limit 1 $$;
