@@ -1,0 +1,76 @@
+using System;
+using System.Data;
+using Common;
+using Loan.DS;
+using Xunit;
+
+namespace Loan.Tests
+{
+  /// <summary>D24: a loan's opening balance – its voucher, issue/receipt/interest lines and the
+  /// fulfilment of its disbursement plan; one per account, own location only.</summary>
+  [Collection("db")]
+  public class OpeningBalanceTests
+  {
+    readonly DbFixture db;
+    public OpeningBalanceTests(DbFixture db) { this.db = db; }
+
+    static LnOpBalDS opening(string id, string loan)
+    {
+      LnOpBalDS ds = new LnOpBalDS();
+      DataRow b = add(ds, "Billmast", id);
+      b["VcTypeSubId"] = "D24VS"; b["VcTypeId"] = "D24VT"; b["Dt"] = new DateTime(2024, 4, 1); b["AcHeadId"] = ""; b["AcSubId"] = ""; b["TotDr"] = 600m; b["MID"] = "U1";
+      DataRow v = add(ds, "Vomast", id + "M");
+      v["BillMastId"] = id;
+      add(ds, "BillExtra", id + "X")["BillMastId"] = id;
+      DataRow o = add(ds, "BillOp", id + "O");
+      o["BillMastId"] = id; o["AcmastId"] = "D24H1"; o["AcSubId"] = loan; o["Amount"] = 600m; o["IssueAmt"] = 1000m;
+      o["IntAmt"] = 50m; o["DrCrType"] = 1; o["UptoIntDt"] = new DateTime(2024, 3, 31); o["LastTranDt"] = new DateTime(2024, 2, 10);
+      return ds;
+    }
+
+    static DataRow add(DataSet ds, string table, string id)
+    {
+      DataRow r = ds.Tables[table].NewRow();
+      r[0] = id; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location; r["EDt"] = DateTime.Now;
+      ds.Tables[table].Rows.Add(r);
+      return r;
+    }
+
+    [Fact]
+    public void OpeningBalancePostsVoucherLoanLinesAndFulfilment()
+    {
+      db.Sql("INSERT INTO Nomast (NomastId, Pfix, LastNo) VALUES ('D24N', 'OB', 0)");
+      db.Sql("INSERT INTO AllMast (AllMastId, NoMastId) VALUES ('D24VS', 'D24N')");
+      db.Sql("INSERT INTO Account (AcMastId, Account, AcActId) VALUES ('D24H1', 'Term loans', '#LTL')");
+      db.Sql("INSERT INTO AcElement (AcElementId, AcMastId, ElementId, ElementAcMastId) VALUES ('D24E1', 'D24H1', '#INT-NORMAL', 'D24INT')");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D24L1', 'LOC1', now(), 'LOC1', 'D24H1', '24'), ('D24L2', 'LOC2', now(), 'LOC2', 'D24H1', '25')");
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount) VALUES ('D24T1', 'D24D1', 'D24L1', 'D24L1', 700), ('D24T2', 'D24D2', 'D24L1', 'D24L1', 500)");
+
+      ErrorData err = new ErrorData();
+      Assert.True(new LnOpBal().insert(opening("D24B1", "D24L1"), err, DbFixture.Location), err.errorMessages);
+
+      LnOpBalDS saved = new LnOpBalDS();
+      new LnOpBal().fillByID(saved, "D24B1");
+      Assert.Equal("OB1", saved.Tables["Billmast"].Rows[0]["BillNo"]);
+      DataRow voucher = Assert.Single(saved.Tables["Voucher"].Select());
+      Assert.Equal(600m, voucher["Dr"]);
+      Assert.Equal("D24L1", voucher["AcSubId"]);
+      DataTable lines = saved.Tables["VoLoanDet"];
+      Assert.Equal(3, lines.Rows.Count);
+      Assert.Equal(1000m, lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 2")[0]["Dr"]);
+      Assert.Equal(400m, lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 0")[0]["Cr"]);
+      DataRow interest = lines.Select("ElementID = '#INT-NORMAL'")[0];
+      Assert.Equal(50m, interest["Dr"]);
+      Assert.Equal("D24INT", interest["AcMastID"]);
+      DataTable fulfilled = saved.Tables["DispTrack"];
+      Assert.Equal(new object[] { 700m, 300m }, new[] { fulfilled.Select("DispMastId = 'D24D1'")[0]["FulfillAmount"], fulfilled.Select("DispMastId = 'D24D2'")[0]["FulfillAmount"] });
+      Assert.Equal("D24B1", new LnOpBal().getBillMastID("D24L1"));
+
+      Exception dup = Assert.Throws<Exception>(() => new LnOpBal().insert(opening("D24B2", "D24L1"), new ErrorData(), DbFixture.Location));
+      Assert.Equal("DUPLICATE ACCOUNT NUMBER", dup.Message);
+      err = new ErrorData();
+      Assert.False(new LnOpBal().insert(opening("D24B3", "D24L2"), err, DbFixture.Location));
+      Assert.Contains("Other Locations", err.errorMessages);
+    }
+  }
+}
