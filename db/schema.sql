@@ -2050,3 +2050,39 @@ returns text language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
+
+-- The loans a party stands surety for: the surety row (PartyMastId and, for a member, AcSubId:
+-- the guarantor) with the guaranteed loan's columns (LoanViewAll; its borrower as LnPartyMastId).
+create view SurityWithBaseLoan as
+select u.SurityId, u.PartyMastId, u.AcHeadId as SurAcHeadId, u.AcSubId, u.SurOrder, l.PartyMastId as LnPartyMastId,
+       l.acmastid, l.r, l.t, l.slno, l.locid, l.secid, l.phid, l.mid, l.edt, l.acparentid, l.type,
+       l.account, l.pfix, l.pzero, l.vcno, l.sfix, l.shortac, l.salute, l.name, l.prelation,
+       l.pname, l.acopendt, l.isclosed, l.billmastid, l.balsheet, l.hassubac, l.linksub, l.eccno,
+       l.acparentname, l.acparentnamek, l.acsuperid, l.acactid, l.acpfix, l.printorder, l.drcr,
+       l.brname, l.brpfix, l.partyno, l.memberno, l.doorno, l.add1, l.add2, l.add3, l.post,
+       l.pincode, l.sex, l.birthdt, l.mobilecode, l.mobileno, l.resphonecode, l.resphoneno,
+       l.officephonecode, l.officephoneno, l.email, l.contactperson, l.panno, l.passportno,
+       l.voteridno, l.dlno, l.rationcrdno, l.srcitizen, l.pfno, l.partyrefno, l.villageid,
+       l.casteid, l.memhdid, l.memid, l.placename, l.placenamek, l.talukname, l.taluknamek,
+       l.districtname, l.districtnamek, l.statename, l.statenamek, l.countryname, l.countrynamek,
+       l.areaname, l.areanamek, l.occupationname, l.designationname, l.categoryname, l.memacpfix,
+       l.memacparentname, l.memshortac, l.ignorepayd, l.acsubbaseid, l.instamt, l.intropartyid,
+       l.introname, l.operatepartyid, l.operatenos, l.collectoracid, l.collectorsubid,
+       l.shgcircleid, l.orgbrmastid, l.issms, l.isivr, l.loanid, l.lntermtype, l.sancdt,
+       l.isagriculture, l.lnpurpid, l.lnpurpdesc, l.lnprioritytype, l.inttopr, l.inttrprdtype,
+       l.intwlprd, l.intwlprdtype, l.inttoprstartdt, l.dt, l.intrate, l.pintrate, l.sancamt,
+       l.ismultirepay, l.inttype, l.bmrno, l.bmrdt, l.ismultidisp, l.achdintrate, l.discriintrate,
+       l.discrreason, l.securitytype, l.loantype, l.totbags, l.dpnno, l.isjointac, l.lnsourceid,
+       l.npalncode, l.totsecuamt, l.rintrate, l.totsancamt, l.npaexamt, l.npaexrisid, l.paydmdint,
+       l.paydmdpr, l.acopmode, l.operatetype, l.loanpurposename, l.loanpurposenamek, l.acsubparentid
+from Surity u join LoanViewAll l on l.AcmastId = u.AcmastId
+where u.R = 0 and u.T = 0;
+
+-- The same for the sureties who are not members (no sub-account of their own).
+create view SurityNonMemViewAll as
+select * from SurityWithBaseLoan where AcSubId is null or AcSubId = '';
+
+-- Other-charge lines of loan vouchers (as VoLoanDetOTR) with their bill's and voucher's columns.
+create view VoLoanDetOTRAll as
+select * from VoLoanDetAll
+where ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');

@@ -28,6 +28,7 @@ namespace Loan.Tests
     public void RenewalAfterParentDueDatePostsAndEarlierIsRejected()
     {
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, SecID, AcParentId, Account) VALUES ('D16L1', 'LOC1', now(), 'LOC1', 'D16S', 'D16H1', '16')");
+      db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId) VALUES ('D16LN', 'D16L1', 'LOC1', now(), 'LOC1')");
       db.Sql("INSERT INTO LnInsuMast (LnInsuMastID, LocID, EDt, PhID, MID, AcmastId, AcHeadId, MatDt) VALUES ('D16N0', 'LOC1', now(), 'LOC1', 'U1', 'D16L1', 'D16H1', @p0)", new DateTime(2024, 3, 31));
 
       ErrorData err = new ErrorData();
@@ -36,6 +37,8 @@ namespace Loan.Tests
       Assert.Equal("D16S", posted["SecID"]);
       Assert.Equal(DBNull.Value, posted["FactAcmastId"]);
       Assert.Equal(0, new LnInsuMast().getParentRefByCondi("AcmastId = 'D16L1' AND LnInsuMastId = 'D16N0'").Tables[0].Rows.Count);
+      DataTable due = new LnInsuMast().getLnInsuMastStatus("LnInsuMast.AcmastId = 'D16L1'", "LnInsuMast.MatDt <= '2025-04-30'", "").Tables[0];
+      Assert.Equal("D16N1", Assert.Single(due.Select())["LnInsuMastID"]);
 
       Assert.False(new LnInsuMast().insert(renewal("D16N2", "D16N0", new DateTime(2024, 3, 31)), err));
       Assert.Contains("31/03/2024", err.errorMessages);
