@@ -2086,3 +2086,63 @@ select * from SurityWithBaseLoan where AcSubId is null or AcSubId = '';
 create view VoLoanDetOTRAll as
 select * from VoLoanDetAll
 where ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');
+
+-- A customer's machinery (MachItemId: the item, an AllMast row) and houses, shown on the loan application.
+create table PartyMachine (
+    PartyMachineId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    MachItemId text,
+    primary key (PartyMachineId)
+);
+
+create table PartyHouse (
+    PartyHouseId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    primary key (PartyHouseId)
+);
+
+-- A member's crop statements (NcsMast on the member's share account AcSubId, FromDt to ToDt) and
+-- their crops (NcsDet: crop, unit, quantity, rate, amount).
+create table NcsMast (
+    NcsMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcSubId text,
+    RefNo text not null default '',
+    FromDt timestamp,
+    ToDt timestamp,
+    Acres numeric not null default 0,
+    TotAmount numeric not null default 0,
+    primary key (NcsMastId)
+);
+
+create table NcsDet (
+    NcsDetId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    NcsMastId text not null,
+    NcsCropId text,
+    NcsUnitId text,
+    Qty numeric not null default 0,
+    Rate numeric not null default 0,
+    Amount numeric not null default 0,
+    primary key (NcsDetId)
+);
+
+create table NcsCrop (
+    NcsCropId text not null,
+    Name text not null default '',
+    NameK text not null default '',
+    primary key (NcsCropId)
+);
+
+create table NcsUnit (
+    NcsUnitId text not null,
+    Name text not null default '',
+    NameK text not null default '',
+    primary key (NcsUnitId)
+);
