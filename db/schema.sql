@@ -2146,3 +2146,41 @@ create table NcsUnit (
     NameK text not null default '',
     primary key (NcsUnitId)
 );
+
+-- The departments and sub-departments of the pay organisations, in their print order.
+create table PayDepartMent (
+    PayDepartMentId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PayOrgMastId text,
+    Name text not null default '',
+    PayDeptOrder integer not null default 0,
+    primary key (PayDepartMentId)
+);
+
+create table PaySubDepartMent (
+    PaySubDepartMentId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PayDepartMentId text,
+    Name text not null default '',
+    PaySubDeptOrder integer not null default 0,
+    primary key (PaySubDepartMentId)
+);
+
+-- The deposit accounts (AcmastId): deposit amount, instalment and its period, cheque facility.
+create table Deposit (
+    DepositId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcmastId text not null,
+    DpAmt numeric not null default 0,
+    InstAmt numeric not null default 0,
+    InstPrd integer not null default 0,
+    InstPrdType smallint not null default 0,
+    IsCqFacilty smallint not null default 0,
+    primary key (DepositId)
+);
+
+create view DepoSitView as
+select * from Deposit where R = 0;
