@@ -55,6 +55,12 @@ namespace Loan.Tests
       Assert.Equal(3, saved.Tables["LnVerifyDet"].Rows.Count);
       Assert.Equal("D17ACT", new LnVerifyMast().getentityproperty("D17V1").Tables[0].Rows[0]["AcActId"]);
 
+      // The lines as the screen shows them again, with their pledge's weights.
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D17L1', 'LOC1', now(), 'LOC1', 'D17H1', '17')");
+      db.Sql("INSERT INTO PledgeGold (PledgeGoldId, AcmastId, LocId, EDT, PhId, GrossWt, NetWt) VALUES ('GD17L1', 'D17L1', 'LOC1', now(), 'LOC1', 10, 9)");
+      DataRow shown = Assert.Single(new LnVerifyMast().getLnVerifyDetWithAddress("LnVerifyDet.LnVerifyMastID = 'D17V1'").Tables[0].Select());
+      Assert.Equal(10m, shown["GrossWt"]);
+
       Assert.False(new LnVerifyMast().insert(verification("D17V2", "D17H2"), err));
       Assert.Contains("Verified A/c Head", err.errorMessages);
     }

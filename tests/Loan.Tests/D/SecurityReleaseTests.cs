@@ -40,6 +40,10 @@ namespace Loan.Tests
 
       Assert.True(new LnSecurityOut().insert(release("D19R1", "D19L1", "#GL"), err));
       Assert.Equal(1, new LnSecurityOut().isSecurityOut("D19L1"));
+      db.Sql("INSERT INTO Account (AcMastId, Account) VALUES ('D19H1', 'Jewel loans')");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D19L1', 'LOC1', now(), 'LOC1', 'D19H1', '19')");
+      DataRow listed = Assert.Single(new LnSecurityOut().getSecurityOutList("SecurityOut.AcmastId = 'D19L1'").Tables[0].Select());
+      Assert.Equal("Jewel loans", listed["AcParentName"]);
       Exception dup = Assert.Throws<Exception>(() => new LnSecurityOut().insert(release("D19R2", "D19L1", "#GL"), err));
       Assert.StartsWith("DUPLICATE ACCOUNT NUMBER", dup.Message);
 
