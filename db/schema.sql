@@ -1613,6 +1613,51 @@ left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
 left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
 left join AllMast s on s.AllMastId = d.LnSourceId
 where d.R = 0 and d.T = 0;
+-- Loan status, DCB, NPA.
+-- Subsidy lines of loan vouchers (element #SUBSIDY), by effect date.
+create view VoLoanDetSubSidy as
+select VoLoanDet.* from VoLoanDet where VoLoanDet.ElementID = '#SUBSIDY' and VoLoanDet.R = 0;
+-- Other-charge lines of loan vouchers: neither principal, interest nor subsidy.
+create view VoLoanDetOTR as
+select VoLoanDet.* from VoLoanDet
+where VoLoanDet.R = 0 and VoLoanDet.ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');
+-- The banks' branches a loan account may name (LoanViewAll.OrgBrMastId), with the bank's name.
+create table OrgBrMast (
+    OrgBrMastId text not null,
+    R smallint not null default 0,
+    BrName text not null default '',
+    OrgName text not null default '',
+    primary key (OrgBrMastId)
+);
+create view OrgBrMastAll as
+select OrgBrMast.* from OrgBrMast where OrgBrMast.R = 0;
+-- The members of a party that is a body (its office-bearers): a customer of the bank
+-- (PartyChildId) or a person named only here.
+create table PartyMem (
+    PartyMemId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    PartyChildId text,
+    DesignationId text,
+    Code integer not null default 0,
+    JoinDt timestamp,
+    Salute text not null default '',
+    Name text not null default '',
+    Prelation text not null default '',
+    Pname text not null default '',
+    DoorNo text not null default '',
+    Add1 text not null default '',
+    Add2 text not null default '',
+    Add3 text not null default '',
+    Post text not null default '',
+    PinCode text not null default '',
+    Sex text not null default '',
+    PhoneCode text not null default '',
+    PhoneNo text not null default '',
+    DOB timestamp,
+    primary key (PartyMemId)
+);
 -- Views and SQL functions shared by the jobs.
 
 -- What the shared views read and the tables above lack: the head's prefix, the customer's
@@ -1777,6 +1822,31 @@ returns numeric language sql stable as $$
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
       and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
 
+-- Interest, repay schedule, CCL limits, extra sanction, alerts, voucher checks.
+
+-- The interest-slab items (Type 2 = an item under a slab parent such as '#ISLBLOAN').
+create table IntSlabItem (
+    IntSlabItemID text not null,
+    IntSlabItemName text not null default '',
+    IntSlabParentID text,
+    Type smallint not null default 0,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (IntSlabItemID)
+);
+
+-- The live drawing-power rows with their entry's user and the security type's name.
+create view DrawCCLDetALL as
+select d.*, m.MID, m.SecID, c.PLCodeName as SecurityTypeName
+from DrawCCLDet d join DrawCCLMast m on m.DrawCCLMastID = d.DrawCCLMastID
+left join PLCodeMast c on c.PLEntityId = '#LOANSECURITY' and c.Type = 2 and c.IntCode = d.SecurityType
+where d.R = 0 and m.R = 0;
+
+-- The live CCL limit rows (sanction and renewals) with their entry's user.
+create view LimitCCLDetAll as
+select d.*, m.MID, m.RefNo, m.AcHeadId
+from LimitCCLDet d join LimitCCLMast m on m.LimitCCLMastID = d.LimitCCLMastID
+where d.R = 0 and m.R = 0;
 -- The live loan detail of the voucher lines (VoLoanDet) with the voucher's date (VoDt), number
 -- (BillNo), transaction type and voucher type, the head's group and type, and the kind of the
 -- element (ElementType: P principal, I interest, IO interest on overdue or other charges, O other).
@@ -2169,6 +2239,10 @@ create table PaySubDepartMent (
 );
 
 -- The deposit accounts (AcmastId): deposit amount, instalment and its period, cheque facility.
+-- The loan account job.
+
+-- The deposit accounts' own settings, as Loan holds the loan accounts': a joint account or not,
+-- and how it is operated (OperateType 2: jointly).
 create table Deposit (
     DepositId text not null,
     R smallint not null default 0,
@@ -2184,3 +2258,184 @@ create table Deposit (
 
 create view DepoSitView as
 select * from Deposit where R = 0;
+    IsJointAc smallint not null default 0,
+    OperateType smallint not null default 0,
+    primary key (DepositId)
+);
+
+-- The live deposit accounts (under heads of group #ACMASDEPOSITLIABILITIES), their customer and settings.
+create view DepositViewAll as
+select a.AcmastId, a.AcParentId, a.Account, a.Name, a.PartyMastId, a.LocID, a.SecID, a.IsClosed,
+       coalesce(d.IsJointAc, 0) as IsJointAc, coalesce(d.OperateType, 0) as OperateType
+from Acmast a
+join Account h on h.AcMastId = a.AcParentId and h.AcSuperId = '#ACMASDEPOSITLIABILITIES'
+left join Deposit d on d.AcmastId = a.AcmastId and d.R = 0
+where a.R = 0;
+
+-- The live locker accounts (under heads of type #LOCKER); their PledgeDP rows are the deposits
+-- pledged to the locker.
+create view LockerViewAll as
+select a.AcmastId, a.AcParentId, a.Account, a.Name, a.PartyMastId, a.IsClosed, h.Account as AcParentName
+from Acmast a
+join Account h on h.AcMastId = a.AcParentId and h.AcActId = '#LOCKER'
+where a.R = 0;
+-- Loan accounts: registers.
+
+-- The live loan-use lines (VoLnUsedDet: what an issue or receipt of principal was for) with the
+-- voucher's date (VoDt), number (BillNo) and the transaction type of the loan's voucher line, the
+-- element (the principal), the amounts tracked (TrackDr, TrackCr) and the names of the use, the
+-- tool and the source.
+create view VoLnUsedDetAll as
+select d.*, coalesce(b.Dt, d.Dt) as VoDt, b.BillNo,
+       (select v.VoTrTypeId from Voucher v where v.BillMastId = d.BillMastId and v.AcSubId = d.AcSubId and v.R = 0 limit 1) as VoTrTypeId,
+       '#PRINCIPLE'::text as ElementID, d.Dr as TrackDr, d.Cr as TrackCr,
+       u.Name as LnUsedMastName, t.LnToolName, s.Name as LnSource, s.NameK as LnSourceK
+from VoLnUsedDet d
+left join BillMast b on b.BillMastId = d.BillMastId
+left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
+left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
+left join AllMast s on s.AllMastId = d.LnSourceId
+where d.R = 0 and d.T = 0;
+
+-- Loan accounts: voter lists.
+
+-- The members on the voter list already made (the old list), by customer; the voter lists of the
+-- loan module add the borrowers to them.
+create table ShareVoter (
+    ShareVoterId text not null,
+    R smallint not null default 0,
+    PartyMastId text not null,
+    primary key (ShareVoterId)
+);
+
+create view ShareVoterViewAll as
+    select * from ShareVoter where R = 0;
+-- Loan status, DCB, NPA (statements, registers, NPA lists).
+
+-- The ledger summary: a sub-account's (AcSubId) live voucher lines under its head (AcMastId), by
+-- location and date; Bal = Cr - Dr, as SubAcClBal.
+create view AcSubSum as
+select AcMastId, AcSubId, LocID, Dt, sum(Dr) as Dr, sum(Cr) as Cr, sum(Cr - Dr) as Bal
+from Voucher where R = 0
+group by AcMastId, AcSubId, LocID, Dt;
+
+-- The recovery state a loan account is put in on a date (LnRecoveryCode: N normal, U unsecured,
+-- L loss asset); the latest one (by Dt, then TNo) up to a date holds.
+create table AcActiveState (
+    AcActiveStateId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcSubId text not null,
+    Dt timestamp not null,
+    TNo text not null default '',
+    LnRecoveryCode text not null default 'N',
+    primary key (AcActiveStateId)
+);
+
+-- Loan accounts: address lists.
+
+-- What the address list reads of a customer and the party master lacks: the party number's parts,
+-- the day the customer was entered and the category of the address to write to (ComAddressId).
+alter table PartyMast add column if not exists Pfix text not null default '';
+alter table PartyMast add column if not exists Vcno integer not null default 0;
+alter table PartyMast add column if not exists Sfix text not null default '';
+alter table PartyMast add column if not exists Dt timestamp;
+alter table PartyMast add column if not exists ComAddressId text;
+
+-- A customer's addresses, one a category (AddCategoryId, e.g. '#PA' permanent), and their names in
+-- a regional language.
+create table Address (
+    AddressId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    AddCategoryId text,
+    Salute text not null default '',
+    OrgSaluteId text,
+    Name text not null default '',
+    Prelation text not null default '',
+    Pname text not null default '',
+    DoorNo text not null default '',
+    Add1 text not null default '',
+    Add2 text not null default '',
+    Add3 text not null default '',
+    Post text not null default '',
+    PinCode text not null default '',
+    primary key (AddressId)
+);
+
+create table AddressK (
+    AddressId text not null,
+    Lang text not null,
+    R smallint not null default 0,
+    SaluteK text not null default '',
+    NameK text not null default '',
+    PnameK text not null default '',
+    DoorNoK text not null default '',
+    Add1K text not null default '',
+    Add2K text not null default '',
+    Add3K text not null default '',
+    PostK text not null default '',
+    primary key (AddressId, Lang)
+);
+
+-- The live addresses with the name of the organisation's salutation (AllMast).
+create view AddressAll as
+select a.*, os.Name as OrgSaluteName, os.NameK as OrgSaluteNameK
+from Address a left join AllMast os on os.AllMastId = a.OrgSaluteId
+where a.R = 0;
+
+-- The live customers with their member account's number parts and head prefix, area and place.
+create view PartyAll as
+select p.*, m.Pfix as MemNoPfix, m.Vcno as MemNoVcno, m.Sfix as MemNoSfix, mh.AcPfix as MemHdPfix,
+       ar.Name as AreaName, ar.NameK as AreaNameK, v.PlaceName as VillageName, v.PlaceNameK,
+       tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK, ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK,
+       st.PlaceName as StateName, st.PlaceNameK as StateNameK, ''::text as CountryName, ''::text as CountryNameK
+from PartyMast p
+left join Acmast m on m.AcmastId = p.MemId
+left join Account mh on mh.AcMastId = m.AcParentId
+left join AllMast ar on ar.AllMastId = p.AreaId
+left join PlaceMast v on v.PlaceMastId = p.VillageId
+left join PlaceMast tk on tk.PlaceMastId = v.TalukId
+left join PlaceMast ds on ds.PlaceMastId = v.DistrictId
+left join PlaceMast st on st.PlaceMastId = v.StateId
+where p.R = 0;
+-- Loan status, DCB, NPA: the sureties of each loan (the loan as Base...), with the surety's
+-- member account.
+create view SurityWithSurityMemLoan as
+select s.SurityId, s.AcmastId, s.AcSubId, s.PartyMastId, l.AcParentId as BaseAcParentId, l.AcParentName as BaseAcParentName,
+       l.AcPfix as BaseAcPfix, l.AcParentNameK as BaseAcParentNameK, l.PrintOrder as BasePrintOrder, l.Pfix as BasePfix,
+       l.Vcno as BaseVcno, l.Sfix as BaseSfix, l.IsClosed as LnIsClosed, m.PrintOrder, s.Pfix, s.Vcno, s.Sfix, s.ShortAc, s.AcPfix,
+       s.Salute, s.Name, s.Prelation, s.Pname, s.DoorNo, s.Add1, s.Add2, s.Add3, s.Post, s.PinCode, s.AreaName,
+       s.PlaceName, s.TalukName, s.DistrictName, s.StateName, s.CountryName, s.PlaceNameK, s.TalukNameK, s.DistrictNameK,
+       s.StateNameK, s.CountryNameK, s.LocID as LocId, s.MobileNo, s.ResPhoneCode, s.ResPhoneNo, s.OfficePhoneCode, s.OfficePhoneNo
+from SurityViewAll s
+join LoanViewAll l on l.AcmastId = s.AcmastId
+left join AcSubAll m on m.AcmastId = s.AcSubId;
+
+-- The interest rates in force on the loans (rate, element and date from which it holds).
+create view intRateTran as
+    select * from IntTran where R = 0;
+
+-- The voucher-loan lines of interest on overdue principal and on other charges.
+create view VoLoanDetOtrInt as
+    select * from VoLoanDetAll where ElementID in ('#INT-ODINT', '#INT-OCHINT');
+
+-- The voucher sub-types (VcTypeSubId of a bill) and the narrations written on bills.
+create table VoucherBillType (
+    VoucherBillTypeId text not null,
+    Name text not null default '',
+    Pfix text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (VoucherBillTypeId)
+);
+
+create table Narration (
+    NarrationId text not null,
+    BillMastId text,
+    Narration text not null default '',
+    R smallint not null default 0,
+    T smallint not null default 0,
+    primary key (NarrationId)
+);
