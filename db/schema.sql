@@ -2238,28 +2238,23 @@ create table PaySubDepartMent (
     primary key (PaySubDepartMentId)
 );
 
--- The deposit accounts (AcmastId): deposit amount, instalment and its period, cheque facility.
 -- The loan account job.
 
 -- The deposit accounts' own settings, as Loan holds the loan accounts': a joint account or not,
--- and how it is operated (OperateType 2: jointly).
+-- and how it is operated (OperateType 2: jointly); the deposit amount, the instalment and its
+-- period, the cheque facility.
 create table Deposit (
     DepositId text not null,
     R smallint not null default 0,
     T smallint not null default 0,
     AcmastId text not null,
+    IsJointAc smallint not null default 0,
+    OperateType smallint not null default 0,
     DpAmt numeric not null default 0,
     InstAmt numeric not null default 0,
     InstPrd integer not null default 0,
     InstPrdType smallint not null default 0,
     IsCqFacilty smallint not null default 0,
-    primary key (DepositId)
-);
-
-create view DepoSitView as
-select * from Deposit where R = 0;
-    IsJointAc smallint not null default 0,
-    OperateType smallint not null default 0,
     primary key (DepositId)
 );
 
@@ -2439,3 +2434,7 @@ create table Narration (
     T smallint not null default 0,
     primary key (NarrationId)
 );
+
+-- Salary demand list (group D): the live deposit accounts with their amounts (Deposit).
+create view DepoSitView as
+select * from Deposit where R = 0;
