@@ -18,7 +18,7 @@ namespace Loan.Tests
       LnInsuMastDS ds = new LnInsuMastDS();
       DataRow r = ds.Tables["LnInsuMast"].NewRow();
       r["LnInsuMastID"] = id; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location; r["MID"] = "U1";
-      r["EDt"] = DateTime.Now; r["AcmastId"] = "D16L1"; r["AcHeadId"] = "D16H1"; r["ParentID"] = parentId;
+      r["EDt"] = DateTime.Now; r["AcmastId"] = "D16L1"; r["AcHeadId"] = "D16L1H"; r["ParentID"] = parentId;
       r["Dt"] = new DateTime(2024, 4, 1); r["MatDt"] = matDt; r["PolicyNo"] = "P-" + id; r["FactAcmastId"] = "D16L1";
       ds.Tables["LnInsuMast"].Rows.Add(r);
       return ds;
@@ -27,14 +27,13 @@ namespace Loan.Tests
     [Fact]
     public void RenewalAfterParentDueDatePostsAndEarlierIsRejected()
     {
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, SecID, AcParentId, Account) VALUES ('D16L1', 'LOC1', now(), 'LOC1', 'D16S', 'D16H1', '16')");
-      db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId) VALUES ('D16LN', 'D16L1', 'LOC1', now(), 'LOC1')");
-      db.Sql("INSERT INTO LnInsuMast (LnInsuMastID, LocID, EDt, PhID, MID, AcmastId, AcHeadId, MatDt) VALUES ('D16N0', 'LOC1', now(), 'LOC1', 'U1', 'D16L1', 'D16H1', @p0)", new DateTime(2024, 3, 31));
+      LoanStatusData.Loan(db, "D16L1");
+      db.Sql("INSERT INTO LnInsuMast (LnInsuMastID, LocID, EDt, PhID, MID, AcmastId, AcHeadId, MatDt) VALUES ('D16N0', 'LOC1', now(), 'LOC1', 'U1', 'D16L1', 'D16L1H', @p0)", new DateTime(2024, 3, 31));
 
       ErrorData err = new ErrorData();
       Assert.True(new LnInsuMast().insert(renewal("D16N1", "D16N0", new DateTime(2025, 3, 31)), err));
       DataRow posted = new LnInsuMast().getByLnInsuMastID("D16N1").Tables[0].Rows[0];
-      Assert.Equal("D16S", posted["SecID"]);
+      Assert.Equal(LoanAccountTests.Section, posted["SecID"]);
       Assert.Equal(DBNull.Value, posted["FactAcmastId"]);
       Assert.Equal(0, new LnInsuMast().getParentRefByCondi("AcmastId = 'D16L1' AND LnInsuMastId = 'D16N0'").Tables[0].Rows.Count);
       DataTable due = new LnInsuMast().getLnInsuMastStatus("LnInsuMast.AcmastId = 'D16L1'", "LnInsuMast.MatDt <= '2025-04-30'", "").Tables[0];

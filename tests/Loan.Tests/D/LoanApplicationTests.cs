@@ -14,26 +14,24 @@ namespace Loan.Tests
     [Fact]
     public void ApplicationGathersTheLoanAndItsBorrowersHoldings()
     {
-      db.Sql("INSERT INTO PartyMast (PartyMastId, Name, MemId) VALUES ('D22P1', 'Farmer', 'D22S1')");
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES"
-        + " ('D22L1', 'LOC1', now(), 'LOC1', 'D22H1', '1', 'Farmer', 'D22P1'), ('D22S1', 'LOC1', now(), 'LOC1', 'D22SH', '9', 'Farmer', 'D22P1')");
-      db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId, SancAmt) VALUES ('D22N1', 'D22L1', 'LOC1', now(), 'LOC1', 50000)");
+      LoanStatusData.Loan(db, "D22L1");
+      db.Sql("UPDATE PartyMast SET MemId = 'D22S1' WHERE PartyMastId = 'D22L1P'");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D22S1', 'LOC1', now(), 'LOC1', 'D22SH', '9', 'Borrower', 'D22L1P')");
       db.Sql("INSERT INTO PlaceMast (PlaceMastId, PlaceName) VALUES ('D22V1', 'Hosur')");
       db.Sql("INSERT INTO PledgeLand (PledgeLandID, AcmastId, LocId, EDT, PhId, SarveNo, VillageId) VALUES ('D22PL', 'D22L1', 'LOC1', now(), 'LOC1', '12/3', 'D22V1')");
       db.Sql("INSERT INTO AllMast (AllMastId, Name) VALUES ('D22M', 'Tractor')");
-      db.Sql("INSERT INTO PartyMachine (PartyMachineId, PartyMastId, MachItemId) VALUES ('D22PM', 'D22P1', 'D22M')");
-      db.Sql("INSERT INTO PartyHouse (PartyHouseId, PartyMastId) VALUES ('D22PH', 'D22P1')");
+      db.Sql("INSERT INTO PartyMachine (PartyMachineId, PartyMastId, MachItemId) VALUES ('D22PM', 'D22L1P', 'D22M')");
+      db.Sql("INSERT INTO PartyHouse (PartyHouseId, PartyMastId) VALUES ('D22PH', 'D22L1P')");
       db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId) VALUES ('D22SU', 'LOC1', now(), 'LOC1', 'D22L1', 'D22P2')");
       db.Sql("INSERT INTO AcNote (AcNoteId, LocID, EDt, PhID, AcMastId, Note) VALUES ('D22AN', 'LOC1', now(), 'LOC1', 'D22L1', 'Seen')");
       db.Sql("INSERT INTO NcsCrop (NcsCropId, Name) VALUES ('D22C', 'Paddy')");
       db.Sql("INSERT INTO NcsUnit (NcsUnitId, Name) VALUES ('D22U', 'Acre')");
       db.Sql("INSERT INTO NcsMast (NcsMastId, AcSubId, FromDt, ToDt, Acres) VALUES ('D22NM', 'D22S1', '2024-01-01', '2024-12-31', 2), ('D22NX', 'D22S1', '2023-01-01', '2023-12-31', 2)");
       db.Sql("INSERT INTO NcsDet (NcsDetId, NcsMastId, NcsCropId, NcsUnitId, Qty, Rate, Amount) VALUES ('D22ND', 'D22NM', 'D22C', 'D22U', 2, 30000, 60000), ('D22NY', 'D22NX', 'D22C', 'D22U', 2, 30000, 60000)");
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, LocId, EDT, PhId, AcParentId, MID) VALUES ('D22RP', 'D22L1', 'LOC1', now(), 'LOC1', 'D22H1', 'U1')");
 
       DataSet ds = new LnApplication().getLoanApplicationDetailByAcMastId("D22L1", "2024-04-30");
       Assert.Equal(8, ds.Tables.Count);
-      Assert.Equal(50000m, ds.Tables[0].Rows[0]["SancAmt"]);
+      Assert.Equal(10000m, ds.Tables[0].Rows[0]["SancAmt"]);
       Assert.Equal("Hosur", Assert.Single(ds.Tables["Land"].Select())["VillageName"]);
       Assert.Equal("Tractor", Assert.Single(ds.Tables["Machine"].Select())["MachItem"]);
       foreach (string t in new[] { "House", "Surity", "Note", "RePaymentMast" })
