@@ -23,7 +23,7 @@ namespace Loan.Tests
       v["BillMastId"] = id;
       add(ds, "BillExtra", id + "X")["BillMastId"] = id;
       DataRow o = add(ds, "BillOp", id + "O");
-      o["BillMastId"] = id; o["AcmastId"] = "D24H1"; o["AcSubId"] = loan; o["Amount"] = 600m; o["IssueAmt"] = 1000m;
+      o["BillMastId"] = id; o["AcmastId"] = "D24L1H"; o["AcSubId"] = loan; o["Amount"] = 600m; o["IssueAmt"] = 1000m;
       o["IntAmt"] = 50m; o["DrCrType"] = 1; o["UptoIntDt"] = new DateTime(2024, 3, 31); o["LastTranDt"] = new DateTime(2024, 2, 10);
       return ds;
     }
@@ -41,10 +41,13 @@ namespace Loan.Tests
     {
       db.Sql("INSERT INTO Nomast (NomastId, Pfix, LastNo) VALUES ('D24N', 'OB', 0)");
       db.Sql("INSERT INTO AllMast (AllMastId, NoMastId) VALUES ('D24VS', 'D24N')");
-      db.Sql("INSERT INTO Account (AcMastId, Account, AcActId) VALUES ('D24H1', 'Term loans', '#LTL')");
-      db.Sql("INSERT INTO AcElement (AcElementId, AcMastId, ElementId, ElementAcMastId) VALUES ('D24E1', 'D24H1', '#INT-NORMAL', 'D24INT')");
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D24L1', 'LOC1', now(), 'LOC1', 'D24H1', '24'), ('D24L2', 'LOC2', now(), 'LOC2', 'D24H1', '25')");
-      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount) VALUES ('D24T1', 'D24D1', 'D24L1', 'D24L1', 700), ('D24T2', 'D24D2', 'D24L1', 'D24L1', 500)");
+      // Disbursed in two parts, 700 and 9300.
+      LoanStatusData.Loan(db, "D24L1", "#LTL", ds => {
+        ds.Tables["DispMast"].Rows[0]["Amount"] = 700m;
+        LoanStatusData.add(ds, "DispMast", "D24L1D2", "D24L1", "DispName", "2", "Amount", 9300m);
+      });
+      db.Sql("INSERT INTO AcElement (AcElementId, AcMastId, ElementId, ElementAcMastId) VALUES ('D24E1', 'D24L1H', '#INT-NORMAL', 'D24INT')");
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D24L2', 'LOC2', now(), 'LOC2', 'D24L1H', '25')");
 
       ErrorData err = new ErrorData();
       Assert.True(new LnOpBal().insert(opening("D24B1", "D24L1"), err, DbFixture.Location), err.errorMessages);
@@ -57,13 +60,15 @@ namespace Loan.Tests
       Assert.Equal("D24L1", voucher["AcSubId"]);
       DataTable lines = saved.Tables["VoLoanDet"];
       Assert.Equal(3, lines.Rows.Count);
-      Assert.Equal(1000m, lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 2")[0]["Dr"]);
+      DataRow issue = lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 2")[0];
+      Assert.Equal(1000m, issue["Dr"]);
+      Assert.Equal(LoanStatusData.Issued, issue["EffectDt"]);
       Assert.Equal(400m, lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 0")[0]["Cr"]);
       DataRow interest = lines.Select("ElementID = '#INT-NORMAL'")[0];
       Assert.Equal(50m, interest["Dr"]);
       Assert.Equal("D24INT", interest["AcMastID"]);
       DataTable fulfilled = saved.Tables["DispTrack"];
-      Assert.Equal(new object[] { 700m, 300m }, new[] { fulfilled.Select("DispMastId = 'D24D1'")[0]["FulfillAmount"], fulfilled.Select("DispMastId = 'D24D2'")[0]["FulfillAmount"] });
+      Assert.Equal(new object[] { 700m, 300m }, new[] { fulfilled.Select("DispMastId = 'D24L1D'")[0]["FulfillAmount"], fulfilled.Select("DispMastId = 'D24L1D2'")[0]["FulfillAmount"] });
       Assert.Equal("D24B1", new LnOpBal().getBillMastID("D24L1"));
 
       Exception dup = Assert.Throws<Exception>(() => new LnOpBal().insert(opening("D24B2", "D24L1"), new ErrorData(), DbFixture.Location));
