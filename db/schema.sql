@@ -2121,6 +2121,8 @@ returns text language sql stable as $$
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
 
+-- Guarantors, loan application, salary demand list (group D).
+
 -- The loans a party stands surety for: the surety row (PartyMastId and, for a member, AcSubId:
 -- the guarantor) with the guaranteed loan's columns (LoanViewAll; its borrower as LnPartyMastId).
 create view SurityWithBaseLoan as
