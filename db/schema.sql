@@ -1572,6 +1572,47 @@ create table PartyMastK (
     primary key (PartyMastId, Lang)
 );
 
+-- Insurance, verification, release, vehicle tax, opening balance, other charges (group D).
+create table SecurityOut (
+    SecurityOutID varchar(40) not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    SlNo integer not null default 0,
+    LocID varchar(40) not null,
+    EDt timestamp not null,
+    PhID varchar(40) not null,
+    MID varchar(40) not null,
+    UID varchar(40),
+    UN varchar(20) not null default '',
+    UCID varchar(40),
+    UC varchar(20) not null default '',
+    AID varchar(40),
+    AP varchar(20) not null default '',
+    SecID varchar(40),
+    TNo varchar(30) not null default '',
+    BillmastId varchar(40),
+    AcmastId varchar(40) not null,
+    AcHeadId varchar(40) not null,
+    Dt timestamp not null,
+    VomastId varchar(40),
+    IsSecuirtyOut smallint not null default 0,
+    BalQty numeric not null default 0,
+    SecurityType varchar(5) not null default '',
+    OID varchar(40),
+    OutModeId varchar(40),
+    Remark varchar(100) not null default '',
+    primary key (SecurityOutID)
+);
+
+-- The loan-usage lines of the loans (VoLnUsedDet) with their item, tool and source names.
+create view VoLnUsedTrackView as
+select d.VoLnUsedDetId, d.VomastId, d.AcmastId, d.AcSubId, d.Dt, d.LnUsedMastID, d.LnToolMastID, d.LnSourceId,
+       u.Name as LnUsedMastName, t.LnToolName, s.Name as LnSource, d.Dr, d.Cr
+from VoLnUsedDet d
+left join LnUsedMast u on u.LnUsedMastID = d.LnUsedMastID
+left join LnToolMast t on t.LnToolMastID = d.LnToolMastID
+left join AllMast s on s.AllMastId = d.LnSourceId
+where d.R = 0 and d.T = 0;
 -- Loan status, DCB, NPA.
 -- Subsidy lines of loan vouchers (element #SUBSIDY), by effect date.
 create view VoLoanDetSubSidy as
@@ -2081,10 +2122,130 @@ returns text language sql stable as $$
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
 
+-- Guarantors, loan application, salary demand list (group D).
+
+-- The loans a party stands surety for: the surety row (PartyMastId and, for a member, AcSubId:
+-- the guarantor) with the guaranteed loan's columns (LoanViewAll; its borrower as LnPartyMastId).
+create view SurityWithBaseLoan as
+select u.SurityId, u.PartyMastId, u.AcHeadId as SurAcHeadId, u.AcSubId, u.SurOrder, l.PartyMastId as LnPartyMastId,
+       l.acmastid, l.r, l.t, l.slno, l.locid, l.secid, l.phid, l.mid, l.edt, l.acparentid, l.type,
+       l.account, l.pfix, l.pzero, l.vcno, l.sfix, l.shortac, l.salute, l.name, l.prelation,
+       l.pname, l.acopendt, l.isclosed, l.billmastid, l.balsheet, l.hassubac, l.linksub, l.eccno,
+       l.acparentname, l.acparentnamek, l.acsuperid, l.acactid, l.acpfix, l.printorder, l.drcr,
+       l.brname, l.brpfix, l.partyno, l.memberno, l.doorno, l.add1, l.add2, l.add3, l.post,
+       l.pincode, l.sex, l.birthdt, l.mobilecode, l.mobileno, l.resphonecode, l.resphoneno,
+       l.officephonecode, l.officephoneno, l.email, l.contactperson, l.panno, l.passportno,
+       l.voteridno, l.dlno, l.rationcrdno, l.srcitizen, l.pfno, l.partyrefno, l.villageid,
+       l.casteid, l.memhdid, l.memid, l.placename, l.placenamek, l.talukname, l.taluknamek,
+       l.districtname, l.districtnamek, l.statename, l.statenamek, l.countryname, l.countrynamek,
+       l.areaname, l.areanamek, l.occupationname, l.designationname, l.categoryname, l.memacpfix,
+       l.memacparentname, l.memshortac, l.ignorepayd, l.acsubbaseid, l.instamt, l.intropartyid,
+       l.introname, l.operatepartyid, l.operatenos, l.collectoracid, l.collectorsubid,
+       l.shgcircleid, l.orgbrmastid, l.issms, l.isivr, l.loanid, l.lntermtype, l.sancdt,
+       l.isagriculture, l.lnpurpid, l.lnpurpdesc, l.lnprioritytype, l.inttopr, l.inttrprdtype,
+       l.intwlprd, l.intwlprdtype, l.inttoprstartdt, l.dt, l.intrate, l.pintrate, l.sancamt,
+       l.ismultirepay, l.inttype, l.bmrno, l.bmrdt, l.ismultidisp, l.achdintrate, l.discriintrate,
+       l.discrreason, l.securitytype, l.loantype, l.totbags, l.dpnno, l.isjointac, l.lnsourceid,
+       l.npalncode, l.totsecuamt, l.rintrate, l.totsancamt, l.npaexamt, l.npaexrisid, l.paydmdint,
+       l.paydmdpr, l.acopmode, l.operatetype, l.loanpurposename, l.loanpurposenamek, l.acsubparentid
+from Surity u join LoanViewAll l on l.AcmastId = u.AcmastId
+where u.R = 0 and u.T = 0;
+
+-- The same for the sureties who are not members (no sub-account of their own).
+create view SurityNonMemViewAll as
+select * from SurityWithBaseLoan where AcSubId is null or AcSubId = '';
+
+-- Other-charge lines of loan vouchers (as VoLoanDetOTR) with their bill's and voucher's columns.
+create view VoLoanDetOTRAll as
+select * from VoLoanDetAll
+where ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');
+
+-- A customer's machinery (MachItemId: the item, an AllMast row) and houses, shown on the loan application.
+create table PartyMachine (
+    PartyMachineId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    MachItemId text,
+    primary key (PartyMachineId)
+);
+
+create table PartyHouse (
+    PartyHouseId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PartyMastId text not null,
+    primary key (PartyHouseId)
+);
+
+-- A member's crop statements (NcsMast on the member's share account AcSubId, FromDt to ToDt) and
+-- their crops (NcsDet: crop, unit, quantity, rate, amount).
+create table NcsMast (
+    NcsMastId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    AcSubId text,
+    RefNo text not null default '',
+    FromDt timestamp,
+    ToDt timestamp,
+    Acres numeric not null default 0,
+    TotAmount numeric not null default 0,
+    primary key (NcsMastId)
+);
+
+create table NcsDet (
+    NcsDetId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    NcsMastId text not null,
+    NcsCropId text,
+    NcsUnitId text,
+    Qty numeric not null default 0,
+    Rate numeric not null default 0,
+    Amount numeric not null default 0,
+    primary key (NcsDetId)
+);
+
+create table NcsCrop (
+    NcsCropId text not null,
+    Name text not null default '',
+    NameK text not null default '',
+    primary key (NcsCropId)
+);
+
+create table NcsUnit (
+    NcsUnitId text not null,
+    Name text not null default '',
+    NameK text not null default '',
+    primary key (NcsUnitId)
+);
+
+-- The departments and sub-departments of the pay organisations, in their print order.
+create table PayDepartMent (
+    PayDepartMentId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PayOrgMastId text,
+    Name text not null default '',
+    PayDeptOrder integer not null default 0,
+    primary key (PayDepartMentId)
+);
+
+create table PaySubDepartMent (
+    PaySubDepartMentId text not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    PayDepartMentId text,
+    Name text not null default '',
+    PaySubDeptOrder integer not null default 0,
+    primary key (PaySubDepartMentId)
+);
+
 -- The loan account job.
 
 -- The deposit accounts' own settings, as Loan holds the loan accounts': a joint account or not,
--- and how it is operated (OperateType 2: jointly).
+-- and how it is operated (OperateType 2: jointly); the deposit amount, the instalment and its
+-- period, the cheque facility.
 create table Deposit (
     DepositId text not null,
     R smallint not null default 0,
@@ -2092,6 +2253,11 @@ create table Deposit (
     AcmastId text not null,
     IsJointAc smallint not null default 0,
     OperateType smallint not null default 0,
+    DpAmt numeric not null default 0,
+    InstAmt numeric not null default 0,
+    InstPrd integer not null default 0,
+    InstPrdType smallint not null default 0,
+    IsCqFacilty smallint not null default 0,
     primary key (DepositId)
 );
 
@@ -2271,3 +2437,7 @@ create table Narration (
     T smallint not null default 0,
     primary key (NarrationId)
 );
+
+-- Salary demand list (group D): the live deposit accounts with their amounts (Deposit).
+create view DepoSitView as
+select * from Deposit where R = 0;
