@@ -2036,9 +2036,10 @@ create view PledgeType as
     select * from PLCodeMast where PLEntityId = '#PLEDGETYPE' and Type = 2;
 
 -- The live securities of the loans with the names of their codes and places. The gold's
--- SecurityOutDt (the day it was given back) is left empty here: no table above records it.
+-- SecurityOutDt is the day it was given back: the loan's live release (SecurityOut).
 create view PledgeGoldAll as
-    select PledgeGold.*, null::timestamp as SecurityOutDt from PledgeGold where R = 0;
+    select PledgeGold.*, (select max(o.Dt) from SecurityOut o where o.AcmastId = PledgeGold.AcmastId and o.R = 0) as SecurityOutDt
+    from PledgeGold where R = 0;
 
 create view PledgeLandAll as
 select l.*, v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
