@@ -41,6 +41,12 @@ namespace Loan.Tests
     /// in as @p0, @p1, ...</summary>
     public void Sql(string sql, params object[] values)
     {
+      Value(sql, values);
+    }
+
+    /// <summary>The first value a query gives on the test database; values go in as @p0, @p1, ...</summary>
+    public static object Value(string sql, params object[] values)
+    {
       using (DbConnection conn = DbProviderFactories.GetFactory("System.Data.SqlClient").CreateConnection())
       {
         conn.Open();
@@ -53,7 +59,7 @@ namespace Loan.Tests
           p.Value = values[i];
           cmd.Parameters.Add(p);
         }
-        cmd.ExecuteNonQuery();
+        return cmd.ExecuteScalar();
       }
     }
 

@@ -37,9 +37,9 @@ namespace Loan.Tests
       CData.loan(db, "C10H1", "C10L1", 1, new DateTime(2024, 1, 1), 100000m, 10m);
       LnAddsancM lnAddsancM = new LnAddsancM();
       Assert.True(lnAddsancM.insert(amendment("C10A1", "C10L1", new DateTime(2024, 3, 1), 100000m, new DateTime(2024, 5, 13)), new ErrorData()));
-      Assert.Equal(200000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
-      Assert.Equal(2000m, CData.value("SELECT IntAmt FROM RPayDet WHERE LnAddsancMId = @p0", "C10A1"));
-      Assert.Equal(100000m, CData.value("SELECT Amount FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
+      Assert.Equal(200000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(2000m, DbFixture.Value("SELECT IntAmt FROM RPayDet WHERE LnAddsancMId = @p0", "C10A1"));
+      Assert.Equal(100000m, DbFixture.Value("SELECT Amount FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
       Assert.Equal(100000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
       Assert.Single(lnAddsancM.getLnAddSancMList("lnAddsancM.AcmastId = 'C10L1'").Tables[0].Rows);
 
@@ -47,11 +47,11 @@ namespace Loan.Tests
       lnAddsancM.fillByID(ds, "C10A1");
       ds.Tables["LnAddsancM"].Rows[0]["SancAmt"] = 150000m;
       Assert.True(lnAddsancM.update(ds, new ErrorData()));
-      Assert.Equal(250000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(250000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
       Assert.Equal(150000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
 
       Assert.True(lnAddsancM.delete(ds, new ErrorData()));
-      Assert.Equal(100000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
+      Assert.Equal(100000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
       Assert.Equal(0, lnAddsancM.getLnSancAddMByAcmastID("C10L1").Tables[0].Rows.Count);
 
       ErrorData errorData = new ErrorData();
@@ -66,13 +66,13 @@ namespace Loan.Tests
       LnAddsancM lnAddsancM = new LnAddsancM();
       Assert.True(lnAddsancM.insert(amendment("C10B1", "C10L2", new DateTime(2024, 3, 1), 100000m, null), new ErrorData()));
       Assert.True(lnAddsancM.insert(amendment("C10B2", "C10L2", new DateTime(2024, 4, 1), 50000m, null), new ErrorData()));
-      Assert.Equal(250000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
+      Assert.Equal(250000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
 
       LnAddsancMDS ds = new LnAddsancMDS();
       lnAddsancM.fillByID(ds, "C10B2");
       ds.Tables["LnAddsancM"].Rows[0]["SancAmt"] = 60000m;
       Assert.True(lnAddsancM.update(ds, new ErrorData()));
-      Assert.Equal(260000m, CData.value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
+      Assert.Equal(260000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L2"));
     }
   }
 }

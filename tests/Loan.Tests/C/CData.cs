@@ -1,5 +1,4 @@
 using System;
-using System.Data.Common;
 
 namespace Loan.Tests
 {
@@ -13,25 +12,6 @@ namespace Loan.Tests
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, Vcno, AcOpenDt) VALUES (@p0, 'LOC1', @p2, 'LOC1', @p1, @p0, @p0, 1, @p2)", acmastId, headId, sancDt);
       db.Sql("INSERT INTO Loan (LoanId, AcmastId, LocId, EDT, PhId, SancDt, Dt, SancAmt, TotSancAmt, IntRate, LoanType) VALUES (@p0, @p0, 'LOC1', @p1, 'LOC1', @p1, @p1, @p2, @p2, @p3, @p4)",
         acmastId, sancDt, sancAmt, intRate, loanType);
-    }
-
-    /// <summary>The first value of a query on the test database; values go in as @p0, @p1, ...</summary>
-    public static object value(string sql, params object[] values)
-    {
-      using (DbConnection conn = DbProviderFactories.GetFactory("System.Data.SqlClient").CreateConnection())
-      {
-        conn.Open();
-        DbCommand cmd = conn.CreateCommand();
-        cmd.CommandText = sql;
-        for (int i = 0; i < values.Length; i++)
-        {
-          DbParameter p = cmd.CreateParameter();
-          p.ParameterName = "@p" + i;
-          p.Value = values[i];
-          cmd.Parameters.Add(p);
-        }
-        return cmd.ExecuteScalar();
-      }
     }
   }
 }

@@ -45,8 +45,8 @@ namespace Loan.Tests
       CData.loan(db, "C8H1", "C8L1", 3, new DateTime(2024, 4, 1), 100000m, 11m, "#LCCL");
       DrawCCL drawCCL = new DrawCCL();
       Assert.True(drawCCL.insert(drawing("C8D1", "C8L1", new DateTime(2024, 5, 1), 80000m, 60000m), new ErrorData()));
-      Assert.Equal(80000m, CData.value("SELECT TotSecuAmt FROM Loan WHERE AcmastId = @p0", "C8L1"));
-      Assert.Equal((short)3, CData.value("SELECT LoanType FROM DrawCCLDet WHERE DrawCCLMastID = @p0", "C8D1"));
+      Assert.Equal(80000m, DbFixture.Value("SELECT TotSecuAmt FROM Loan WHERE AcmastId = @p0", "C8L1"));
+      Assert.Equal((short)3, DbFixture.Value("SELECT LoanType FROM DrawCCLDet WHERE DrawCCLMastID = @p0", "C8D1"));
       Assert.Equal(60000m, drawCCL.getCCLDrawLimitAmount("C8L1", "2024-05-31"));
       Assert.Equal(0m, drawCCL.getCCLDrawLimitAmount("C8L1", "2024-04-30"));
       Assert.Equal("U1", drawCCL.getDrawCCLList("C8L1").Tables[0].Rows[0]["MID"]);
