@@ -59,7 +59,8 @@ namespace Loan.Tests
       return ds;
     }
 
-    static void add(DataSet ds, string table, string key, string acmastId, params object[] values)
+    /// <summary>Adds a row keyed key to a table of the loan's DataSet, linked to the account.</summary>
+    public static void add(DataSet ds, string table, string key, string acmastId, params object[] values)
     {
       DataTable t = ds.Tables[table];
       DataRow row = t.NewRow();

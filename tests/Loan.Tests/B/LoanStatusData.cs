@@ -26,31 +26,18 @@ namespace Loan.Tests
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name, PinCode) VALUES (@p0, @p0, 'Borrower', '560001')", id + "P");
 
       LoanMastDS ds = new LoanMastDS();
-      add(ds, "Acmast", id, id, "AcParentId", head, "SecID", LoanAccountTests.Section, "PartyMastId", id + "P", "AcOpenDt", Issued, "MID", "U1");
-      add(ds, "AcExtra", id + "X", id, "IgnorePayD", 1);
-      add(ds, "AcmastK", id + "K", id);
-      add(ds, "Loan", id + "L", id, "SancAmt", 10000m, "SancDt", Issued, "Dt", Issued, "IntRate", 12m, "IsMultiRepay", 1);
-      add(ds, "DispMast", id + "D", id, "DispName", "1", "Amount", 10000m);
-      add(ds, "RPayMast", id, id, "AcParentId", head, "Mid", "U1", "FirstDt", new DateTime(2024, 2, 1));
-      add(ds, "RPayDet", id + "R1", id, "RPayMastId", id, "Dt", new DateTime(2024, 2, 1), "Amount", 1000m);
-      add(ds, "RPayDet", id + "R2", id, "RPayMastId", id, "Dt", new DateTime(2024, 3, 1), "Amount", 1000m);
+      LoanAccountTests.add(ds, "Acmast", id, id, "AcParentId", head, "SecID", LoanAccountTests.Section, "PartyMastId", id + "P", "AcOpenDt", Issued, "MID", "U1");
+      LoanAccountTests.add(ds, "AcExtra", id + "X", id, "IgnorePayD", 1);
+      LoanAccountTests.add(ds, "AcmastK", id + "K", id);
+      LoanAccountTests.add(ds, "Loan", id + "L", id, "SancAmt", 10000m, "SancDt", Issued, "Dt", Issued, "IntRate", 12m, "IsMultiRepay", 1);
+      LoanAccountTests.add(ds, "DispMast", id + "D", id, "DispName", "1", "Amount", 10000m);
+      LoanAccountTests.add(ds, "RPayMast", id, id, "AcParentId", head, "Mid", "U1", "FirstDt", new DateTime(2024, 2, 1));
+      LoanAccountTests.add(ds, "RPayDet", id + "R1", id, "RPayMastId", id, "Dt", new DateTime(2024, 2, 1), "Amount", 1000m);
+      LoanAccountTests.add(ds, "RPayDet", id + "R2", id, "RPayMastId", id, "Dt", new DateTime(2024, 3, 1), "Amount", 1000m);
       more?.Invoke(ds);
       ErrorData err = new ErrorData();
       Assert.True(new LoanMast().insert(ds, err, loc, "2024-01-01", 1, "2020-04-01"), err.errorMessages);
       Voucher(db, id, "I", "#LNISSUE", Issued, 10000, 0);
-    }
-
-    public static void add(DataSet ds, string table, string key, string acmastId, params object[] values)
-    {
-      DataTable t = ds.Tables[table];
-      DataRow row = t.NewRow();
-      row[t.PrimaryKey[0]] = key;
-      row["AcmastId"] = acmastId;
-      row["LocID"] = DbFixture.Location;
-      row["PhID"] = DbFixture.Location;
-      row["EDt"] = DateTime.Now;
-      for (int i = 0; i < values.Length; i += 2) row[(string)values[i]] = values[i + 1];
-      t.Rows.Add(row);
     }
 
     public static void Instalment(DbFixture db, string id, int no, DateTime dt, decimal amount)

@@ -36,9 +36,9 @@ namespace Loan.Tests
     {
       LoanStatusData.Loan(db, "B1C1", "#LCCL", ds =>
       {
-        LoanStatusData.add(ds, "LimitCCLMast", "B1C1M", "B1C1", "MID", "U1", "Dt", LoanStatusData.Issued, "AcHeadId", "B1C1H");
-        LoanStatusData.add(ds, "LimitCCLDet", "B1C1A", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", LoanStatusData.Issued, "EffectDt", LoanStatusData.Issued, "DueDt", new DateTime(2024, 6, 30), "Amount", 10000m);
-        LoanStatusData.add(ds, "LimitCCLDet", "B1C1B", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", new DateTime(2024, 7, 1), "EffectDt", new DateTime(2024, 7, 1), "DueDt", new DateTime(2024, 12, 31), "Amount", 10000m);
+        LoanAccountTests.add(ds, "LimitCCLMast", "B1C1M", "B1C1", "MID", "U1", "Dt", LoanStatusData.Issued, "AcHeadId", "B1C1H");
+        LoanAccountTests.add(ds, "LimitCCLDet", "B1C1A", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", LoanStatusData.Issued, "EffectDt", LoanStatusData.Issued, "DueDt", new DateTime(2024, 6, 30), "Amount", 10000m);
+        LoanAccountTests.add(ds, "LimitCCLDet", "B1C1B", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", new DateTime(2024, 7, 1), "EffectDt", new DateTime(2024, 7, 1), "DueDt", new DateTime(2024, 12, 31), "Amount", 10000m);
       });
 
       DataRow st = new LnStatus().getLnStatusByID("B1C1", LoanStatusData.Config("2024-08-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];

@@ -44,7 +44,7 @@ namespace Loan.Tests
       // Disbursed in two parts, 700 and 9300.
       LoanStatusData.Loan(db, "D24L1", "#LTL", ds => {
         ds.Tables["DispMast"].Rows[0]["Amount"] = 700m;
-        LoanStatusData.add(ds, "DispMast", "D24L1D2", "D24L1", "DispName", "2", "Amount", 9300m);
+        LoanAccountTests.add(ds, "DispMast", "D24L1D2", "D24L1", "DispName", "2", "Amount", 9300m);
       });
       db.Sql("INSERT INTO AcElement (AcElementId, AcMastId, ElementId, ElementAcMastId) VALUES ('D24E1', 'D24L1H', '#INT-NORMAL', 'D24INT')");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D24L2', 'LOC2', now(), 'LOC2', 'D24L1H', '25')");
