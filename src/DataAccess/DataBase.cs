@@ -311,7 +311,7 @@ namespace DataAccess
 
 		#region helpers
 
-		private static IDbCommand command(IDbConnection conn, IDbTransaction tran, CommandType commandType, string commandText)
+		internal static IDbCommand command(IDbConnection conn, IDbTransaction tran, CommandType commandType, string commandText)
 		{
 			IDbCommand cmd = conn.CreateCommand();
 			cmd.Transaction = tran;
@@ -320,7 +320,7 @@ namespace DataAccess
 			return cmd;
 		}
 
-		private static void addParameter(IDbCommand cmd, string name, object value)
+		internal static void addParameter(IDbCommand cmd, string name, object value)
 		{
 			IDbDataParameter parameter = cmd.CreateParameter();
 			parameter.ParameterName = name;

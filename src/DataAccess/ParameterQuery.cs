@@ -13,16 +13,9 @@ namespace DataAccess
 		/// <summary>A command on the connection, in the transaction when one is given.</summary>
 		public static IDbCommand command(IDbConnection conn, IDbTransaction tran, string sql, params object[] parameters)
 		{
-			IDbCommand cmd = conn.CreateCommand();
-			cmd.Transaction = tran;
-			cmd.CommandText = sql;
+			IDbCommand cmd = DataBase.command(conn, tran, CommandType.Text, sql);
 			for (int i = 0; i < parameters.Length; i += 2)
-			{
-				IDbDataParameter parameter = cmd.CreateParameter();
-				parameter.ParameterName = (string)parameters[i];
-				parameter.Value = parameters[i + 1] ?? DBNull.Value;
-				cmd.Parameters.Add(parameter);
-			}
+				DataBase.addParameter(cmd, (string)parameters[i], parameters[i + 1]);
 			return cmd;
 		}
 
