@@ -2,6 +2,9 @@
 
 create schema if not exists dbo;
 
+-- Numbers every entry as it is posted (TNo): DataAccess.DataBase takes the next one for a row whose TNo is empty.
+create sequence TNoSeq;
+
 create table PaySalDmdMast (
     PaySalDmdMastID varchar(40) not null,
     R smallint not null default 0,
@@ -983,9 +986,9 @@ create table DispTrack (
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text,
-    EDt timestamp,
-    PhID text,
+    LocID text not null,
+    EDt timestamp not null,
+    PhID text not null,
     TNo text not null default '',
     DispMastId text,
     AcmastId text,

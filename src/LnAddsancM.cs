@@ -131,6 +131,7 @@ namespace Loan
             {
                 dispTrackdr = lnAddsancMDS.Tables["DispTrack"].NewRow();
                 dispTrackdr["DispTrackId"] = BusinessHelper.NewPrimaryID("DispTrack");
+                Utility.FillLink(dispTrackdr, drLnAddsancM, "LnAddsancMID", drLnAddsancM["LnAddsancMID"].ToString(), 0);
                 lnAddsancMDS.Tables["DispTrack"].Rows.Add(dispTrackdr);
             }
 

@@ -711,6 +711,7 @@ namespace Loan
                 {
                     row = loanMastDS.Tables["DisPTrack"].NewRow();
                     row["DispTrackId"] = BusinessRules.BusinessHelper.NewPrimaryID("DispTrack");
+                    Utility.FillLink(row, dsr, "DispMastId", dsr["DispMastId"].ToString(), 0);
                     loanMastDS.Tables["DispTrack"].Rows.Add(row);
                 }
                 row["DispMastId"] = dsr["DispMastId"];

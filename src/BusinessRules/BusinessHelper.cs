@@ -108,13 +108,13 @@ namespace BusinessRules
 			createColumn(ds.Tables[0], columnName, dataType);
 		}
 
-		/// <summary>The values of a column as a list for SQL IN: 'A','B'. Empty when there are no rows.</summary>
+		/// <summary>The values of a column as a list for SQL IN: 'A','B'. '' when there are no rows, a list that matches nothing.</summary>
 		public static string getInListString(DataRow[] rows, string columnName)
 		{
 			string[] values = new string[rows.Length];
 			for (int i = 0; i < rows.Length; i++)
 				values[i] = "'" + rows[i][columnName].ToString().Replace("'", "''") + "'";
-			return string.Join(",", values);
+			return rows.Length == 0 ? "''" : string.Join(",", values);
 		}
 
 		public static string getInListString(DataTable table, string columnName)

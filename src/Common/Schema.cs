@@ -706,8 +706,7 @@ namespace Common
 
         /// <summary>
         /// The tracking of a disbursement (DispMastId): the amount due and the amount fulfilled by a
-        /// voucher. LocID, EDt and PhID may be null until FillLink sets them, because LoanBase and
-        /// LnAddsancM add rows with only DispTrackId set.
+        /// voucher.
         /// </summary>
         public DataTable dispTrack()
         {
@@ -733,15 +732,15 @@ namespace Common
             dispTrack.Columns.Add(SlNo);
             DataColumn LocID = new DataColumn("LocID");
             LocID.DataType = System.Type.GetType("System.String");
-            LocID.AllowDBNull = true;
+            LocID.AllowDBNull = false;
             dispTrack.Columns.Add(LocID);
             DataColumn EDt = new DataColumn("EDt");
             EDt.DataType = System.Type.GetType("System.DateTime");
-            EDt.AllowDBNull = true;
+            EDt.AllowDBNull = false;
             dispTrack.Columns.Add(EDt);
             DataColumn PhID = new DataColumn("PhID");
             PhID.DataType = System.Type.GetType("System.String");
-            PhID.AllowDBNull = true;
+            PhID.AllowDBNull = false;
             dispTrack.Columns.Add(PhID);
             DataColumn TNo = new DataColumn("TNo");
             TNo.DataType = System.Type.GetType("System.String");

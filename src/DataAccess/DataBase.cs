@@ -249,7 +249,7 @@ namespace DataAccess
 
 		/// <summary>
 		/// Posts every table of the DataSet in the caller's transaction, the master table first:
-		/// added rows are inserted, changed rows updated and deleted rows deleted by their key (the
+		/// added rows are inserted (an empty TNo takes the next entry number), changed rows updated and deleted rows deleted by their key (the
 		/// DataTable's PrimaryKey; else keyColumn for the master and TableName + "Id" for the
 		/// others). Only the columns the database table has are written. The changes are accepted
 		/// once every table is posted. The entry itself is settled by prepareDsForUpdation.
@@ -391,6 +391,8 @@ namespace DataAccess
 					StringBuilder values = new StringBuilder();
 					foreach (DataColumn column in columns)
 					{
+						if (string.Equals(column.ColumnName, "TNo", StringComparison.OrdinalIgnoreCase) && row[column].ToString() == string.Empty)
+							row[column] = entryNumber(tran);
 						if (row.IsNull(column))
 							continue;
 						sql.Append(sql.Length == 0 ? string.Empty : ", ").Append(column.ColumnName);
@@ -422,6 +424,13 @@ namespace DataAccess
 				if (cmd.ExecuteNonQuery() == 0)
 					throw new DBConcurrencyException("No row of " + table.TableName + " has the key of the row to " + (row.RowState == DataRowState.Deleted ? "delete." : "update."), null, new DataRow[] { row });
 			}
+		}
+
+		/// <summary>The next number of the one series that numbers every entry as it is posted (TNo),
+		/// padded so that a later entry's number is greater in text order too.</summary>
+		private static string entryNumber(IDbTransaction tran)
+		{
+			return Convert.ToInt64(command(tran.Connection, tran, CommandType.Text, "SELECT NEXT VALUE FOR TNoSeq").ExecuteScalar()).ToString("D12");
 		}
 
 		/// <summary>Fills a DataSet from a reader as a data adapter does: result set i into

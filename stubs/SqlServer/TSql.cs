@@ -13,7 +13,7 @@ namespace SqlServer
     /// [name] and "name" (to a quoted lower-case name, as PostgreSQL folds unquoted ones), #temp
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
     /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT, COUNT(..)
-    /// (to an int, as SQL Server's COUNT is), statements run together without ';', '' compared in
+    /// (to an int, as SQL Server's COUNT is), NEXT VALUE FOR seq (to nextval('seq')), statements run together without ';', '' compared in
     /// order ('' as text, for compat.sql's date operators), and UPDATE t SET ... FROM t JOIN u ON c WHERE w
     /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
     /// </summary>
@@ -120,6 +120,14 @@ namespace SqlServer
                     List<string> a = Args(t, n, c);
                     sb.Append(u == "CONVERT" ? Convert(a) : u.ToLowerInvariant() + "(" + (a[0].StartsWith("'") ? a[0] : "'" + a[0] + "'") + ", " + string.Join(", ", a.Skip(1)) + ")");
                     i = c;
+                    prev = ")";
+                    continue;
+                }
+                if (u == "NEXT" && nu == "VALUE")
+                {
+                    int name = Sig(t, Sig(t, n + 1, end) + 1, end);
+                    sb.Append("nextval('").Append(t[name]).Append("')");
+                    i = name;
                     prev = ")";
                     continue;
                 }

@@ -13,7 +13,7 @@ namespace Loan.Tests
 
     void track(string id, string mastId, decimal amount, decimal fulfilled, int r)
     {
-      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, R) VALUES (@p0, @p1, 'D23L1', 'D23L1', @p2, @p3, @p4)",
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, R, LocId, EDT, PhId) VALUES (@p0, @p1, 'D23L1', 'D23L1', @p2, @p3, @p4, 'LOC1', now(), 'LOC1')",
         id, mastId, amount, fulfilled, (short)r);
     }
 

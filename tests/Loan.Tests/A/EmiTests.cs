@@ -26,10 +26,13 @@ namespace Loan.Tests
     }
 
     [Fact]
-    public void DailyEmiTakesTheRateAsPercent()
+    public void EmiIsReckonedByTheDayFromTheRateAsPercent()
     {
       // 1000 over 10 days at 1% a day: 1000 * 0.01 * 1.01^10 / (1.01^10 - 1) = 105.58, rounded up.
       Assert.Equal(106m, LoanXtn.calculateEMI(1000, 1, RateTypeEnum.Daily, 10, TermEnum.Days));
+      // A yearly rate over 365 days a year, a monthly one over 30 days a month.
+      Assert.Equal(185m, LoanXtn.calculateEMI(120000, 12, RateTypeEnum.Yearly, 2, TermEnum.Years));
+      Assert.Equal(175m, LoanXtn.calculateEMI(30000, 1.5m, RateTypeEnum.Monthly, 6, TermEnum.Months));
     }
 
     static DataRow master(RepayMastDS ds)

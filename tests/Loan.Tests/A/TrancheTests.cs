@@ -15,7 +15,7 @@ namespace Loan.Tests
     {
       db.Sql("INSERT INTO DispMast (DispMastID, AcmastId, FactAcmastId, DispName, Dt, Amount, SlNo, LocId, EDT, PhId) VALUES (@p0, 'A6L1', 'A6L1', @p0, @p1, @p2, @p3, 'LOC1', @p1, 'LOC1')",
         id, dt, amount, slNo);
-      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, VoMastId) VALUES (@p0, @p1, 'A6L1', 'A6L1', @p2, @p3, @p4)",
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, VoMastId, LocId, EDT, PhId) VALUES (@p0, @p1, 'A6L1', 'A6L1', @p2, @p3, @p4, 'LOC1', now(), 'LOC1')",
         id + "T", id, amount, fulfilled, (object)voMastId ?? DBNull.Value);
     }
 

@@ -18,7 +18,7 @@ namespace Loan.Tests
       StatusData.Entry(db, "B11E2", "B11L1", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
       StatusData.Entry(db, "B11E3", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 300);
       StatusData.Entry(db, "B11E4", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
-      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount) VALUES ('B11T1', 'B11M1', 'B11L1', 'B11L1', 10000, 10000)");
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, LocId, EDT, PhId) VALUES ('B11T1', 'B11M1', 'B11L1', 'B11L1', 10000, 10000, 'LOC1', now(), 'LOC1')");
 
       LnStatus st = new LnStatus();
       Assert.Equal(800m, st.getTotLoanCr("B11L1"));

@@ -40,6 +40,7 @@ namespace Loan.Tests
       Assert.Equal(200000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
       Assert.Equal(2000m, DbFixture.Value("SELECT IntAmt FROM RPayDet WHERE LnAddsancMId = @p0", "C10A1"));
       Assert.Equal(100000m, DbFixture.Value("SELECT Amount FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
+      Assert.Equal(DbFixture.Location, DbFixture.Value("SELECT PhID FROM DispTrack WHERE LnAddsancMId = @p0", "C10A1"));
       Assert.Equal(100000m, new RepayMast().getRepayAmount("C10L1", "C10A1"));
       Assert.Single(lnAddsancM.getLnAddSancMList("lnAddsancM.AcmastId = 'C10L1'").Tables[0].Rows);
 

@@ -54,6 +54,9 @@ namespace Loan.Tests
       Assert.Equal(1250m, m["TotAmount"]);
       Assert.Equal(3, saved.Tables["LnVerifyDet"].Rows.Count);
       Assert.Equal("D17ACT", new LnVerifyMast().getentityproperty("D17V1").Tables[0].Rows[0]["AcActId"]);
+      // Entries are numbered as they are posted: the last is the one posted last.
+      Assert.True(new LnVerifyMast().insert(verification("D17V0", "D17H1"), err));
+      Assert.Equal("D17V0", new LnVerifyMast().getLastLnVerifyMastID("AcHeadId = 'D17H1'"));
 
       // The lines as the screen shows them again, with their pledge's weights.
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D17L1', 'LOC1', now(), 'LOC1', 'D17H1', '17')");

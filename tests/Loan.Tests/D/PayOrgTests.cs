@@ -12,14 +12,19 @@ namespace Loan.Tests
   public class PayOrgTests
   {
     readonly DbFixture db;
-    public PayOrgTests(DbFixture db) { this.db = db; }
+    public PayOrgTests(DbFixture db)
+    {
+      this.db = db;
+      db.Sql("DELETE FROM Nomast WHERE NomastId = '#PAYORGMAST'");
+      db.Sql("INSERT INTO Nomast (NomastId, NoEntryType, NoWidth) VALUES ('#PAYORGMAST', 1, 3)");
+    }
 
-    static PayOrgMastDS org(string name, int vcNo)
+    static PayOrgMastDS org(string name, string pfix, int vcNo)
     {
       PayOrgMastDS ds = new PayOrgMastDS();
       DataRow m = ds.PayOrgMast.NewRow();
       m["PayOrgMastID"] = "NEW"; m["LocID"] = DbFixture.Location; m["PhID"] = DbFixture.Location; m["MID"] = "M"; m["EDt"] = DateTime.Now;
-      m["SecID"] = "D9S1"; m["Name"] = name; m["Dt"] = new DateTime(2024, 4, 1); m["Pfix"] = "D9O"; m["Vcno"] = vcNo;
+      m["SecID"] = "D9S1"; m["Name"] = name; m["Dt"] = new DateTime(2024, 4, 1); m["Pfix"] = pfix; m["Vcno"] = vcNo;
       ds.PayOrgMast.Rows.Add(m);
       DataRow k = ds.PayOrgMastK.NewRow();
       k["PayOrgMastKID"] = Guid.NewGuid().ToString(); k["PayOrgMastID"] = "NEW";
@@ -31,9 +36,7 @@ namespace Loan.Tests
     [Fact]
     public void OrganisationIsNumberedOnceByItsTypedNumber()
     {
-      db.Sql("DELETE FROM Nomast WHERE NomastId = '#PAYORGMAST'");
-      db.Sql("INSERT INTO Nomast (NomastId, NoEntryType, NoWidth) VALUES ('#PAYORGMAST', 1, 3)");
-      PayOrgMastDS ds = org("D9 Sugar Mill", 7);
+      PayOrgMastDS ds = org("D9 Sugar Mill", "D9O", 7);
       Assert.True(new PayOrgMast().insert(ds, new ErrorData()));
       Assert.Equal("D9O007", ds.PayOrgMast.Rows[0]["PayOrgNo"]);
 
@@ -42,32 +45,36 @@ namespace Loan.Tests
       Assert.Equal("D9 Sugar Mill", saved.Tables["PayOrgMast"].Rows[0]["Name"]);
       Assert.Single(saved.Tables["PayOrgMastK"].Rows);
 
-      Exception dup = Assert.Throws<Exception>(() => new PayOrgMast().insert(org("D9 Other Mill", 7), new ErrorData()));
+      Exception dup = Assert.Throws<Exception>(() => new PayOrgMast().insert(org("D9 Other Mill", "D9O", 7), new ErrorData()));
       Assert.Equal("DUPLICATE REF.NUMBER", dup.Message);
     }
 
     [Fact]
     public void OrganisationsAreFoundByConditionNumberAndEmployee()
     {
-      db.Sql("INSERT INTO PayOrgMast (PayOrgMastID, LocID, EDt, PhID, MID, TNo, PayOrgNo, Pfix, VcNo, Name, POfName, T) VALUES "
-        + "('D10O1', 'LOC1', now(), 'LOC1', 'M', '5', 'D10-1', 'D10', 1, 'D10 Mill', 'D10 Officer', 0), "
-        + "('D10O2', 'LOC1', now(), 'LOC1', 'M', '4', 'D10-2', 'D10', 2, 'D10 Depot', '', 1)");
+      // Entered one after another: the mill, the depot (inactive), then the yard.
+      PayOrgMastDS mill = org("D10 Mill", "D10", 3);
+      mill.PayOrgMast.Rows[0]["POfName"] = "D10 Officer";
+      Assert.True(new PayOrgMast().insert(mill, new ErrorData()));
+      PayOrgMastDS depot = org("D10 Depot", "D10", 1);
+      depot.PayOrgMast.Rows[0]["T"] = 1;
+      Assert.True(new PayOrgMast().insert(depot, new ErrorData()));
+      Assert.True(new PayOrgMast().insert(org("D10 Yard", "D10", 2), new ErrorData()));
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D10P1', 'D10-P1', 'D10 Ravi')");
-      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D10E1', 'LOC1', now(), 'LOC1', 'D10O1', 'D10P1', 'RAVI')");
+      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D10E1', 'LOC1', now(), 'LOC1', 'D10003', 'D10P1', 'RAVI')");
 
-      Assert.Equal("D10O1", new PayOrgMast().getLastPayOrgMastID("Pfix = 'D10'"));
-      Assert.Equal("D10O1", new PayOrgMast().getPayOrgMastIDByPartyMastID("D10P1"));
-      Assert.Equal(1, new PayOrgMast().isInActive("D10O2"));
-      Assert.Equal(new[] { "D10O1", "D10O2" }, ids(new PayOrgMast().getPayOrgMastListByCondi("Pfix = 'D10'").Tables[0]));
+      Assert.Equal("D10002", new PayOrgMast().getLastPayOrgMastID("Pfix = 'D10'"));
+      Assert.Equal("D10003", new PayOrgMast().getPayOrgMastIDByPartyMastID("D10P1"));
+      Assert.Equal(1, new PayOrgMast().isInActive("D10001"));
+      Assert.Equal(new[] { "D10002", "D10001", "D10003" }, ids(new PayOrgMast().getPayOrgMastListByCondi("Pfix = 'D10'").Tables[0]));
 
-      Assert.Equal(2, new PayOrgMast().getPayOrgALL("Pfix = 'D10'").Tables[0].Rows.Count);
-      Assert.Equal("D10 Officer", new PayOrgMast().getPayOrgDispOfALL("Pfix = 'D10'").Tables[0].Rows[0]["POfName"]);
-      Assert.Equal("D10 Mill", new PayOrgMast().getentityproperty("D10O1").Tables[0].Rows[0]["Name"]);
+      Assert.Equal(3, new PayOrgMast().getPayOrgALL("Pfix = 'D10'").Tables[0].Rows.Count);
+      Assert.Equal("D10 Officer", new PayOrgMast().getPayOrgDispOfALL("Pfix = 'D10'").Tables[0].Rows[2]["POfName"]);
+      Assert.Equal("D10 Mill", new PayOrgMast().getentityproperty("D10003").Tables[0].Rows[0]["Name"]);
 
       DataTable both = new PayOrgMast().getPayOrgAndDispOfALL("PayOrgAll.Pfix = 'D10'").Tables[0];
-      Assert.Equal(new[] { "D10O1", "D10O2" }, ids(both));
-      Assert.Equal("D10-1", both.Rows[0]["PayOrgNo"]);
-      Assert.Equal("D10 Officer", both.Rows[0]["POfName"]);
+      Assert.Equal(new[] { "D10001", "D10002", "D10003" }, ids(both));
+      Assert.Equal("D10 Officer", both.Rows[2]["POfName"]);
     }
 
     [Fact]

@@ -54,12 +54,16 @@ namespace Loan.Tests
     {
       db.Sql("INSERT INTO PartyMast (PartyMastId, Name) VALUES ('D13P1', 'D13 Anu')");
       db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId) VALUES ('D13E1', 'LOC1', now(), 'LOC1', 'D13O1', 'D13P1')");
-      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('D13C1', '#CM451', 'D13H1', 1), ('D13C2', '#CM451', 'D13H2', 0)");
       foreach (string[] a in new[] { new[] { "D13A1", "D13H1", "0" }, new[] { "D13A2", "D13H2", "0" }, new[] { "D13A3", "D13H1", "1" } })
       {
         db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, PartyMastId, IsClosed) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1, 'D13P1', @p2)", a[0], a[1], short.Parse(a[2]));
         db.Sql("INSERT INTO AcExtra (AcExtraId, LocID, EDt, PhID, AcMastId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p0)", a[0]);
       }
+      // No head set in #CM451 yet: no account is linked.
+      Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13O1", "D13D0"));
+      Assert.Null(DbFixture.Value("SELECT AcmastId FROM PledgeSalary WHERE AcmastId LIKE 'D13%'"));
+
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('D13C1', '#CM451', 'D13H1', 1), ('D13C2', '#CM451', 'D13H2', 0)");
 
       Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13O1", "D13D1"));
       Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13O1", "D13D2"));
