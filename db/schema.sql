@@ -6,82 +6,82 @@ create schema if not exists dbo;
 create sequence TNoSeq;
 
 create table PaySalDmdMast (
-    PaySalDmdMastID varchar(40) not null,
+    PaySalDmdMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    OID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
-    PayOrgMastId varchar(40),
-    Name varchar(40) not null default '',
+    PhID citext not null,
+    MID citext not null,
+    OID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    PayOrgMastId citext,
+    Name citext not null default '',
     PMFieldType smallint not null default 0,
-    PMFieldName varchar(40) not null default '',
+    PMFieldName citext not null default '',
     primary key (PaySalDmdMastID)
 );
 
 create table PaySalDmdDet (
-    PaySalDmdDetID text not null,
+    PaySalDmdDetID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    PaySalDmdMastId text not null,
-    PaySalDmdColId text,
-    AcmastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    PaySalDmdMastId citext not null,
+    PaySalDmdColId citext,
+    AcmastId citext,
     AmountType smallint not null default 0,
     Amount numeric not null default 0,
     RcptAdjOrder smallint not null default 0,
     PrintOrder smallint not null default 0,
-    DmdElementCode text not null default '',
+    DmdElementCode citext not null default '',
     primary key (PaySalDmdDetID)
 );
 
 create table AcIntDet (
-    AcIntDetId text not null,
-    AcmastId text,
+    AcIntDetId citext not null,
+    AcmastId citext,
     Dt timestamp,
-    IntSlabItemID text,
+    IntSlabItemID citext,
     IntRate numeric not null default 0,
-    Remark text not null default '',
+    Remark citext not null default '',
     Pt smallint not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
     Edt timestamp not null,
-    LocId text not null,
-    PhId text not null,
-    Tno text not null default '',
+    LocId citext not null,
+    PhId citext not null,
+    Tno citext not null default '',
     primary key (AcIntDetId)
 );
 
 create table Loan (
-    LoanId varchar(40) not null,
-    AcmastId varchar(40),
+    LoanId citext not null,
+    AcmastId citext,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID varchar(40),
+    BID citext,
     SlNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
+    PhId citext not null,
     LnTermType smallint not null default 0,
     SancDt timestamp,
     IsAgriCulture smallint not null default 0,
-    LnPurpId varchar(40),
-    LnPurpDesc varchar(50) not null default '',
+    LnPurpId citext,
+    LnPurpDesc citext not null default '',
     LnPriorityType smallint not null default 0,
     IntToPr smallint not null default 0,
     IntTrPrdType smallint not null default 0,
@@ -94,25 +94,25 @@ create table Loan (
     SancAmt numeric not null default 0,
     IsMultiRepay smallint not null default 0,
     IntType smallint not null default 0,
-    BmrNo varchar(20) not null default '',
+    BmrNo citext not null default '',
     BmrDt timestamp,
     IsMultiDisp smallint not null default 0,
     AcHdIntRate numeric not null default 0,
     DiscriIntRate numeric not null default 0,
-    DiscrReason varchar(250) not null default '',
+    DiscrReason citext not null default '',
     SecurityType smallint not null default 0,
-    Tno varchar(30) not null default '',
+    Tno citext not null default '',
     LoanType smallint not null default 0,
     TotBags smallint not null default 0,
-    DPNno varchar(40) not null default '',
+    DPNno citext not null default '',
     IsJointAc smallint not null default 0,
-    LnSourceId varchar(40),
-    NpaLnCode varchar(5) not null default '',
+    LnSourceId citext,
+    NpaLnCode citext not null default '',
     TotSecuAmt numeric not null default 0,
     RIntRate numeric not null default 0,
     TotSancAmt numeric not null default 0,
     NpaExAmt numeric not null default 0,
-    NpaExRisId varchar(40),
+    NpaExRisId citext,
     PayDmdInt numeric not null default 0,
     PayDmdPR numeric not null default 0,
     AcopMode smallint not null default 0,
@@ -120,45 +120,45 @@ create table Loan (
 );
 
 create table DrawCCLMast (
-    DrawCCLMastID text not null,
+    DrawCCLMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text not null,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    AcmastId text,
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    AcmastId citext,
     Dt timestamp,
-    FactAcmastId text,
-    AcHeadId text,
+    FactAcmastId citext,
+    AcHeadId citext,
     primary key (DrawCCLMastID)
 );
 
 create table DrawCCLDet (
-    DrawCCLDetID text not null,
+    DrawCCLDetID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
-    FactAcmastId text,
-    DrawCCLMastID text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
+    FactAcmastId citext,
+    DrawCCLMastID citext,
     Dt timestamp,
     EffectDt timestamp,
     SecurityType smallint not null default 0,
-    Remark text not null default '',
+    Remark citext not null default '',
     Amount numeric not null default 0,
     DrawRate numeric not null default 0,
     DrawLimit numeric not null default 0,
@@ -167,55 +167,55 @@ create table DrawCCLDet (
 );
 
 create table LnInsuMast (
-    LnInsuMastID text not null,
+    LnInsuMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text not null,
-    OID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
+    PhID citext not null,
+    MID citext not null,
+    OID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
     Dt timestamp,
-    AcmastId text not null,
-    AcHeadId text not null,
-    FactAcmastId text,
-    PolicyNo text not null default '',
+    AcmastId citext not null,
+    AcHeadId citext not null,
+    FactAcmastId citext,
+    PolicyNo citext not null default '',
     InsValue numeric not null default 0,
     Amount numeric not null default 0,
     MatDt timestamp,
-    RcptNo text not null default '',
+    RcptNo citext not null default '',
     RcptDate timestamp,
-    Remark text not null default '',
-    ParentID text,
+    Remark citext not null default '',
+    ParentID citext,
     primary key (LnInsuMastID)
 );
 
 create table PledgeGold (
-    PledgeGoldId varchar(40) not null,
-    AcmastId varchar(40) not null,
-    GoldDesc varchar(500) not null default '',
+    PledgeGoldId citext not null,
+    AcmastId citext not null,
+    GoldDesc citext not null default '',
     GrossWt numeric not null default 0,
     NetWt numeric not null default 0,
     Rate numeric not null default 0,
     Amount numeric not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID varchar(40),
+    BID citext,
     SLNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
-    Tno varchar(30) not null default '',
-    GoldDescK varchar(1000) not null default '',
-    Remark varchar(250) not null default '',
+    PhId citext not null,
+    Tno citext not null default '',
+    GoldDescK citext not null default '',
+    Remark citext not null default '',
     PuritRate numeric not null default 0,
     PuritWt numeric not null default 0,
     TotNos integer not null default 0,
@@ -223,162 +223,162 @@ create table PledgeGold (
 );
 
 create table pledgepl (
-    PledgePLID varchar(40) not null,
+    PledgePLID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    UID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
-    ParentId varchar(40),
-    BillMastid varchar(40),
-    BillDetId varchar(40),
-    StockBookId varchar(40),
-    AcmastId varchar(40) not null,
-    ItMastId varchar(40),
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    ParentId citext,
+    BillMastid citext,
+    BillDetId citext,
+    StockBookId citext,
+    AcmastId citext not null,
+    ItMastId citext,
     Dt timestamp,
-    TrackNo varchar(50) not null default '',
-    VcTypeId varchar(40),
-    VcTypeSubId varchar(40),
-    PledgePLBaseId varchar(40) not null,
+    TrackNo citext not null default '',
+    VcTypeId citext,
+    VcTypeSubId citext,
+    PledgePLBaseId citext not null,
     RefType smallint not null default 0,
-    FactAcmastId varchar(40),
-    GodownNo varchar(40) not null default '',
-    YadastuNo varchar(40) not null default '',
-    ConsABillMID varchar(40),
+    FactAcmastId citext,
+    GodownNo citext not null default '',
+    YadastuNo citext not null default '',
+    ConsABillMID citext,
     Amount numeric not null default 0,
     primary key (PledgePLID)
 );
 
 create table PledgeVL (
-    PledgeVLId varchar(40) not null,
-    AcmastId varchar(40) not null,
-    VehicleNo varchar(40) not null default '',
+    PledgeVLId citext not null,
+    AcmastId citext not null,
+    VehicleNo citext not null default '',
     FaceValue numeric not null default 0,
-    ChaseNo varchar(40) not null default '',
-    EngineNo varchar(40) not null default '',
+    ChaseNo citext not null default '',
+    EngineNo citext not null default '',
     R smallint not null default 0,
     T smallint not null default 0,
     SLNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
-    BillNo varchar(40) not null default '',
+    PhId citext not null,
+    BillNo citext not null default '',
     Amount numeric not null default 0,
     SalesTax numeric not null default 0,
-    Remark varchar(100) not null default '',
-    Tno varchar(30) not null default '',
-    Model varchar(40) not null default '',
-    VehicleName varchar(75) not null default '',
+    Remark citext not null default '',
+    Tno citext not null default '',
+    Model citext not null default '',
+    VehicleName citext not null default '',
     MatDt timestamp,
-    MID varchar(40) not null default '',
-    OID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
+    MID citext not null default '',
+    OID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
     Dt timestamp,
-    Factacmastid varchar(40),
-    AcHeadId varchar(40),
-    ParentID varchar(40),
-    RcptNo text not null default '',
+    Factacmastid citext,
+    AcHeadId citext,
+    ParentID citext,
+    RcptNo citext not null default '',
     primary key (PledgeVLId)
 );
 
 create table PledgeLand (
-    PledgeLandID varchar(40) not null,
-    AcmastId varchar(40) not null,
+    PledgeLandID citext not null,
+    AcmastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID varchar(40),
+    BID citext,
     SLNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
-    SarveNo varchar(40) not null default '',
-    Theerve varchar(40) not null default '',
-    Remark varchar(500) not null default '',
-    Extent varchar(40) not null default '',
-    LandTypeId varchar(40),
-    VillageId varchar(40),
-    LndOwner varchar(40) not null default '',
-    Tno varchar(30) not null default '',
-    PartyLandId varchar(40),
+    PhId citext not null,
+    SarveNo citext not null default '',
+    Theerve citext not null default '',
+    Remark citext not null default '',
+    Extent citext not null default '',
+    LandTypeId citext,
+    VillageId citext,
+    LndOwner citext not null default '',
+    Tno citext not null default '',
+    PartyLandId citext,
     Amount numeric not null default 0,
     East numeric not null default 0,
     West numeric not null default 0,
     North numeric not null default 0,
     South numeric not null default 0,
-    HouseNO varchar(40) not null default '',
+    HouseNO citext not null default '',
     LandAmount numeric not null default 0,
     BldgAmount numeric not null default 0,
     primary key (PledgeLandID)
 );
 
 create table PledgeSalary (
-    PledgeSalaryID text not null,
+    PledgeSalaryID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    SecID text,
-    AcmastId text,
-    Remark text not null default '',
-    PaySalDmdMastID text,
+    PhID citext not null,
+    TNo citext not null default '',
+    SecID citext,
+    AcmastId citext,
+    Remark citext not null default '',
+    PaySalDmdMastID citext,
     primary key (PledgeSalaryID)
 );
 
 create table PledgeCrop (
-    PledgeCropID text not null,
+    PledgeCropID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text not null,
-    CropId text,
-    Acre text not null default '',
-    Cent text not null default '',
-    SarveNo text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext not null,
+    CropId citext,
+    Acre citext not null default '',
+    Cent citext not null default '',
+    SarveNo citext not null default '',
     Amount numeric not null default 0,
-    Remark text not null default '',
-    LnUsedMastID text,
+    Remark citext not null default '',
+    LnUsedMastID citext,
     primary key (PledgeCropID)
 );
 
 create table IntTran (
-    IntTranId text not null,
-    FactAcmastId text,
-    AcParentId text,
-    AcmastId text,
-    IntAmendId text,
+    IntTranId citext not null,
+    FactAcmastId citext,
+    AcParentId citext,
+    AcmastId citext,
+    IntAmendId citext,
     WefDt timestamp,
     IntRate numeric not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID text,
+    BID citext,
     SLNO integer not null default 0,
-    LocId text not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId text not null,
-    ElementID text,
-    Tno text not null default '',
+    PhId citext not null,
+    ElementID citext,
+    Tno citext not null default '',
     InstAmt numeric not null default 0,
     InstPrd smallint not null default 0,
     InstPrdtype smallint not null default 0,
@@ -386,38 +386,38 @@ create table IntTran (
 );
 
 create table LimitCCLMast (
-    LimitCCLMastID varchar(40) not null,
+    LimitCCLMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    UID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
-    AcmastId varchar(40),
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    AcmastId citext,
     Dt timestamp,
-    RefNo varchar(40) not null default '',
-    FactAcmastId varchar(40),
-    AcHeadId varchar(40),
+    RefNo citext not null default '',
+    FactAcmastId citext,
+    AcHeadId citext,
     flag smallint not null default 0,
-    BillMastId varchar(40),
-    VomastId varchar(40),
+    BillMastId citext,
+    VomastId citext,
     primary key (LimitCCLMastID)
 );
 
 create table DispMast (
-    DispMastID text not null,
-    AcmastId text,
-    FactAcmastId text,
-    DispName text not null default '',
+    DispMastID citext not null,
+    AcmastId citext,
+    FactAcmastId citext,
+    DispName citext not null default '',
     Dt timestamp,
     FromDt timestamp,
     ToDt timestamp,
@@ -425,79 +425,79 @@ create table DispMast (
     IsManualFed smallint not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID text,
+    BID citext,
     SlNo integer not null default 0,
-    LocId text not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId text not null,
-    Tno text not null default '',
-    LnAddsancMID text,
+    PhId citext not null,
+    Tno citext not null default '',
+    LnAddsancMID citext,
     primary key (DispMastID)
 );
 
 create table LimitCCLDet (
-    LimitCCLDetID varchar(40) not null,
+    LimitCCLDetID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    TNo varchar(30) not null default '',
-    LimitCCLMastID varchar(40),
-    AcmastId varchar(40),
-    FactAcmastId varchar(40),
+    PhID citext not null,
+    TNo citext not null default '',
+    LimitCCLMastID citext,
+    AcmastId citext,
+    FactAcmastId citext,
     Dt timestamp,
     EffectDt timestamp,
     DueDt timestamp,
     Amount numeric not null default 0,
     RenwalType smallint not null default 0,
-    Remark varchar(500) not null default '',
+    Remark citext not null default '',
     IntwlPrd smallint not null default 0,
     IntwlPrdtype smallint not null default 0,
     flag smallint not null default 0,
-    BillMastId varchar(40),
-    VomastId varchar(40),
+    BillMastId citext,
+    VomastId citext,
     primary key (LimitCCLDetID)
 );
 
 create table PledgePlDet (
-    PledgePLDetID text not null,
+    PledgePLDetID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    PledgePLId text,
-    AcmastId text not null,
-    BillMastId text,
-    BillDetId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    PledgePLId citext,
+    AcmastId citext not null,
+    BillMastId citext,
+    BillDetId citext,
     Dt timestamp,
     Dr numeric not null default 0,
     Cr numeric not null default 0,
-    ItMastId text,
+    ItMastId citext,
     Rate numeric not null default 0,
-    RatePer text not null default '',
+    RatePer citext not null default '',
     Qty numeric not null default 0,
     Amount numeric not null default 0,
     PurchQty numeric not null default 0,
     SalesQty numeric not null default 0,
     RefType smallint not null default 0,
-    RackId text,
-    PledgePLbaseId text not null,
-    UnitId text,
-    VcTypeId text,
-    VcTypeSubId text,
-    SecurityOutID text,
-    FactAcmastId text,
+    RackId citext,
+    PledgePLbaseId citext not null,
+    UnitId citext,
+    VcTypeId citext,
+    VcTypeSubId citext,
+    SecurityOutID citext,
+    FactAcmastId citext,
     primary key (PledgePLDetID)
 );
 
 create table RPayMast (
-    RPayMastID varchar(40) not null,
-    AcmastId varchar(40) not null,
+    RPayMastID citext not null,
+    AcmastId citext not null,
     RpayType smallint not null default 0,
     RPayAmt numeric not null default 0,
     FirstDt timestamp,
@@ -507,26 +507,26 @@ create table RPayMast (
     IntwlAmt numeric not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID varchar(40),
+    BID citext,
     SLNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
+    PhId citext not null,
     IntRate numeric not null default 0,
     EmiAmt numeric not null default 0,
     NoOfInstment integer not null default 0,
     CalcEmiAmt numeric not null default 0,
-    AcParentId varchar(40) not null,
-    FactAcmastId varchar(40),
-    TNO varchar(30) not null default '',
-    UID varchar(40),
-    UCID varchar(40),
-    UN varchar(20) not null default '',
-    UC varchar(20) not null default '',
-    AP varchar(20) not null default '',
-    AID varchar(40),
-    Mid varchar(40) not null,
-    SecID varchar(40),
+    AcParentId citext not null,
+    FactAcmastId citext,
+    TNO citext not null default '',
+    UID citext,
+    UCID citext,
+    UN citext not null default '',
+    UC citext not null default '',
+    AP citext not null default '',
+    AID citext,
+    Mid citext not null,
+    SecID citext,
     EndDt timestamp,
     IntFromDt timestamp,
     IntToDt timestamp,
@@ -534,98 +534,98 @@ create table RPayMast (
     IsReShedule smallint not null default 0,
     Dt timestamp,
     IsReSheduleEOM smallint not null default 0,
-    LnAddsancMId varchar(40),
+    LnAddsancMId citext,
     RHLPrdM smallint not null default 0,
-    OID varchar(40),
+    OID citext,
     IsRenewal smallint not null default 0,
     RHLPrdD smallint not null default 0,
     primary key (RPayMastID)
 );
 
 create table RPayDet (
-    RPayDetID varchar(40) not null,
-    RPayMastId varchar(40),
-    AcmastId varchar(40) not null,
+    RPayDetID citext not null,
+    RPayMastId citext,
+    AcmastId citext not null,
     Dt timestamp,
     Amount numeric not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID varchar(40),
+    BID citext,
     SLNo integer not null default 0,
-    LocId varchar(40) not null,
+    LocId citext not null,
     EDT timestamp not null,
-    PhId varchar(40) not null,
+    PhId citext not null,
     EmiAmt numeric not null default 0,
     IntAmt numeric not null default 0,
-    FactAcmastId varchar(40),
-    Tno varchar(30) not null default '',
+    FactAcmastId citext,
+    Tno citext not null default '',
     FromDt timestamp,
     IsReShedule smallint not null default 0,
-    LnAddsancMId varchar(40),
+    LnAddsancMId citext,
     PreviousDt timestamp,
     primary key (RPayDetID)
 );
 
 create table PledgeLN (
-    PledgeLNID text not null,
+    PledgeLNID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text not null,
-    LnAcHeadId text,
-    LnAcSubId text,
-    Remark text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext not null,
+    LnAcHeadId citext,
+    LnAcSubId citext,
+    Remark citext not null default '',
     primary key (PledgeLNID)
 );
 
 create table IntAmend (
-    IntAmendId text not null,
+    IntAmendId citext not null,
     dt timestamp,
-    RefNo text not null default '',
-    TNO text not null default '',
+    RefNo citext not null default '',
+    TNO citext not null default '',
     SlNo integer not null default 0,
-    LocId text not null,
-    UID text,
-    UCID text,
+    LocId citext not null,
+    UID citext,
+    UCID citext,
     R smallint not null default 0,
     T smallint not null default 0,
-    BID text,
-    UN text not null default '',
-    UC text not null default '',
-    AP text not null default '',
-    AID text,
+    BID citext,
+    UN citext not null default '',
+    UC citext not null default '',
+    AP citext not null default '',
+    AID citext,
     EDT timestamp not null,
-    SecId text,
-    mid text not null,
-    PhId text not null,
-    AmendTypeId text,
+    SecId citext,
+    mid citext not null,
+    PhId citext not null,
+    AmendTypeId citext,
     primary key (IntAmendId)
 );
 
 create table LnAddsancM (
-    LnAddsancMID varchar(40) not null,
+    LnAddsancMID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    OID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
+    PhID citext not null,
+    MID citext not null,
+    OID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
     Dt timestamp,
-    AcParentId varchar(40),
-    AcmastId varchar(40),
+    AcParentId citext,
+    AcmastId citext,
     SancAmt numeric not null default 0,
     IntwlPrd smallint not null default 0,
     IntwlPrdtype smallint not null default 0,
@@ -635,367 +635,367 @@ create table LnAddsancM (
 );
 
 create table LnUsedMast (
-    LnUsedMastID text not null,
+    LnUsedMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text not null,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    Name text not null default '',
-    LnUsedClassCode text not null default '',
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    Name citext not null default '',
+    LnUsedClassCode citext not null default '',
     primary key (LnUsedMastID)
 );
 
 create table LnVerifyMast (
-    LnVerifyMastID varchar(40) not null,
+    LnVerifyMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    UID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
     Dt timestamp,
-    PartyMastId varchar(40),
-    Remark varchar(100) not null default '',
+    PartyMastId citext,
+    Remark citext not null default '',
     StatusDt timestamp,
     TotGWt numeric not null default 0,
     TotNWt numeric not null default 0,
     TotAmount numeric not null default 0,
-    AcHeadId varchar(40) not null,
+    AcHeadId citext not null,
     TotPuritWt numeric not null default 0,
     primary key (LnVerifyMastID)
 );
 
 create table LnVerifyDet (
-    LnVerifyDetID text not null,
+    LnVerifyDetID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    LnVerifyMastID text not null,
-    AcmastId text not null,
+    PhID citext not null,
+    TNo citext not null default '',
+    LnVerifyMastID citext not null,
+    AcmastId citext not null,
     IsVerified smallint not null default 0,
-    PledgeGoldId text not null,
-    AcHeadId text not null,
+    PledgeGoldId citext not null,
+    AcHeadId citext not null,
     primary key (LnVerifyDetID)
 );
 
 create table PayOrgMast (
-    PayOrgMastID text not null,
+    PayOrgMastID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text not null,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    OrgClassCode text not null default '',
-    PayOrgNo text not null default '',
-    Pfix text not null default '',
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    OrgClassCode citext not null default '',
+    PayOrgNo citext not null default '',
+    Pfix citext not null default '',
     VcNo integer not null default 0,
-    Sfix text not null default '',
-    NomastId text,
-    Name text not null default '',
-    Add1 text not null default '',
-    Add2 text not null default '',
-    Add3 text not null default '',
-    Post text not null default '',
-    PinCode text not null default '',
-    PinMastId text,
-    VillageId text,
-    AreaId text,
+    Sfix citext not null default '',
+    NomastId citext,
+    Name citext not null default '',
+    Add1 citext not null default '',
+    Add2 citext not null default '',
+    Add3 citext not null default '',
+    Post citext not null default '',
+    PinCode citext not null default '',
+    PinMastId citext,
+    VillageId citext,
+    AreaId citext,
     Dt timestamp,
-    PhoneCode text not null default '',
-    PhoneNo text not null default '',
-    Email text not null default '',
-    CEName text not null default '',
-    OrgTypeId text,
-    DesignationId text,
-    POfName text not null default '',
-    PofAdd1 text not null default '',
-    PofAdd2 text not null default '',
-    PofAdd3 text not null default '',
-    PofPost text not null default '',
-    PofPinCode text not null default '',
-    PofPinMastId text,
-    PofAreaId text,
-    PofVillageId text,
-    PofPhoneCode text not null default '',
-    PofPhoneNo text not null default '',
-    HPayOrgMastID text,
+    PhoneCode citext not null default '',
+    PhoneNo citext not null default '',
+    Email citext not null default '',
+    CEName citext not null default '',
+    OrgTypeId citext,
+    DesignationId citext,
+    POfName citext not null default '',
+    PofAdd1 citext not null default '',
+    PofAdd2 citext not null default '',
+    PofAdd3 citext not null default '',
+    PofPost citext not null default '',
+    PofPinCode citext not null default '',
+    PofPinMastId citext,
+    PofAreaId citext,
+    PofVillageId citext,
+    PofPhoneCode citext not null default '',
+    PofPhoneNo citext not null default '',
+    HPayOrgMastID citext,
     NoEntryType smallint not null default 0,
-    PartyMastId text,
-    NoLocId text,
-    salute text not null default '',
-    PofSalute text not null default '',
-    PofEmail text not null default '',
-    Pzero text not null default '',
+    PartyMastId citext,
+    NoLocId citext,
+    salute citext not null default '',
+    PofSalute citext not null default '',
+    PofEmail citext not null default '',
+    Pzero citext not null default '',
     primary key (PayOrgMastID)
 );
 
 create table PayOrgMastK (
-    PayOrgMastKID text not null,
+    PayOrgMastKID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    Lang text not null default '',
-    NameK text not null default '',
-    Add1K text not null default '',
-    Add2K text not null default '',
-    Add3K text not null default '',
-    PostK text not null default '',
-    PofNameK text not null default '',
-    PofAdd1K text not null default '',
-    PofAdd2K text not null default '',
-    PofAdd3K text not null default '',
-    PofPostK text not null default '',
-    PayOrgMastID text not null,
-    PartyMastId text,
-    SaluteK text not null default '',
-    PofSaluteK text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    Lang citext not null default '',
+    NameK citext not null default '',
+    Add1K citext not null default '',
+    Add2K citext not null default '',
+    Add3K citext not null default '',
+    PostK citext not null default '',
+    PofNameK citext not null default '',
+    PofAdd1K citext not null default '',
+    PofAdd2K citext not null default '',
+    PofAdd3K citext not null default '',
+    PofPostK citext not null default '',
+    PayOrgMastID citext not null,
+    PartyMastId citext,
+    SaluteK citext not null default '',
+    PofSaluteK citext not null default '',
     primary key (PayOrgMastKID)
 );
 
 create table PayOrgExtra (
-    PayOrgExtraID text not null,
+    PayOrgExtraID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
     WagedayType smallint not null default 0,
     WageDays smallint not null default 0,
-    Remark text not null default '',
-    PayOrgMastID text not null,
+    Remark citext not null default '',
+    PayOrgMastID citext not null,
     primary key (PayOrgExtraID)
 );
 
 create table PayOrgEmp (
-    PayOrgEmpID text not null,
+    PayOrgEmpID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    PayOrgMastID text not null,
-    PartyMastId text not null,
-    EmpNo text not null default '',
-    PayDeptId text,
-    PaySubDeptId text,
-    DesignationId text,
-    PrintOrdName text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    PayOrgMastID citext not null,
+    PartyMastId citext not null,
+    EmpNo citext not null default '',
+    PayDeptId citext,
+    PaySubDeptId citext,
+    DesignationId citext,
+    PrintOrdName citext not null default '',
     PrintOrder smallint not null default 0,
-    MetalNo text not null default '',
+    MetalNo citext not null default '',
     primary key (PayOrgEmpID)
 );
 
 create table Acmast (
-    AcmastId text not null,
+    AcmastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text,
-    OID text,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    AcParentId text,
+    PhID citext not null,
+    MID citext,
+    OID citext,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    AcParentId citext,
     Type smallint not null default 0,
-    NomastId text,
+    NomastId citext,
     NoEntryType smallint not null default 0,
-    Account text not null default '',
-    Pfix text not null default '',
-    Pzero text not null default '',
+    Account citext not null default '',
+    Pfix citext not null default '',
+    Pzero citext not null default '',
     Vcno integer not null default 0,
-    Sfix text not null default '',
-    Salute text not null default '',
-    Name text not null default '',
-    Prelation text not null default '',
-    Pname text not null default '',
-    PartyMastId text,
+    Sfix citext not null default '',
+    Salute citext not null default '',
+    Name citext not null default '',
+    Prelation citext not null default '',
+    Pname citext not null default '',
+    PartyMastId citext,
     AcOpenDt timestamp,
     IsClosed smallint not null default 0,
-    BillMastId text,
+    BillMastId citext,
     BalSheet smallint not null default 0,
     HasSubAc smallint not null default 0,
     LinkSub smallint not null default 0,
     Inveffect smallint not null default 0,
     isFromCenter smallint not null default 0,
-    Extcode text,
-    EccNo text,
+    Extcode citext,
+    EccNo citext,
     primary key (AcmastId)
 );
 
 create table AcExtra (
-    AcExtraId text not null,
+    AcExtraId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcMastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcMastId citext,
     IgnorePayD smallint not null default 0,
-    AcSubBaseId text,
+    AcSubBaseId citext,
     InstAmt numeric not null default 0,
     primary key (AcExtraId)
 );
 
 create table AcmastK (
-    AcmastKId text not null,
+    AcmastKId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcMastId text,
-    Lang text not null default '',
-    SaluteK text not null default '',
-    NameK text not null default '',
-    PnameK text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    AcMastId citext,
+    Lang citext not null default '',
+    SaluteK citext not null default '',
+    NameK citext not null default '',
+    PnameK citext not null default '',
     primary key (AcmastKId)
 );
 
 create table AcMem (
-    AcMemId text not null,
+    AcMemId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
-    PartyMastId text,
-    DesignationId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
+    PartyMastId citext,
+    DesignationId citext,
     ShareRate numeric not null default 0,
     primary key (AcMemId)
 );
 
 create table LogMast (
-    LogMastId text not null,
+    LogMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text,
-    OID text,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    TableName text not null default '',
-    RefId text,
+    PhID citext not null,
+    MID citext,
+    OID citext,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    TableName citext not null default '',
+    RefId citext,
     EntryType smallint not null default 0,
-    LogDesc text not null default '',
+    LogDesc citext not null default '',
     primary key (LogMastId)
 );
 
 create table AcNote (
-    AcNoteId text not null,
+    AcNoteId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcMastId text,
-    Note text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    AcMastId citext,
+    Note citext not null default '',
     primary key (AcNoteId)
 );
 
 create table Nominee (
-    NomineeId text not null,
+    NomineeId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
-    PartymastId text,
-    Name text not null default '',
-    RelationId text,
-    Add1 text not null default '',
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
+    PartymastId citext,
+    Name citext not null default '',
+    RelationId citext,
+    Add1 citext not null default '',
     BirthDt timestamp,
-    GuarName text not null default '',
-    GuarAdd1 text not null default '',
+    GuarName citext not null default '',
+    GuarAdd1 citext not null default '',
     Minor smallint not null default 0,
     primary key (NomineeId)
 );
 
 create table DispTrack (
-    DispTrackId text not null,
+    DispTrackId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    DispMastId text,
-    AcmastId text,
-    FactAcmastId text,
-    BillMastId text,
-    VoMastId text,
-    LnAddsancMID text,
+    PhID citext not null,
+    TNo citext not null default '',
+    DispMastId citext,
+    AcmastId citext,
+    FactAcmastId citext,
+    BillMastId citext,
+    VoMastId citext,
+    LnAddsancMID citext,
     Dt timestamp,
     Amount numeric not null default 0,
     FulfillAmount numeric not null default 0,
@@ -1003,152 +1003,152 @@ create table DispTrack (
 );
 
 create table PledgeDP (
-    PledgeDPId text not null,
+    PledgeDPId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
-    DpAcHeadId text,
-    DpAcSubId text,
-    InAcHeadId text,
-    InAcSubId text,
-    OutPledgeId text,
-    FactOutPledgeId text,
-    RenvAcmastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
+    DpAcHeadId citext,
+    DpAcSubId citext,
+    InAcHeadId citext,
+    InAcSubId citext,
+    OutPledgeId citext,
+    FactOutPledgeId citext,
+    RenvAcmastId citext,
     ReleaseDt timestamp,
-    SecurityOutId text,
-    Remark text not null default '',
+    SecurityOutId citext,
+    Remark citext not null default '',
     primary key (PledgeDPId)
 );
 
 create table Surity (
-    SurityId text not null,
+    SurityId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
-    PartyMastId text,
-    AcHeadId text,
-    AcSubId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
+    PartyMastId citext,
+    AcHeadId citext,
+    AcSubId citext,
     SurOrder smallint not null default 0,
     primary key (SurityId)
 );
 
 create table PledgeOthr (
-    PledgeOthrId text not null,
+    PledgeOthrId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    AcmastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    AcmastId citext,
     PledgeType smallint not null default 0,
-    DocNo text not null default '',
-    PledgeDesc text not null default '',
+    DocNo citext not null default '',
+    PledgeDesc citext not null default '',
     FaceValue numeric not null default 0,
     SurndrValue numeric not null default 0,
     MatDt timestamp,
     MatAmt numeric not null default 0,
-    Remark text not null default '',
+    Remark citext not null default '',
     primary key (PledgeOthrId)
 );
 
 create table BillMast (
-    BillMastId text not null,
+    BillMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    MID text,
-    OID text,
-    UID text,
-    UN text not null default '',
-    UCID text,
-    UC text not null default '',
-    AID text,
-    AP text not null default '',
-    SecID text,
-    TNo text not null default '',
-    NoMastId text,
+    PhID citext not null,
+    MID citext,
+    OID citext,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    NoMastId citext,
     NoEntryType smallint not null default 0,
-    VcTypeId text,
-    VcTypeSubId text,
+    VcTypeId citext,
+    VcTypeSubId citext,
     VoFormType smallint not null default 0,
-    BillNo text not null default '',
-    Pfix text not null default '',
-    Pzero text not null default '',
+    BillNo citext not null default '',
+    Pfix citext not null default '',
+    Pzero citext not null default '',
     Vcno integer not null default 0,
-    Sfix text not null default '',
+    Sfix citext not null default '',
     Dt timestamp,
-    AcHeadId text,
-    AcSubId text,
+    AcHeadId citext,
+    AcSubId citext,
     TotDr numeric not null default 0,
     TotCr numeric not null default 0,
     primary key (BillMastId)
 );
 
 create table VoMast (
-    VoMastId text not null,
+    VoMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
-    AcMastId text,
-    AcHeadId text,
-    AcSubId text,
-    VoTrTypeId text,
-    VoTrTypeSubId text,
-    ElementId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
+    AcMastId citext,
+    AcHeadId citext,
+    AcSubId citext,
+    VoTrTypeId citext,
+    VoTrTypeSubId citext,
+    ElementId citext,
     Amount numeric not null default 0,
     DrCrType smallint not null default 0,
     Dt timestamp,
     UptoIntDt timestamp,
     AcSubBal numeric not null default 0,
-    Remark text not null default '',
+    Remark citext not null default '',
     primary key (VoMastId)
 );
 
 create table BillExtra (
-    BillExtraId text not null,
+    BillExtraId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
     primary key (BillExtraId)
 );
 
 create table BillOp (
-    BillOpId text not null,
+    BillOpId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
-    AcmastId text,
-    AcSubId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
+    AcmastId citext,
+    AcSubId citext,
     Amount numeric not null default 0,
     DrCrType smallint not null default 0,
     IssueAmt numeric not null default 0,
@@ -1167,22 +1167,22 @@ create table BillOp (
 );
 
 create table VoLoanDet (
-    VoLoanDetId text not null,
+    VoLoanDetId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
-    VoucherID text,
-    VoMastId text,
-    AcMastID text,
-    AcHeadID text,
-    AcSubID text,
-    ElementID text,
-    SecID text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
+    VoucherID citext,
+    VoMastId citext,
+    AcMastID citext,
+    AcHeadID citext,
+    AcSubID citext,
+    ElementID citext,
+    SecID citext,
     IsManualFed smallint not null default 0,
     EffectDt timestamp,
     TillDt timestamp,
@@ -1196,57 +1196,57 @@ create table VoLoanDet (
     IsOpBal smallint not null default 0,
     Ismemo smallint not null default 0,
     TrIntPrince smallint not null default 0,
-    ActionCode text,
-    Remark text not null default '',
+    ActionCode citext,
+    Remark citext not null default '',
     primary key (VoLoanDetId)
 );
 
 create table Voucher (
-    VoucherId text not null,
+    VoucherId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
-    VoMastId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
+    VoMastId citext,
     Dt timestamp,
-    VcTypeId text,
-    VcTypeSubId text,
-    VoTrTypeId text,
-    AcMastId text,
-    AcHeadId text,
-    AcSubId text,
+    VcTypeId citext,
+    VcTypeSubId citext,
+    VoTrTypeId citext,
+    AcMastId citext,
+    AcHeadId citext,
+    AcSubId citext,
     Dr numeric not null default 0,
     Cr numeric not null default 0,
-    PrefixId text,
-    DescAcMastId text,
-    DescAcSubId text,
-    SecID text,
-    Remark text not null default '',
-    CqLeafNo text not null default '',
+    PrefixId citext,
+    DescAcMastId citext,
+    DescAcSubId citext,
+    SecID citext,
+    Remark citext not null default '',
+    CqLeafNo citext not null default '',
     primary key (VoucherId)
 );
 
 create table VoLnUsedDet (
-    VoLnUsedDetId text not null,
+    VoLnUsedDetId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
-    TNo text not null default '',
-    BillMastId text,
-    VoMastId text,
-    AcmastId text,
-    AcSubId text,
+    PhID citext not null,
+    TNo citext not null default '',
+    BillMastId citext,
+    VoMastId citext,
+    AcmastId citext,
+    AcSubId citext,
     Dt timestamp,
-    LnUsedMastID text,
-    LnToolMastID text,
-    LnSourceId text,
+    LnUsedMastID citext,
+    LnToolMastID citext,
+    LnSourceId citext,
     Dr numeric not null default 0,
     Cr numeric not null default 0,
     primary key (VoLnUsedDetId)
@@ -1255,9 +1255,9 @@ create table VoLnUsedDet (
 -- Tables and views that no DataSet layout holds, read by the jobs.
 
 create table LnToolMast (
-    LnToolMastID varchar(40) not null primary key,
-    LnToolName varchar(100) not null default '',
-    LnUsedClassCode varchar(40),
+    LnToolMastID citext not null primary key,
+    LnToolName citext not null default '',
+    LnUsedClassCode citext,
     R smallint not null default 0,
     T smallint not null default 0
 );
@@ -1277,15 +1277,15 @@ where t.R = 0 and m.R = 0;
 -- NoEntryType 0 automatic (NomastDB takes LastNo + 1), 1 manual (the entry's own Pfix/Vcno/Sfix).
 -- A number reads Pfix + zeros padding the running number to NoWidth digits + number + Sfix.
 create table Nomast (
-    NomastId text not null,
-    Name text not null default '',
-    AcMastId text,
-    LocID text,
-    SecID text,
+    NomastId citext not null,
+    Name citext not null default '',
+    AcMastId citext,
+    LocID citext,
+    SecID citext,
     NoEntryType smallint not null default 0,
-    Pfix text not null default '',
+    Pfix citext not null default '',
     NoWidth smallint not null default 0,
-    Sfix text not null default '',
+    Sfix citext not null default '',
     LastNo integer not null default 0,
     primary key (NomastId)
 );
@@ -1293,35 +1293,35 @@ create table Nomast (
 -- The general master: castes, relations, voucher subtypes, ... (ParentId: the group a row is in).
 -- ActId is the code the programs test (#SC, #ST); NoMastId the number series of a voucher subtype.
 create table AllMast (
-    AllMastId text not null,
+    AllMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    ParentId text,
-    Name text not null default '',
-    NameK text not null default '',
-    ActId text not null default '',
-    NoMastId text,
+    ParentId citext,
+    Name citext not null default '',
+    NameK citext not null default '',
+    ActId citext not null default '',
+    NoMastId citext,
     primary key (AllMastId)
 );
 
 -- The account a loan head (AcMastId) posts an element (#INT-NORMAL, #INT-PENAL, ...) to.
 create table AcElement (
-    AcElementId text not null,
+    AcElementId citext not null,
     R smallint not null default 0,
-    AcMastId text not null,
-    ElementId text not null,
-    ElementAcMastId text not null,
+    AcMastId citext not null,
+    ElementId citext not null,
+    ElementAcMastId citext not null,
     primary key (AcElementId)
 );
 
 -- Locations and their sections (ParentId: a section's location), with the branch prefix.
 create table LocSec (
-    LocSecId text not null,
+    LocSecId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    ParentId text,
-    BrName text not null default '',
-    BrPfix text not null default '',
+    ParentId citext,
+    BrName citext not null default '',
+    BrPfix citext not null default '',
     PrintOrder integer not null default 0,
     BookBeginDt timestamp,
     primary key (LocSecId)
@@ -1329,14 +1329,14 @@ create table LocSec (
 
 -- Places (villages, towns) and the taluk, district and state each lies in; a village is a place.
 create table PlaceMast (
-    PlaceMastId text not null,
+    PlaceMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PlaceName text not null default '',
-    PlaceNameK text not null default '',
-    TalukId text,
-    DistrictId text,
-    StateId text,
+    PlaceName citext not null default '',
+    PlaceNameK citext not null default '',
+    TalukId citext,
+    DistrictId citext,
+    StateId citext,
     primary key (PlaceMastId)
 );
 
@@ -1345,10 +1345,10 @@ create view Village as
 
 -- The customers' finger impressions, one row a finger.
 create table FingerMast (
-    FingerMastId text not null,
+    FingerMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyMastId text not null,
+    PartyMastId citext not null,
     FingerNo smallint not null default 0,
     FingerImage bytea,
     primary key (FingerMastId)
@@ -1356,12 +1356,12 @@ create table FingerMast (
 
 -- Units of measure: a unit of type '#C1' converts to ConvQty of ConvUnitId.
 create table Unit (
-    UnitId text not null,
+    UnitId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    Name text not null default '',
-    UnitTypeId text,
-    ConvUnitId text,
+    Name citext not null default '',
+    UnitTypeId citext,
+    ConvUnitId citext,
     ConvQty numeric not null default 1,
     primary key (UnitId)
 );
@@ -1369,39 +1369,39 @@ create table Unit (
 -- The item master (Inventory.DS.ItMastItemDS / ItMastGroupDS): pledge-loan items are Type 6,
 -- their groups Type 5; an item's ItParentId is its group.
 create table ItMast (
-    ItMastId text not null,
+    ItMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    LocID text not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID text not null,
+    PhID citext not null,
     Type smallint not null default 0,
-    CitCode text not null default '',
-    ItName text not null default '',
-    ItAliasName text not null default '',
-    ItParentId text,
-    UnitId text,
-    BasicUnitId text,
+    CitCode citext not null default '',
+    ItName citext not null default '',
+    ItAliasName citext not null default '',
+    ItParentId citext,
+    UnitId citext,
+    BasicUnitId citext,
     ConvQty numeric not null default 1,
-    RackId text,
+    RackId citext,
     primary key (ItMastId)
 );
 
 create table ItUnit (
-    ItUnitId text not null,
+    ItUnitId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    ItMastId text not null,
-    UnitId text,
+    ItMastId citext not null,
+    UnitId citext,
     ConvQty numeric not null default 1,
     primary key (ItUnitId)
 );
 
 create table TradeItConfig (
-    TradeItConfigId text not null,
+    TradeItConfigId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    ItMastId text not null,
+    ItMastId citext not null,
     primary key (TradeItConfigId)
 );
 
@@ -1418,10 +1418,10 @@ create view PLItAll as
 
 -- The settings of the whole bank, by id ("#CM530"): ConfigMast.getConfigN/S/DByID.
 create table ConfigMast (
-    ConfigMastId text not null,
-    Name text not null default '',
+    ConfigMastId citext not null,
+    Name citext not null default '',
     NumValue numeric not null default 0,
-    StrValue text not null default '',
+    StrValue citext not null default '',
     ConfigDt timestamp,
     primary key (ConfigMastId)
 );
@@ -1429,27 +1429,28 @@ create table ConfigMast (
 -- The settings made per account head (AcmastId): one row a head, or one a date (ConfigDt) where
 -- the setting is dated (#CM508). ConfigMast.getAcConfig*ByAcMastID, UserConfig.
 create table UserConfig (
-    UserConfigId text not null,
+    UserConfigId citext not null,
     R smallint not null default 0,
-    ConfigMastId text not null,
-    AcmastId text not null,
+    ConfigMastId citext not null,
+    AcmastId citext not null,
     NumValue numeric not null default 0,
-    StrValue text not null default '',
+    StrValue citext not null default '',
     ConfigDt timestamp,
     primary key (UserConfigId)
 );
 
 -- The account heads (the chart), whose sub-accounts are the Acmast rows with AcParentId = AcMastId.
 -- AcSuperId is the head's group (#ACMASLOANSASSET, #ACMASLOANSBORROWINGS, ...), AcActId its type
--- (#LTL, #LCCL, #LDL, ...); the flags and interest settings are copied to a new loan.
+-- (#LTL, #LCCL, #LDL, ...); the flags and interest settings are copied to a new loan. DrCr 1: the
+-- balances of the head's accounts read with the other sign.
 create table Account (
-    AcMastId text not null,
+    AcMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    Account text not null default '',
-    AccountK text not null default '',
-    AcSuperId text,
-    AcActId text,
+    Account citext not null default '',
+    AccountK citext not null default '',
+    AcSuperId citext,
+    AcActId citext,
     PrintOrder integer not null default 0,
     BalSheet smallint not null default 0,
     HasSubAc smallint not null default 0,
@@ -1459,43 +1460,44 @@ create table Account (
     IntTrPrdType smallint not null default 0,
     IntwlPrd integer not null default 0,
     IntwlPrdtype smallint not null default 0,
-    NpaLnCode text not null default '',
-    PaySalDmdMastId text,
+    NpaLnCode citext not null default '',
+    PaySalDmdMastId citext,
+    DrCr smallint not null default 0,
     primary key (AcMastId)
 );
 
 -- The code lists: a code (Type 2) of the list PLEntityId (#LOANSECURITY, #SALUTE, #LNLUC,
 -- #CCLLOANSUBTYPE: the cash-credit loan types, #PRDSLSUBTYPE: the asset classes of the slabs).
 create table PLCodeMast (
-    PLCodeMastId text not null,
-    PLEntityId text not null,
+    PLCodeMastId citext not null,
+    PLEntityId citext not null,
     Type smallint not null default 2,
     IntCode integer,
-    StrCode text,
-    PLCodeName text not null default '',
-    PLCodeNameK text not null default '',
+    StrCode citext,
+    PLCodeName citext not null default '',
+    PLCodeNameK citext not null default '',
     primary key (PLCodeMastId)
 );
 
 -- The postal pin codes: the post office, its regional name, its district.
 create table PinMast (
-    PinMastId text not null,
+    PinMastId citext not null,
     R smallint not null default 0,
-    PinCode text not null default '',
-    Post text not null default '',
-    PostK text not null default '',
-    DistrictId text,
+    PinCode citext not null default '',
+    Post citext not null default '',
+    PostK citext not null default '',
+    DistrictId citext,
     primary key (PinMastId)
 );
 
 -- The product slab sets: a set of a type (PrdSlabTypeId) in use from Dt, with the NPA period
 -- (IntwlPrd in IntwlPrdtype units: 1 months, 2 days, else years).
 create table PrdSlabTr (
-    PrdSlabTrId text not null,
+    PrdSlabTrId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    Name text not null default '',
-    PrdSlabTypeId text,
+    Name citext not null default '',
+    PrdSlabTypeId citext,
     Dt timestamp not null,
     IntwlPrd integer not null default 0,
     IntwlPrdtype smallint not null default 0,
@@ -1505,12 +1507,12 @@ create table PrdSlabTr (
 -- The slabs of a set in SlNo order: each reaches up to UptoValue (an amount, or a period in
 -- IntwlPrdtype units) and has its asset class (PrdSlSubType, an IntCode of #PRDSLSUBTYPE).
 create table PrdSlabTrDet (
-    PrdSlabTrDetId text not null,
+    PrdSlabTrDetId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PrdSlabTrId text not null,
+    PrdSlabTrId citext not null,
     SlNo integer not null default 0,
-    Name text not null default '',
+    Name citext not null default '',
     PrdSlSubType integer not null default 0,
     UptoValue numeric not null default 0,
     IntwlPrdtype smallint not null default 0,
@@ -1528,82 +1530,82 @@ create view PrdSlabTrDetALL as
 
 -- The locations (LocSec) each user may view.
 create table UserViewLoc (
-    UserId text not null,
-    ViewLocId text not null,
+    UserId citext not null,
+    ViewLocId citext not null,
     R smallint not null default 0,
     primary key (UserId, ViewLocId)
 );
 
 -- The customers, and their names in a regional language (Lang) in PartyMastK.
 create table PartyMast (
-    PartyMastId text not null,
+    PartyMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyNo text not null default '',
-    MemberNo text not null default '',
-    Salute text not null default '',
-    Name text not null default '',
-    Prelation text not null default '',
-    Pname text not null default '',
-    DoorNo text not null default '',
-    Add1 text not null default '',
-    Add2 text not null default '',
-    Add3 text not null default '',
-    Post text not null default '',
-    PinCode text not null default '',
-    Sex text not null default '',
+    PartyNo citext not null default '',
+    MemberNo citext not null default '',
+    Salute citext not null default '',
+    Name citext not null default '',
+    Prelation citext not null default '',
+    Pname citext not null default '',
+    DoorNo citext not null default '',
+    Add1 citext not null default '',
+    Add2 citext not null default '',
+    Add3 citext not null default '',
+    Post citext not null default '',
+    PinCode citext not null default '',
+    Sex citext not null default '',
     BirthDt timestamp,
-    MobileNo text not null default '',
-    ResPhoneCode text not null default '',
-    ResPhoneNo text not null default '',
+    MobileNo citext not null default '',
+    ResPhoneCode citext not null default '',
+    ResPhoneNo citext not null default '',
     primary key (PartyMastId)
 );
 
 create table PartyMastK (
-    PartyMastId text not null,
-    Lang text not null,
+    PartyMastId citext not null,
+    Lang citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    SaluteK text not null default '',
-    NameK text not null default '',
-    PnameK text not null default '',
-    DoorNoK text not null default '',
-    Add1K text not null default '',
-    Add2K text not null default '',
-    Add3K text not null default '',
-    PostK text not null default '',
+    SaluteK citext not null default '',
+    NameK citext not null default '',
+    PnameK citext not null default '',
+    DoorNoK citext not null default '',
+    Add1K citext not null default '',
+    Add2K citext not null default '',
+    Add3K citext not null default '',
+    PostK citext not null default '',
     primary key (PartyMastId, Lang)
 );
 
 -- Insurance, verification, release, vehicle tax, opening balance, other charges (group D).
 create table SecurityOut (
-    SecurityOutID varchar(40) not null,
+    SecurityOutID citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
     SlNo integer not null default 0,
-    LocID varchar(40) not null,
+    LocID citext not null,
     EDt timestamp not null,
-    PhID varchar(40) not null,
-    MID varchar(40) not null,
-    UID varchar(40),
-    UN varchar(20) not null default '',
-    UCID varchar(40),
-    UC varchar(20) not null default '',
-    AID varchar(40),
-    AP varchar(20) not null default '',
-    SecID varchar(40),
-    TNo varchar(30) not null default '',
-    BillmastId varchar(40),
-    AcmastId varchar(40) not null,
-    AcHeadId varchar(40) not null,
+    PhID citext not null,
+    MID citext not null,
+    UID citext,
+    UN citext not null default '',
+    UCID citext,
+    UC citext not null default '',
+    AID citext,
+    AP citext not null default '',
+    SecID citext,
+    TNo citext not null default '',
+    BillmastId citext,
+    AcmastId citext not null,
+    AcHeadId citext not null,
     Dt timestamp not null,
-    VomastId varchar(40),
+    VomastId citext,
     IsSecuirtyOut smallint not null default 0,
     BalQty numeric not null default 0,
-    SecurityType varchar(5) not null default '',
-    OID varchar(40),
-    OutModeId varchar(40),
-    Remark varchar(100) not null default '',
+    SecurityType citext not null default '',
+    OID citext,
+    OutModeId citext,
+    Remark citext not null default '',
     primary key (SecurityOutID)
 );
 
@@ -1626,38 +1628,62 @@ select VoLoanDet.* from VoLoanDet
 where VoLoanDet.R = 0 and VoLoanDet.ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE', '#INT-ODINT', '#INT-OCHINT', '#SUBSIDY');
 -- The banks' branches a loan account may name (LoanViewAll.OrgBrMastId), with the bank's name.
 create table OrgBrMast (
-    OrgBrMastId text not null,
+    OrgBrMastId citext not null,
     R smallint not null default 0,
-    BrName text not null default '',
-    OrgName text not null default '',
+    BrName citext not null default '',
+    OrgName citext not null default '',
     primary key (OrgBrMastId)
 );
 create view OrgBrMastAll as
 select OrgBrMast.* from OrgBrMast where OrgBrMast.R = 0;
+-- The self-help groups' circles (AcExtra.ShgCircleId) with their centre and animator (an
+-- account), read by the status register of customer 5.
+create table ShgCentre (
+    ShgCentreID citext not null,
+    Name citext not null default '',
+    primary key (ShgCentreID)
+);
+create table ShgCircle (
+    ShgCircleID citext not null,
+    Code citext not null default '',
+    ShgCentreID citext,
+    AnimatorAcSubId citext,
+    primary key (ShgCircleID)
+);
+-- The account heads a report item (RepItemMastID) lists, as the bank sets them: #167 the secured
+-- and #168 the unsecured loan heads of the old NPA proforma.
+create table RepItemDet (
+    RepItemDetId citext not null,
+    R smallint not null default 0,
+    T smallint not null default 0,
+    RepItemMastID citext not null,
+    AcmastId citext,
+    primary key (RepItemDetId)
+);
 -- The members of a party that is a body (its office-bearers): a customer of the bank
 -- (PartyChildId) or a person named only here.
 create table PartyMem (
-    PartyMemId text not null,
+    PartyMemId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyMastId text not null,
-    PartyChildId text,
-    DesignationId text,
+    PartyMastId citext not null,
+    PartyChildId citext,
+    DesignationId citext,
     Code integer not null default 0,
     JoinDt timestamp,
-    Salute text not null default '',
-    Name text not null default '',
-    Prelation text not null default '',
-    Pname text not null default '',
-    DoorNo text not null default '',
-    Add1 text not null default '',
-    Add2 text not null default '',
-    Add3 text not null default '',
-    Post text not null default '',
-    PinCode text not null default '',
-    Sex text not null default '',
-    PhoneCode text not null default '',
-    PhoneNo text not null default '',
+    Salute citext not null default '',
+    Name citext not null default '',
+    Prelation citext not null default '',
+    Pname citext not null default '',
+    DoorNo citext not null default '',
+    Add1 citext not null default '',
+    Add2 citext not null default '',
+    Add3 citext not null default '',
+    Post citext not null default '',
+    PinCode citext not null default '',
+    Sex citext not null default '',
+    PhoneCode citext not null default '',
+    PhoneNo citext not null default '',
     DOB timestamp,
     primary key (PartyMemId)
 );
@@ -1665,35 +1691,35 @@ create table PartyMem (
 
 -- What the shared views read and the tables above lack: the head's prefix, the customer's
 -- contacts, place, codes (AllMast ids) and share (member) account, the account's extra settings.
-alter table Account add column if not exists AcPfix text not null default '';
-alter table PartyMast add column if not exists MobileCode text not null default '';
-alter table PartyMast add column if not exists OfficePhoneCode text not null default '';
-alter table PartyMast add column if not exists OfficePhoneNo text not null default '';
-alter table PartyMast add column if not exists Email text not null default '';
-alter table PartyMast add column if not exists ContactPerson text not null default '';
-alter table PartyMast add column if not exists Panno text not null default '';
-alter table PartyMast add column if not exists PassPortNo text not null default '';
-alter table PartyMast add column if not exists VoterIdNo text not null default '';
-alter table PartyMast add column if not exists DLNo text not null default '';
-alter table PartyMast add column if not exists RationCrdNo text not null default '';
+alter table Account add column if not exists AcPfix citext not null default '';
+alter table PartyMast add column if not exists MobileCode citext not null default '';
+alter table PartyMast add column if not exists OfficePhoneCode citext not null default '';
+alter table PartyMast add column if not exists OfficePhoneNo citext not null default '';
+alter table PartyMast add column if not exists Email citext not null default '';
+alter table PartyMast add column if not exists ContactPerson citext not null default '';
+alter table PartyMast add column if not exists Panno citext not null default '';
+alter table PartyMast add column if not exists PassPortNo citext not null default '';
+alter table PartyMast add column if not exists VoterIdNo citext not null default '';
+alter table PartyMast add column if not exists DLNo citext not null default '';
+alter table PartyMast add column if not exists RationCrdNo citext not null default '';
 alter table PartyMast add column if not exists SrCitizen smallint not null default 0;
-alter table PartyMast add column if not exists PfNo text not null default '';
-alter table PartyMast add column if not exists PartyRefNo text not null default '';
-alter table PartyMast add column if not exists VillageId text;
-alter table PartyMast add column if not exists AreaId text;
-alter table PartyMast add column if not exists OccupationId text;
-alter table PartyMast add column if not exists DesignationId text;
-alter table PartyMast add column if not exists CategoryId text;
-alter table PartyMast add column if not exists CasteId text;
-alter table PartyMast add column if not exists MemHdId text;
-alter table PartyMast add column if not exists MemId text;
-alter table AcExtra add column if not exists IntroPartyId text;
-alter table AcExtra add column if not exists OperatePartyId text;
+alter table PartyMast add column if not exists PfNo citext not null default '';
+alter table PartyMast add column if not exists PartyRefNo citext not null default '';
+alter table PartyMast add column if not exists VillageId citext;
+alter table PartyMast add column if not exists AreaId citext;
+alter table PartyMast add column if not exists OccupationId citext;
+alter table PartyMast add column if not exists DesignationId citext;
+alter table PartyMast add column if not exists CategoryId citext;
+alter table PartyMast add column if not exists CasteId citext;
+alter table PartyMast add column if not exists MemHdId citext;
+alter table PartyMast add column if not exists MemId citext;
+alter table AcExtra add column if not exists IntroPartyId citext;
+alter table AcExtra add column if not exists OperatePartyId citext;
 alter table AcExtra add column if not exists OperateNos smallint not null default 0;
-alter table AcExtra add column if not exists CollectorAcId text;
-alter table AcExtra add column if not exists CollectorSubId text;
-alter table AcExtra add column if not exists ShgCircleId text;
-alter table AcExtra add column if not exists OrgBrMastId text;
+alter table AcExtra add column if not exists CollectorAcId citext;
+alter table AcExtra add column if not exists CollectorSubId citext;
+alter table AcExtra add column if not exists ShgCircleId citext;
+alter table AcExtra add column if not exists OrgBrMastId citext;
 alter table AcExtra add column if not exists IsSms smallint not null default 0;
 alter table AcExtra add column if not exists IsIVR smallint not null default 0;
 
@@ -1706,11 +1732,11 @@ create view PartyList as
 -- ShortAc is the account's number (Pfix, Vcno, Sfix); AcPfix the head's prefix.
 create view AcSubAll as
 select a.AcmastId, a.R, a.T, a.SlNo, a.LocID, a.SecID, a.PhID, a.MID, a.TNo, a.EDt, a.AcParentId, a.Type,
-       a.Account, a.Pfix, a.Pzero, a.Vcno, a.Sfix, a.Pfix || a.Vcno::text || a.Sfix as ShortAc,
+       a.Account, a.Pfix, a.Pzero, a.Vcno, a.Sfix, (a.Pfix || a.Vcno || a.Sfix)::citext as ShortAc,
        a.Salute, a.Name, a.Prelation, a.Pname, a.PartyMastId, a.AcOpenDt, a.IsClosed, a.BillMastId,
        a.BalSheet, a.HasSubAc, a.LinkSub, a.EccNo,
        h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcSuperId, h.AcActId, h.AcPfix, h.PrintOrder,
-       0::smallint as DrCr,
+       h.DrCr,
        l.BrName, l.BrPfix,
        p.PartyNo, p.MemberNo, p.DoorNo, p.Add1, p.Add2, p.Add3, p.Post, p.PinCode, p.Sex, p.BirthDt,
        p.MobileCode, p.MobileNo, p.ResPhoneCode, p.ResPhoneNo, p.OfficePhoneCode, p.OfficePhoneNo, p.Email,
@@ -1718,9 +1744,9 @@ select a.AcmastId, a.R, a.T, a.SlNo, a.LocID, a.SecID, a.PhID, a.MID, a.TNo, a.E
        p.VillageId, p.CasteId, p.MemHdId, p.MemId,
        v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
        ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
-       ''::text as CountryName, ''::text as CountryNameK,
+       ''::citext as CountryName, ''::citext as CountryNameK,
        ar.Name as AreaName, ar.NameK as AreaNameK, oc.Name as OccupationName, dg.Name as DesignationName, ct.Name as CategoryName,
-       mh.AcPfix as MemAcPfix, mh.Account as MemAcParentName, m.Pfix || m.Vcno::text || m.Sfix as MemShortAc,
+       mh.AcPfix as MemAcPfix, mh.Account as MemAcParentName, (m.Pfix || m.Vcno || m.Sfix)::citext as MemShortAc,
        x.IgnorePayD, x.AcSubBaseId, x.InstAmt, x.IntroPartyId, ip.Name as IntroName, x.OperatePartyId, x.OperateNos,
        x.CollectorAcId, x.CollectorSubId, x.ShgCircleId, x.OrgBrMastId, x.IsSms, x.IsIVR
 from Acmast a
@@ -1803,7 +1829,7 @@ where d.R = 0 and m.R = 0;
 -- deposit account's number, name and head.
 create view PledgeDpAll as
 select d.*, ln.AcParentId as LnAcParentId, dp.Account, dp.Pfix, dp.Vcno, dp.Sfix,
-       dp.Pfix || dp.Vcno::text || dp.Sfix as ShortAc, dp.Name,
+       (dp.Pfix || dp.Vcno || dp.Sfix)::citext as ShortAc, dp.Name,
        h.Account as AcParentName, h.AccountK as AcParentNameK, h.AcPfix
 from PledgeDP d
 left join Acmast ln on ln.AcmastId = d.AcmastId
@@ -1814,13 +1840,13 @@ where d.R = 0;
 -- The balance of a sub-account (acSubId under head acHeadId): Cr - Dr of its live vouchers, so a
 -- loan that is owed comes back negative; SubAcClBal up to and on asOnDt, SubAcOpBal before
 -- fromDt. yrStartDt is not needed (the vouchers of every year count); locId/secId '#ALL' = all.
-create function dbo.SubAcClBal(pAcSubId text, pAcHeadId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+create function dbo.SubAcClBal(pAcSubId citext, pAcHeadId citext, pAsOnDt timestamp, pYrStartDt timestamp, pLocId citext, pSecId citext)
 returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
       and (upper(pLocId) = '#ALL' or LocID = pLocId) and (upper(pSecId) = '#ALL' or SecID = pSecId) $$;
 
-create function dbo.SubAcOpBal(pAcSubId text, pAcHeadId text, pFromDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+create function dbo.SubAcOpBal(pAcSubId citext, pAcHeadId citext, pFromDt timestamp, pYrStartDt timestamp, pLocId citext, pSecId citext)
 returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pAcHeadId and AcSubId = pAcSubId and Dt::date < pFromDt::date
@@ -1830,9 +1856,9 @@ returns numeric language sql stable as $$
 
 -- The interest-slab items (Type 2 = an item under a slab parent such as '#ISLBLOAN').
 create table IntSlabItem (
-    IntSlabItemID text not null,
-    IntSlabItemName text not null default '',
-    IntSlabParentID text,
+    IntSlabItemID citext not null,
+    IntSlabItemName citext not null default '',
+    IntSlabParentID citext,
     Type smallint not null default 0,
     R smallint not null default 0,
     T smallint not null default 0,
@@ -1876,17 +1902,17 @@ create view VoLoanDetInt as
 -- The issues (disbursements) of a loan: its principal debits by a loan issue, or by its opening
 -- balance. LnIssueDt/LnLastIssueDt: the date of the first/last issue up to and on pAsOnDt (the
 -- date it takes effect), the sanction date when there is none; LnIssueAmt: their total.
-create function dbo.LnIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+create function dbo.LnIssueDt(pAcmastId citext, pSancDt timestamp, pAsOnDt timestamp)
 returns timestamp language sql stable as $$
     select coalesce(min(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
     where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
 
-create function dbo.LnLastIssueDt(pAcmastId text, pSancDt timestamp, pAsOnDt timestamp)
+create function dbo.LnLastIssueDt(pAcmastId citext, pSancDt timestamp, pAsOnDt timestamp)
 returns timestamp language sql stable as $$
     select coalesce(max(coalesce(EffectDt, VoDt)), pSancDt) from VoLoanDetPr
     where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
 
-create function dbo.LnIssueAmt(pAcmastId text, pAsOnDt timestamp)
+create function dbo.LnIssueAmt(pAcmastId citext, pAsOnDt timestamp)
 returns numeric language sql stable as $$
     select coalesce(sum(Dr), 0) from VoLoanDetPr
     where AcSubID = pAcmastId and Dr > 0 and (VoTrTypeId = '#LNISSUE' or IsOpBal = 1) and VoDt::date <= pAsOnDt::date $$;
@@ -1895,7 +1921,7 @@ returns numeric language sql stable as $$
 -- as on pAsOnDt: taking the issues from the latest back until they cover pBal, GetIssuedtForBal is
 -- the date of the earliest of them (pBookBeginDt when there is no issue), GetIssueAmtForBal their
 -- total. Nothing outstanding: no date, 0.
-create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt timestamp)
+create function dbo.GetIssuedtForBal(pAcmastId citext, pAsOnDt timestamp, pBal numeric, pBookBeginDt timestamp)
 returns timestamp language plpgsql stable as $$
 declare
     r record;
@@ -1916,11 +1942,11 @@ begin
 end $$;
 
 -- The same with the book-begin date as text (a setting, '' when unset).
-create function dbo.GetIssuedtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric, pBookBeginDt text)
+create function dbo.GetIssuedtForBal(pAcmastId citext, pAsOnDt timestamp, pBal numeric, pBookBeginDt citext)
 returns timestamp language sql stable as $$
     select dbo.GetIssuedtForBal(pAcmastId, pAsOnDt, pBal, nullif(trim(pBookBeginDt), '')::timestamp) $$;
 
-create function dbo.GetIssueAmtForBal(pAcmastId text, pAsOnDt timestamp, pBal numeric)
+create function dbo.GetIssueAmtForBal(pAcmastId citext, pAsOnDt timestamp, pBal numeric)
 returns numeric language plpgsql stable as $$
 declare
     r record;
@@ -1939,7 +1965,7 @@ begin
 end $$;
 
 -- The date of the last live voucher line crediting the sub-account, up to and on pAsOnDt.
-create function dbo.getLastCrVoucherDt(pAcSubId text, pAsOnDt timestamp, pLocId text, pSecId text)
+create function dbo.getLastCrVoucherDt(pAcSubId citext, pAsOnDt timestamp, pLocId citext, pSecId citext)
 returns timestamp language sql stable as $$
     select max(Dt) from Voucher
     where R = 0 and AcSubId = pAcSubId and Cr > 0 and Dt::date <= pAsOnDt::date
@@ -1947,7 +1973,7 @@ returns timestamp language sql stable as $$
 
 -- The loan's instalment as on pAsOnDt: the EMI (else the amount a period, IntwlAmt) of its live
 -- repayment schedule in force then (the latest dated up to pAsOnDt, else its first).
-create function dbo.LnInstAmt(pAcmastId text, pAsOnDt timestamp)
+create function dbo.LnInstAmt(pAcmastId citext, pAsOnDt timestamp)
 returns numeric language sql stable as $$
     select case when EmiAmt <> 0 then EmiAmt else IntwlAmt end from RPayMast
     where R = 0 and AcmastId = pAcmastId
@@ -1957,7 +1983,7 @@ returns numeric language sql stable as $$
     limit 1 $$;
 
 -- The largest EMI of the loan's live repayment schedule rows due up to and on pAsOnDt.
-create function dbo.getMaxEMIAmt(pAcmastId text, pAsOnDt timestamp, pLocId text, pSecId text)
+create function dbo.getMaxEMIAmt(pAcmastId citext, pAsOnDt timestamp, pLocId citext, pSecId citext)
 returns numeric language sql stable as $$
     select coalesce(max(EmiAmt), 0) from RPayDetAll
     where AcmastId = pAcmastId and Dt::date <= pAsOnDt::date
@@ -1966,7 +1992,7 @@ returns numeric language sql stable as $$
 -- The balance (Cr - Dr, as SubAcClBal) that a linked head (pLinkedHeadId, e.g. service charges)
 -- holds for the sub-account pAcSubId of head pAcHeadId: its live voucher lines posted to the
 -- linked head (AcMastId) for that sub-account (AcHeadId, AcSubId), up to and on pAsOnDt.
-create function dbo.LinkedSubAcClBal(pLinkedHeadId text, pAcHeadId text, pAcSubId text, pAsOnDt timestamp, pYrStartDt timestamp, pLocId text, pSecId text)
+create function dbo.LinkedSubAcClBal(pLinkedHeadId citext, pAcHeadId citext, pAcSubId citext, pAsOnDt timestamp, pYrStartDt timestamp, pLocId citext, pSecId citext)
 returns numeric language sql stable as $$
     select coalesce(sum(Cr - Dr), 0) from Voucher
     where R = 0 and AcMastId = pLinkedHeadId and AcHeadId = pAcHeadId and AcSubId = pAcSubId and Dt::date <= pAsOnDt::date
@@ -1983,8 +2009,8 @@ create view PayOrgDispOfAll as
 select o.PayOrgMastID, o.R, o.T, o.LocID, o.PhID, o.SecID, o.PayOrgNo, o.Pfix, o.Vcno, o.Sfix, o.Name,
        o.POfName, o.PofAdd1, o.PofAdd2, o.PofAdd3, o.PofPost, o.PofPinCode, o.PofPinMastId, o.PofAreaId,
        o.PofVillageId, o.PofPhoneCode, o.PofPhoneNo, o.PofSalute, o.PofEmail, o.DesignationId,
-       v.PlaceName, tk.PlaceName as Talukname, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::text as CountryName,
-       v.PlaceNameK, tk.PlaceNameK as TaluknameK, ds.PlaceNameK as DistrictNameK, st.PlaceNameK as StateNameK, ''::text as CountryNameK,
+       v.PlaceName, tk.PlaceName as Talukname, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::citext as CountryName,
+       v.PlaceNameK, tk.PlaceNameK as TaluknameK, ds.PlaceNameK as DistrictNameK, st.PlaceNameK as StateNameK, ''::citext as CountryNameK,
        ar.Name as AreaName, ar.NameK as AreaNameK, dg.Name as DesignationName, dg.NameK as DesignationNameK
 from PayOrgMast o
 left join PlaceMast v on v.PlaceMastId = o.PofVillageId
@@ -2047,7 +2073,7 @@ create view PledgeGoldAll as
 create view PledgeLandAll as
 select l.*, v.PlaceName, v.PlaceNameK, tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK,
        ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK, st.PlaceName as StateName, st.PlaceNameK as StateNameK,
-       ''::text as CountryName, ''::text as CountryNameK, lt.Name as LandTypeName, lt.NameK as LandTypeNameK
+       ''::citext as CountryName, ''::citext as CountryNameK, lt.Name as LandTypeName, lt.NameK as LandTypeNameK
 from PledgeLand l
 left join PlaceMast v on v.PlaceMastId = l.VillageId
 left join PlaceMast tk on tk.PlaceMastId = v.TalukId
@@ -2066,7 +2092,7 @@ where o.R = 0;
 create view PledgeSalaryAll as
 select s.*, o.PayOrgMastID as PayOrgMastId, o.OrgClassCode, o.PayOrgNo, o.salute, o.Name, o.Add1, o.Add2, o.Add3, o.Post,
        o.PinCode, o.Dt, o.PhoneCode, o.PhoneNo, o.Email, o.CEName, ot.Name as OrgTypeName, ar.Name as AreaName,
-       v.PlaceName, tk.PlaceName as TalukName, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::text as CountryName
+       v.PlaceName, tk.PlaceName as TalukName, ds.PlaceName as DistrictName, st.PlaceName as StateName, ''::citext as CountryName
 from PledgeSalary s
 left join PaySalDmdMast d on d.PaySalDmdMastID = s.PaySalDmdMastID
 left join PayOrgMast o on o.PayOrgMastID = d.PayOrgMastId
@@ -2088,8 +2114,8 @@ where c.R = 0;
 
 -- The share (member) accounts: the sub-accounts that are a customer's member account (MemId).
 create view ShareViewAll as
-select s.*, ''::text as BmrNo, null::timestamp as BmrDt, 0 as IsExpired, ''::text as OrgTypeName, ''::text as OrgSaluteName,
-       ''::text as TinNo, ''::text as CstNo, ''::text as TaxNo, ''::text as FaxNo, ''::text as AadharIdNo
+select s.*, ''::citext as BmrNo, null::timestamp as BmrDt, 0 as IsExpired, ''::citext as OrgTypeName, ''::citext as OrgSaluteName,
+       ''::citext as TinNo, ''::citext as CstNo, ''::citext as TaxNo, ''::citext as FaxNo, ''::citext as AadharIdNo
 from AcSubAll s
 where exists (select 1 from PartyMast p where p.MemId = s.AcmastId);
 
@@ -2124,34 +2150,34 @@ where m.R = 0;
 
 -- The legal actions taken on loans: each has its date, number and action code.
 create table LnLegalAction (
-    LnLegalActionId text not null,
+    LnLegalActionId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    AcmastId text not null,
+    AcmastId citext not null,
     ActionDt timestamp not null,
-    ActionNo text not null default '',
-    ActionCode text not null default '',
-    Remark text not null default '',
+    ActionNo citext not null default '',
+    ActionCode citext not null default '',
+    Remark citext not null default '',
     primary key (LnLegalActionId)
 );
 
 -- The loan's latest live legal action up to and on pAsOnDt (any date when null), of the action
 -- pActionCode (any when null): its date, number and code.
-create function dbo.LoanLatestLegalActiondt(pAcmastId text, pAsOnDt timestamp, pActionCode text)
+create function dbo.LoanLatestLegalActiondt(pAcmastId citext, pAsOnDt timestamp, pActionCode citext)
 returns timestamp language sql stable as $$
     select max(ActionDt) from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
       and (pActionCode is null or ActionCode = pActionCode) $$;
 
-create function dbo.LoanLatestLegalActionNo(pAcmastId text, pAsOnDt timestamp, pActionCode text)
-returns text language sql stable as $$
+create function dbo.LoanLatestLegalActionNo(pAcmastId citext, pAsOnDt timestamp, pActionCode citext)
+returns citext language sql stable as $$
     select ActionNo from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
       and (pActionCode is null or ActionCode = pActionCode)
     order by ActionDt desc limit 1 $$;
 
-create function dbo.LoanLatestLegalActioncode(pAcmastId text, pAsOnDt timestamp)
-returns text language sql stable as $$
+create function dbo.LoanLatestLegalActioncode(pAcmastId citext, pAsOnDt timestamp)
+returns citext language sql stable as $$
     select ActionCode from LnLegalAction
     where R = 0 and AcmastId = pAcmastId and (pAsOnDt is null or ActionDt::date <= pAsOnDt::date)
     order by ActionDt desc limit 1 $$;
@@ -2213,30 +2239,30 @@ where ElementID not in ('#PRINCIPLE', '#INT-NORMAL', '#INT-PENAL', '#INT-REBATE'
 
 -- A customer's machinery (MachItemId: the item, an AllMast row) and houses, shown on the loan application.
 create table PartyMachine (
-    PartyMachineId text not null,
+    PartyMachineId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyMastId text not null,
-    MachItemId text,
+    PartyMastId citext not null,
+    MachItemId citext,
     primary key (PartyMachineId)
 );
 
 create table PartyHouse (
-    PartyHouseId text not null,
+    PartyHouseId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyMastId text not null,
+    PartyMastId citext not null,
     primary key (PartyHouseId)
 );
 
 -- A member's crop statements (NcsMast on the member's share account AcSubId, FromDt to ToDt) and
 -- their crops (NcsDet: crop, unit, quantity, rate, amount).
 create table NcsMast (
-    NcsMastId text not null,
+    NcsMastId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    AcSubId text,
-    RefNo text not null default '',
+    AcSubId citext,
+    RefNo citext not null default '',
     FromDt timestamp,
     ToDt timestamp,
     Acres numeric not null default 0,
@@ -2245,12 +2271,12 @@ create table NcsMast (
 );
 
 create table NcsDet (
-    NcsDetId text not null,
+    NcsDetId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    NcsMastId text not null,
-    NcsCropId text,
-    NcsUnitId text,
+    NcsMastId citext not null,
+    NcsCropId citext,
+    NcsUnitId citext,
     Qty numeric not null default 0,
     Rate numeric not null default 0,
     Amount numeric not null default 0,
@@ -2258,36 +2284,36 @@ create table NcsDet (
 );
 
 create table NcsCrop (
-    NcsCropId text not null,
-    Name text not null default '',
-    NameK text not null default '',
+    NcsCropId citext not null,
+    Name citext not null default '',
+    NameK citext not null default '',
     primary key (NcsCropId)
 );
 
 create table NcsUnit (
-    NcsUnitId text not null,
-    Name text not null default '',
-    NameK text not null default '',
+    NcsUnitId citext not null,
+    Name citext not null default '',
+    NameK citext not null default '',
     primary key (NcsUnitId)
 );
 
 -- The departments and sub-departments of the pay organisations, in their print order.
 create table PayDepartMent (
-    PayDepartMentId text not null,
+    PayDepartMentId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PayOrgMastId text,
-    Name text not null default '',
+    PayOrgMastId citext,
+    Name citext not null default '',
     PayDeptOrder integer not null default 0,
     primary key (PayDepartMentId)
 );
 
 create table PaySubDepartMent (
-    PaySubDepartMentId text not null,
+    PaySubDepartMentId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PayDepartMentId text,
-    Name text not null default '',
+    PayDepartMentId citext,
+    Name citext not null default '',
     PaySubDeptOrder integer not null default 0,
     primary key (PaySubDepartMentId)
 );
@@ -2298,10 +2324,10 @@ create table PaySubDepartMent (
 -- and how it is operated (OperateType 2: jointly); the deposit amount, the instalment and its
 -- period, the cheque facility.
 create table Deposit (
-    DepositId text not null,
+    DepositId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    AcmastId text not null,
+    AcmastId citext not null,
     IsJointAc smallint not null default 0,
     OperateType smallint not null default 0,
     DpAmt numeric not null default 0,
@@ -2337,7 +2363,7 @@ where a.R = 0;
 create view VoLnUsedDetAll as
 select d.*, coalesce(b.Dt, d.Dt) as VoDt, b.BillNo,
        (select v.VoTrTypeId from Voucher v where v.BillMastId = d.BillMastId and v.AcSubId = d.AcSubId and v.R = 0 limit 1) as VoTrTypeId,
-       '#PRINCIPLE'::text as ElementID, d.Dr as TrackDr, d.Cr as TrackCr,
+       '#PRINCIPLE'::citext as ElementID, d.Dr as TrackDr, d.Cr as TrackCr,
        u.Name as LnUsedMastName, t.LnToolName, s.Name as LnSource, s.NameK as LnSourceK
 from VoLnUsedDet d
 left join BillMast b on b.BillMastId = d.BillMastId
@@ -2351,9 +2377,9 @@ where d.R = 0 and d.T = 0;
 -- The members on the voter list already made (the old list), by customer; the voter lists of the
 -- loan module add the borrowers to them.
 create table ShareVoter (
-    ShareVoterId text not null,
+    ShareVoterId citext not null,
     R smallint not null default 0,
-    PartyMastId text not null,
+    PartyMastId citext not null,
     primary key (ShareVoterId)
 );
 
@@ -2371,13 +2397,13 @@ group by AcMastId, AcSubId, LocID, Dt;
 -- The recovery state a loan account is put in on a date (LnRecoveryCode: N normal, U unsecured,
 -- L loss asset); the latest one (by Dt, then TNo) up to a date holds.
 create table AcActiveState (
-    AcActiveStateId text not null,
+    AcActiveStateId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    AcSubId text not null,
+    AcSubId citext not null,
     Dt timestamp not null,
-    TNo text not null default '',
-    LnRecoveryCode text not null default 'N',
+    TNo citext not null default '',
+    LnRecoveryCode citext not null default 'N',
     primary key (AcActiveStateId)
 );
 
@@ -2385,46 +2411,46 @@ create table AcActiveState (
 
 -- What the address list reads of a customer and the party master lacks: the party number's parts,
 -- the day the customer was entered and the category of the address to write to (ComAddressId).
-alter table PartyMast add column if not exists Pfix text not null default '';
+alter table PartyMast add column if not exists Pfix citext not null default '';
 alter table PartyMast add column if not exists Vcno integer not null default 0;
-alter table PartyMast add column if not exists Sfix text not null default '';
+alter table PartyMast add column if not exists Sfix citext not null default '';
 alter table PartyMast add column if not exists Dt timestamp;
-alter table PartyMast add column if not exists ComAddressId text;
+alter table PartyMast add column if not exists ComAddressId citext;
 
 -- A customer's addresses, one a category (AddCategoryId, e.g. '#PA' permanent), and their names in
 -- a regional language.
 create table Address (
-    AddressId text not null,
+    AddressId citext not null,
     R smallint not null default 0,
     T smallint not null default 0,
-    PartyMastId text not null,
-    AddCategoryId text,
-    Salute text not null default '',
-    OrgSaluteId text,
-    Name text not null default '',
-    Prelation text not null default '',
-    Pname text not null default '',
-    DoorNo text not null default '',
-    Add1 text not null default '',
-    Add2 text not null default '',
-    Add3 text not null default '',
-    Post text not null default '',
-    PinCode text not null default '',
+    PartyMastId citext not null,
+    AddCategoryId citext,
+    Salute citext not null default '',
+    OrgSaluteId citext,
+    Name citext not null default '',
+    Prelation citext not null default '',
+    Pname citext not null default '',
+    DoorNo citext not null default '',
+    Add1 citext not null default '',
+    Add2 citext not null default '',
+    Add3 citext not null default '',
+    Post citext not null default '',
+    PinCode citext not null default '',
     primary key (AddressId)
 );
 
 create table AddressK (
-    AddressId text not null,
-    Lang text not null,
+    AddressId citext not null,
+    Lang citext not null,
     R smallint not null default 0,
-    SaluteK text not null default '',
-    NameK text not null default '',
-    PnameK text not null default '',
-    DoorNoK text not null default '',
-    Add1K text not null default '',
-    Add2K text not null default '',
-    Add3K text not null default '',
-    PostK text not null default '',
+    SaluteK citext not null default '',
+    NameK citext not null default '',
+    PnameK citext not null default '',
+    DoorNoK citext not null default '',
+    Add1K citext not null default '',
+    Add2K citext not null default '',
+    Add3K citext not null default '',
+    PostK citext not null default '',
     primary key (AddressId, Lang)
 );
 
@@ -2439,7 +2465,7 @@ create view PartyAll as
 select p.*, m.Pfix as MemNoPfix, m.Vcno as MemNoVcno, m.Sfix as MemNoSfix, mh.AcPfix as MemHdPfix,
        ar.Name as AreaName, ar.NameK as AreaNameK, v.PlaceName as VillageName, v.PlaceNameK,
        tk.PlaceName as TalukName, tk.PlaceNameK as TalukNameK, ds.PlaceName as DistrictName, ds.PlaceNameK as DistrictNameK,
-       st.PlaceName as StateName, st.PlaceNameK as StateNameK, ''::text as CountryName, ''::text as CountryNameK
+       st.PlaceName as StateName, st.PlaceNameK as StateNameK, ''::citext as CountryName, ''::citext as CountryNameK
 from PartyMast p
 left join Acmast m on m.AcmastId = p.MemId
 left join Account mh on mh.AcMastId = m.AcParentId
@@ -2472,18 +2498,18 @@ create view VoLoanDetOtrInt as
 
 -- The voucher sub-types (VcTypeSubId of a bill) and the narrations written on bills.
 create table VoucherBillType (
-    VoucherBillTypeId text not null,
-    Name text not null default '',
-    Pfix text not null default '',
+    VoucherBillTypeId citext not null,
+    Name citext not null default '',
+    Pfix citext not null default '',
     R smallint not null default 0,
     T smallint not null default 0,
     primary key (VoucherBillTypeId)
 );
 
 create table Narration (
-    NarrationId text not null,
-    BillMastId text,
-    Narration text not null default '',
+    NarrationId citext not null,
+    BillMastId citext,
+    Narration citext not null default '',
     R smallint not null default 0,
     T smallint not null default 0,
     primary key (NarrationId)

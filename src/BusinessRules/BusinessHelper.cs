@@ -66,11 +66,10 @@ namespace BusinessRules
 			Utility.FillLink(row, masterRow, linkColumn, linkValue, slNo);
 		}
 
-		/// <summary>A new key for a row of the table: a GUID in capitals (the reports upper-case their
-		/// filters), unique in every table.</summary>
+		/// <summary>A new key for a row of the table: a GUID, unique in every table.</summary>
 		public static string NewPrimaryID(string tableName)
 		{
-			return Guid.NewGuid().ToString().ToUpper();
+			return Guid.NewGuid().ToString();
 		}
 
 		/// <summary>

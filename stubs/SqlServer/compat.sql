@@ -2,6 +2,10 @@
 -- Server replacement that lives in the database. Run it on a fresh database before db/schema.sql.
 -- The replacement's rewriter (TSql.cs) quotes the unit of DATEADD/DATEDIFF for the functions here.
 
+-- Text compares without case, as under SQL Server's default collation: db/schema.sql types its
+-- text columns citext.
+create extension if not exists citext;
+
 -- ISNULL(a, b): b when a is null, in the type both share.
 create or replace function isnull(a anycompatible, b anycompatible) returns anycompatible
   language sql immutable as 'select coalesce(a, b)';
@@ -16,8 +20,9 @@ create or replace function year(d timestamp) returns integer language sql immuta
 create or replace function month(d timestamp) returns integer language sql immutable as 'select extract(month from d)::integer';
 create or replace function day(d timestamp) returns integer language sql immutable as 'select extract(day from d)::integer';
 
--- '+' joins text (null when either side is null, as SQL Server does); a leading '+' leaves text as it is.
-create or replace function text_plus(a text, b text) returns text language sql immutable as 'select a || b';
+-- '+' joins text (null when either side is null, as SQL Server does) into text that compares without
+-- case; a leading '+' leaves text as it is.
+create or replace function text_plus(a text, b text) returns citext language sql immutable as 'select a || b';
 create operator + (leftarg = text, rightarg = text, function = text_plus);
 create or replace function text_unary_plus(a text) returns text language sql immutable as 'select a';
 create operator + (rightarg = text, function = text_unary_plus);

@@ -55,6 +55,13 @@ namespace Loan.Tests
       Assert.Equal("Main Road", row["Add1"]);
       Assert.Equal("A10-2", row["PartyNo"]);
       Assert.Equal(-10000m, Convert.ToDecimal(row["BAL"]));
+
+      // A head whose balances read with the other sign.
+      db.Sql("INSERT INTO Account (AcMastId, Account, DrCr) VALUES ('A10H3', 'A10 Other side', 1)");
+      LoanRows.loan(db, "A10L3", "A10H3", "A10P2", 10000, d);
+      LoanRows.voucher(db, "A10V4", "A10L3", "A10H3", d, 10000, 0, "#LNISSUE");
+      row = new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10H3'", "1=1", "#ALL", "", "#PA").Tables[0].Rows[0];
+      Assert.Equal(10000m, Convert.ToDecimal(row["BAL"]));
     }
 
     [Fact]

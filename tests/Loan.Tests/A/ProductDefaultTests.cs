@@ -23,6 +23,7 @@ namespace Loan.Tests
       config("#CM232", 1, "");
       config("#CM670", 0, "A12SRC");
       config("#CM237", 9, "");
+      db.Sql("INSERT INTO Account (AcMastId, Account, NpaLnCode) VALUES ('A12H1', 'A12 Jewel loans', 'A12NPA')");
 
       // The head id is upper-cased before the settings are read.
       Model.LoanAct act = new LoanMast().getLoanAct("a12h1");
@@ -30,6 +31,8 @@ namespace Loan.Tests
       Assert.Equal(1, act.rpayType);
       Assert.Equal(0m, act.pintRate);
       Assert.Equal("A12SRC", act.lnSourceId);
+      // The head itself is found whatever the case of its id, as on SQL Server.
+      Assert.Equal("A12NPA", act.npaLnCode);
 
       Assert.Equal(9m, new LnBorrowingMast().getLnBorrowingAct("a12h1").intRate);
     }

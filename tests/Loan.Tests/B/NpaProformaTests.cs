@@ -50,5 +50,26 @@ namespace Loan.Tests
       Assert.Equal(2, gross["TOTACS"]);
       Assert.Equal(20000m, gross["TOTAMOUNT"]);
     }
+
+    [Fact]
+    public void OldProformaSplitsDoubtfulAssetsByTheHeadsOfItsReportItems()
+    {
+      foreach (string id in new[] { "B9M1", "B9M2" })
+        LoanStatusData.Loan(db, id);
+      db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B9T', '#LNSTATUSPRD6', '2024-08-31', 3, 1)");
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype) VALUES ('B9T1', 'B9T', 1, 'Doubtful', 3, 12, 1)");
+      db.Sql("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PLCodeName) VALUES ('B9C3', '#PRDSLSUBTYPE', 3, 'Doubtful up to 1 year')");
+      // Report item #167 lists the secured heads, #168 the unsecured.
+      db.Sql("INSERT INTO RepItemDet (RepItemDetId, RepItemMastID, AcmastId) VALUES ('B9R1', '#167', 'B9M1H'), ('B9R2', '#168', 'B9M2H')");
+
+      string filter = "LOANVIEWALL.AcParentId IN ('B9M1H','B9M2H')";
+      LnNpa npa = new LnNpa();
+      DataSet list = npa.getVaidyaNathaNPAList(filter, "08/31/2024", DbFixture.Location, "04/01/2024", "04/01/2020");
+      DataTable t = npa.getLnNpaProformaold(list, filter, "08/31/2024").Tables[0];
+      DataRow secured = t.Select("PARTICULARS = '(a)Secured'")[0], unsecured = t.Select("PARTICULARS = '(b)UnSecured'")[0];
+      Assert.Equal(1, secured["TOTACS"]);
+      Assert.Equal(10000m, secured["TOTAMOUNT"]);
+      Assert.Equal(1, unsecured["TOTACS"]);
+    }
   }
 }

@@ -30,6 +30,27 @@ namespace Loan.Tests
     }
 
     [Fact]
+    public void StatusRegisterOfABankWithSelfHelpGroups()
+    {
+      LoanStatusData.Loan(db, "B2S1");
+      db.Sql("INSERT INTO ShgCentre (ShgCentreID, Name) VALUES ('B2N1', 'B2 Centre')");
+      db.Sql("INSERT INTO ShgCircle (ShgCircleID, Code, ShgCentreID) VALUES ('B2C1', 'C-1', 'B2N1')");
+      db.Sql("UPDATE AcExtra SET ShgCircleId = 'B2C1' WHERE AcMastId = 'B2S1'");
+      Common.Settings.companyInfo.aiscustomerID = "5";
+      try
+      {
+        DataRow st = new LnStatus().getLnStatusALL("LoanViewAll.AcParentId='B2S1H'", "#ALL", "2024-03-01", "1=1", "1=1",
+          LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows[0];
+        Assert.Equal("C-1", st["CircleCode"]);
+        Assert.Equal("B2 Centre", st["ShgCentreName"]);
+      }
+      finally
+      {
+        Common.Settings.companyInfo.aiscustomerID = "1";
+      }
+    }
+
+    [Fact]
     public void OneHeadsInterestOnOverduesDoesNotCarryToTheNextLoan()
     {
       LoanStatusData.Loan(db, "B2A1");
