@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
-using System.Linq;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -32,8 +31,6 @@ namespace SqlServer
 
         public override DbConnection CreateConnection() => new SqlServerConnection(this, new NpgsqlConnection(pg));
         public override DbCommand CreateCommand() => new SqlServerCommand();
-        public override DbParameter CreateParameter() => new SqlServerParameter();
-        public override DbDataAdapter CreateDataAdapter() => new SqlServerDataAdapter();
     }
 
     public sealed class SqlServerConnection : DbConnection
@@ -79,10 +76,7 @@ namespace SqlServer
         protected override void Dispose(bool disposing) { if (disposing) { End(); Inner.Dispose(); } base.Dispose(disposing); }
     }
 
-    /// <summary>
-    /// Each execution builds an NpgsqlCommand from the rewritten text. A stored-procedure call
-    /// becomes <c>select * from name(@p1, @p2, ...)</c> over the parameters in their order.
-    /// </summary>
+    /// <summary>Each execution builds an NpgsqlCommand from the rewritten text.</summary>
     public sealed class SqlServerCommand : DbCommand
     {
         readonly SqlServerParameterCollection parameters = new SqlServerParameterCollection();
@@ -115,9 +109,7 @@ namespace SqlServer
                 c.Transaction = open.Inner;
             }
             foreach (DbParameter p in parameters) c.Parameters.Add(SqlServerParameter.Pg(p));
-            c.CommandText = CommandType == CommandType.StoredProcedure
-                ? "select * from " + TSql.Rewrite(CommandText) + "(" + string.Join(", ", parameters.Cast<DbParameter>().Select(p => "@" + p.ParameterName.TrimStart('@'))) + ")"
-                : TSql.Rewrite(CommandText);
+            c.CommandText = TSql.Rewrite(CommandText);
             return c;
         }
     }
@@ -188,7 +180,4 @@ namespace SqlServer
         protected override void SetParameter(int index, DbParameter value) => list[index] = value;
         protected override void SetParameter(string parameterName, DbParameter value) => list[IndexOf(parameterName)] = value;
     }
-
-    /// <summary>ADO.NET's own adapter over the commands above.</summary>
-    public sealed class SqlServerDataAdapter : DbDataAdapter { }
 }

@@ -12,7 +12,7 @@ namespace SqlServer
     /// Rewrites: TOP n (to LIMIT n at the end of its query), WITH (NOLOCK) and (NOLOCK) (dropped),
     /// [name] and "name" (to a quoted lower-case name, as PostgreSQL folds unquoted ones), #temp
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
-    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), T-SQL types in CONVERT, COUNT(..)
+    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), COUNT(..)
     /// (to an int, as SQL Server's COUNT is), NEXT VALUE FOR seq (to nextval('seq')), statements run together without ';', '' compared in
     /// order ('' as text, for compat.sql's date operators), and UPDATE t SET ... FROM t JOIN u ON c WHERE w
     /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
@@ -23,15 +23,14 @@ namespace SqlServer
         static readonly HashSet<string> Joins = new HashSet<string> { "UNION", "ALL", "EXCEPT", "INTERSECT", "AS", "ON", "FOR", "(", ";" };
         static readonly Dictionary<string, string> Styles = new Dictionary<string, string>
         {
-            ["101"] = "MM/DD/YYYY", ["103"] = "DD/MM/YYYY", ["105"] = "DD-MM-YYYY", ["112"] = "YYYYMMDD", ["23"] = "YYYY-MM-DD",
-            ["20"] = "YYYY-MM-DD HH24:MI:SS", ["120"] = "YYYY-MM-DD HH24:MI:SS", ["21"] = "YYYY-MM-DD HH24:MI:SS.MS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS"
+            ["103"] = "DD/MM/YYYY", ["21"] = "YYYY-MM-DD HH24:MI:SS.MS"
         };
 
         public static string Rewrite(string sql)
         {
             List<string> t = Lex(sql ?? "");
             UpdateFrom(t);
-            return Rw(t, 0, t.Count, true);
+            return RewriteRange(t, 0, t.Count, true);
         }
 
         static bool Word(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '@' || c == '#' || c == '$';
@@ -66,7 +65,7 @@ namespace SqlServer
             return t;
         }
 
-        static int Sig(List<string> t, int k, int end) { while (k < end && Blank(t[k])) k++; return k; }
+        static int NextToken(List<string> t, int k, int end) { while (k < end && Blank(t[k])) k++; return k; }
 
         static int Close(List<string> t, int open, int end)
         {
@@ -78,85 +77,84 @@ namespace SqlServer
 
         static List<string> Args(List<string> t, int open, int close)
         {
-            var a = new List<string>();
-            for (int k = open + 1, s = k, d = 0; k <= close; k++)
-                if (k == close || d == 0 && t[k] == ",") { a.Add(Rw(t, s, k, false).Trim()); s = k + 1; }
-                else if (t[k] == "(") d++;
-                else if (t[k] == ")") d--;
-            return a;
+            var args = new List<string>();
+            for (int k = open + 1, start = k, depth = 0; k <= close; k++)
+                if (k == close || depth == 0 && t[k] == ",") { args.Add(RewriteRange(t, start, k, false).Trim()); start = k + 1; }
+                else if (t[k] == "(") depth++;
+                else if (t[k] == ")") depth--;
+            return args;
         }
 
-        static string Rw(List<string> t, int i, int end, bool top)
+        static string RewriteRange(List<string> t, int i, int end, bool top)
         {
-            var sb = new StringBuilder();
+            var sql = new StringBuilder();
             string limit = null, first = null, prev = null;
             for (; i < end; i++)
             {
-                string w = t[i], u = w.ToUpperInvariant();
-                if (Blank(w)) { sb.Append(w); continue; }
-                int n = Sig(t, i + 1, end), n2 = n < end ? Sig(t, n + 1, end) : end;
-                string nu = n < end ? t[n].ToUpperInvariant() : "";
-                if (top && (w == ";" || prev != null && Starts.Contains(u) && !Joins.Contains(prev) && first != "WITH" && !(u == "SELECT" && first == "INSERT")))
+                string word = t[i], upper = word.ToUpperInvariant();
+                if (Blank(word)) { sql.Append(word); continue; }
+                int next = NextToken(t, i + 1, end), afterNext = next < end ? NextToken(t, next + 1, end) : end;
+                string nextUpper = next < end ? t[next].ToUpperInvariant() : "";
+                if (top && (word == ";" || prev != null && Starts.Contains(upper) && !Joins.Contains(prev) && first != "WITH" && !(upper == "SELECT" && first == "INSERT")))
                 {
-                    if (limit != null) sb.Append(" LIMIT " + limit);
-                    if (w != ";") sb.Append(';');
+                    if (limit != null) sql.Append(" LIMIT " + limit);
+                    if (word != ";") sql.Append(';');
                     limit = first = null;
                 }
-                if (first == null && w != ";") first = u;
-                if (u == "WITH" && nu == "(" && n2 < end && t[n2].ToUpperInvariant() == "NOLOCK" || w == "(" && nu == "NOLOCK")
+                if (first == null && word != ";") first = upper;
+                if (upper == "WITH" && nextUpper == "(" && afterNext < end && t[afterNext].ToUpperInvariant() == "NOLOCK" || word == "(" && nextUpper == "NOLOCK")
                 {
-                    i = Close(t, w == "(" ? i : n, end);
+                    i = Close(t, word == "(" ? i : next, end);
                     continue;
                 }
-                if (u == "TOP" && (prev == "SELECT" || prev == "DISTINCT") && n < end)
+                if (upper == "TOP" && (prev == "SELECT" || prev == "DISTINCT") && next < end)
                 {
-                    if (nu == "(") { int c = Close(t, n, end); limit = Rw(t, n + 1, c, false); i = c; }
-                    else { limit = t[n]; i = n; }
+                    if (nextUpper == "(") { int close = Close(t, next, end); limit = RewriteRange(t, next + 1, close, false); i = close; }
+                    else { limit = t[next]; i = next; }
                     continue;
                 }
-                if (nu == "(" && (u == "CONVERT" || u == "DATEADD" || u == "DATEDIFF"))
+                if (nextUpper == "(" && (upper == "CONVERT" || upper == "DATEADD" || upper == "DATEDIFF"))
                 {
-                    int c = Close(t, n, end);
-                    List<string> a = Args(t, n, c);
-                    sb.Append(u == "CONVERT" ? Convert(a) : u.ToLowerInvariant() + "(" + (a[0].StartsWith("'") ? a[0] : "'" + a[0] + "'") + ", " + string.Join(", ", a.Skip(1)) + ")");
-                    i = c;
+                    int close = Close(t, next, end);
+                    List<string> args = Args(t, next, close);
+                    sql.Append(upper == "CONVERT" ? Convert(args) : upper.ToLowerInvariant() + "(" + (args[0].StartsWith("'") ? args[0] : "'" + args[0] + "'") + ", " + string.Join(", ", args.Skip(1)) + ")");
+                    i = close;
                     prev = ")";
                     continue;
                 }
-                if (u == "NEXT" && nu == "VALUE")
+                if (upper == "NEXT" && nextUpper == "VALUE")
                 {
-                    int name = Sig(t, Sig(t, n + 1, end) + 1, end);
-                    sb.Append("nextval('").Append(t[name]).Append("')");
+                    int name = NextToken(t, NextToken(t, next + 1, end) + 1, end);
+                    sql.Append("nextval('").Append(t[name]).Append("')");
                     i = name;
                     prev = ")";
                     continue;
                 }
-                if (nu == "(" && u == "COUNT" && prev != ".")
+                if (nextUpper == "(" && upper == "COUNT" && prev != ".")
                 {
-                    int c = Close(t, n, end);
-                    sb.Append("CAST(count(").Append(Rw(t, n + 1, c, false)).Append(") AS int)");
-                    i = c;
+                    int close = Close(t, next, end);
+                    sql.Append("CAST(count(").Append(RewriteRange(t, next + 1, close, false)).Append(") AS int)");
+                    i = close;
                     prev = ")";
                     continue;
                 }
-                if (w == "(")
+                if (word == "(")
                 {
-                    int c = Close(t, i, end);
-                    sb.Append('(').Append(Rw(t, i + 1, c, false)).Append(c < end ? ")" : "");
-                    i = c;
+                    int close = Close(t, i, end);
+                    sql.Append('(').Append(RewriteRange(t, i + 1, close, false)).Append(close < end ? ")" : "");
+                    i = close;
                     prev = ")";
                     continue;
                 }
-                if (w[0] == '[') w = "\"" + w.Substring(1, w.Length - 2).Replace("]]", "]").Replace("\"", "\"\"").ToLowerInvariant() + "\"";
-                else if (w[0] == '"') w = w.ToLowerInvariant();
-                else if (w[0] == '#' && w.Length > 1) w = (prev == "INTO" && first == "SELECT" ? "TEMP " : "") + "\"" + w.ToLowerInvariant() + "\"";
-                else if (u == "TABLE" && prev == "CREATE" && nu.StartsWith("#")) w = "TEMP " + w;
-                else if (w == "''" && InOrder(sb)) w = "''::text";
-                sb.Append(w);
-                prev = u;
+                if (word[0] == '[') word = "\"" + word.Substring(1, word.Length - 2).Replace("]]", "]").Replace("\"", "\"\"").ToLowerInvariant() + "\"";
+                else if (word[0] == '"') word = word.ToLowerInvariant();
+                else if (word[0] == '#' && word.Length > 1) word = (prev == "INTO" && first == "SELECT" ? "TEMP " : "") + "\"" + word.ToLowerInvariant() + "\"";
+                else if (word == "''" && InOrder(sql)) word = "''::text";
+                sql.Append(word);
+                prev = upper;
             }
-            if (limit != null) sb.Append(" LIMIT " + limit);
-            return sb.ToString();
+            if (limit != null) sql.Append(" LIMIT " + limit);
+            return sql.ToString();
         }
 
         // After <, <=, > or >= (not <>): a '' there is compared in order, as a date is (compat.sql).
@@ -166,28 +164,13 @@ namespace SqlServer
             return s.EndsWith("<") || s.EndsWith("<=") || s.EndsWith(">=") || s.EndsWith(">") && !s.EndsWith("<>");
         }
 
-        // CONVERT(type, x) is a cast; with a date style (103 dd/mm/yyyy, 21 yyyy-mm-dd hh:mi:ss.mmm, ...)
-        // it formats a date as text, or reads text as a date.
-        static string Convert(List<string> a)
+        // CONVERT(type, x) is a cast (to varchar(n) or int); with a date style (103 dd/mm/yyyy,
+        // 21 yyyy-mm-dd hh:mi:ss.mmm) it formats a date as text.
+        static string Convert(List<string> args)
         {
-            string type = PgType(a[0]), x = a.Count > 1 ? a[1] : "";
-            if (a.Count < 3 || !Styles.TryGetValue(a[2], out string f)) return "CAST(" + x + " AS " + type + ")";
-            if (type == "timestamp" || type == "date") return "CAST(to_timestamp(" + x + ", '" + f + "') AS " + type + ")";
-            return "CAST(to_char(CAST(" + x + " AS timestamp), '" + f + "') AS " + type + ")";
-        }
-
-        static string PgType(string t)
-        {
-            t = string.Concat(t.Where(c => !char.IsWhiteSpace(c))).ToLowerInvariant();
-            if (t.EndsWith("(max)")) return "text";
-            switch (t.Split('(')[0])
-            {
-                case "datetime": case "smalldatetime": case "datetime2": return "timestamp";
-                case "tinyint": case "bit": return "smallint";
-                case "money": case "smallmoney": return "numeric(19,4)";
-                case "nvarchar": case "nchar": case "ntext": return t.Substring(1);
-                default: return t;
-            }
+            string type = args[0], value = args.Count > 1 ? args[1] : "";
+            if (args.Count < 3 || !Styles.TryGetValue(args[2], out string format)) return "CAST(" + value + " AS " + type + ")";
+            return "CAST(to_char(CAST(" + value + " AS timestamp), '" + format + "') AS " + type + ")";
         }
 
         // UPDATE t SET ... FROM t [INNER] JOIN u ON c [WHERE w]  ->  UPDATE t SET ... FROM u WHERE (c) AND (w)
