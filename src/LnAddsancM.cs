@@ -202,7 +202,9 @@ namespace Loan
 
                     Utility.FillLink(drRpayMast, drLnAddsancM, "lnAddsancMId", drLnAddsancM["lnAddsancMId"].ToString(), 0);
                     if (drRpayMast.RowState == DataRowState.Detached)
+                    {
                         dtRpayMast.Rows.Add(drRpayMast);
+                    }
 
                     if (dtRpayDet.Rows.Count == 0)
                     {
@@ -235,7 +237,9 @@ namespace Loan
 
                     Utility.FillLink(drRpayDet, drLnAddsancM, "LnAddsancMId", drLnAddsancM["LnAddsancMId"].ToString(), 0);
                     if (drRpayDet.RowState == DataRowState.Detached)
+                    {
                         dtRpayDet.Rows.Add(drRpayDet);
+                    }
 
                 }
             }

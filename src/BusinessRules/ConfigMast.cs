@@ -16,7 +16,7 @@ namespace BusinessRules
 
 		public double getConfigNByID(string configMastID)
 		{
-			return toDouble(ParameterQuery.value(string.Format(bankValue, "NumValue"), "@configMastId", configMastID));
+			return new ConfigMastDB().getConfigNByID(configMastID, "#ADMIN");
 		}
 
 		public string getConfigSByID(string configMastID)

@@ -17,7 +17,7 @@ namespace BusinessRules
 		/// <summary>The customer (PartyMastId) of an account; empty when it has none.</summary>
 		public string getPartyMastIDbyAcmastID(string acmastID)
 		{
-			return ParameterQuery.text("SELECT PartyMastId FROM Acmast WHERE AcmastId = @acmastId", "@acmastId", acmastID);
+			return new SubAccountDB().getPartyMastID(acmastID);
 		}
 
 		/// <summary>The shared fields of the customer, one row.</summary>

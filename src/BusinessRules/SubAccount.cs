@@ -82,7 +82,7 @@ namespace BusinessRules
 		/// <summary>The customer (PartyMastId) of the sub-account; empty when it has none.</summary>
 		public string getPartyMastID(string acmastID)
 		{
-			return subAcValue("PartyMastId", acmastID);
+			return new SubAccountDB().getPartyMastID(acmastID);
 		}
 
 		/// <summary>True when the customer of the account is a live party (PartyMast); else strError says why.</summary>

@@ -17,11 +17,6 @@ namespace Common
 			_errors.Add(new ErrorInfo(errorID, message));
 		}
 
-		public int errorCount
-		{
-			get { return _errors.Count; }
-		}
-
 		public ErrorInfo this[int index]
 		{
 			get { return _errors[index]; }

@@ -1,11 +1,5 @@
+// The loan module's SQL data layer, which LnIntSlabItemDB, LnInsuMastDB, LnNPADB and LnOpBalDB
+// import but build their SQL themselves: declared so that the import resolves, with none of its classes.
 namespace Loan.SDL
 {
-	/// <summary>
-	/// The loan module's SQL data layer. LnIntSlabItemDB, LnInsuMastDB, LnNPADB and LnOpBalDB
-	/// import the namespace but build their SQL themselves, so this documentation class is all the
-	/// namespace holds here.
-	/// </summary>
-	internal static class NamespaceDoc
-	{
-	}
 }

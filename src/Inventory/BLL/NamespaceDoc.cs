@@ -1,10 +1,5 @@
+// The business classes of the inventory, which LnSecurityOut imports but does not use: declared
+// so that the import resolves, with none of its classes.
 namespace Inventory.BLL
 {
-	/// <summary>
-	/// The business classes of the inventory. LnSecurityOut imports the namespace but uses none of
-	/// them, so this documentation class is all the namespace holds here.
-	/// </summary>
-	internal static class NamespaceDoc
-	{
-	}
 }

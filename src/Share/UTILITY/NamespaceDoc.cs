@@ -1,10 +1,5 @@
+// The share module's utilities, which LnSecurityOutDB imports but takes its helpers from
+// Common.Utility: declared so that the import resolves, with none of its classes.
 namespace Share.UTILITY
 {
-	/// <summary>
-	/// The share module's utilities. LnSecurityOutDB imports the namespace but takes its helpers
-	/// from Common.Utility, so this documentation class is all the namespace holds here.
-	/// </summary>
-	internal static class NamespaceDoc
-	{
-	}
 }

@@ -46,7 +46,7 @@ namespace Loan.Tests
       ErrorData errors = new ErrorData();
       Assert.False(new PaySalDmdMast().insert(demand("D12D3", "D12 May", "D12H1", "P", AmountTypeEnum.Due,
         "D12H1", "P", AmountTypeEnum.Interest), errors));
-      Assert.Equal(2, errors.errorCount);
+      Assert.Equal(2, errors.errorMessages.Split(Environment.NewLine).Length);
     }
 
     [Fact]
