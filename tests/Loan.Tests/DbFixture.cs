@@ -29,6 +29,7 @@ namespace Loan.Tests
       Exec(conn, File.ReadAllText(Path.Combine(root, "stubs", "SqlServer", "compat.sql")));
       Exec(conn, File.ReadAllText(Path.Combine(root, "db", "schema.sql")));
       DbProviderFactories.RegisterFactory("System.Data.SqlClient", new SqlServer.SqlServerFactory(conn));
+      Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES (@p0, 'Main', '2020-04-01')", Location);
       Common.Settings.companyInfo.ActivePHID = Location;
       Common.Settings.companyInfo.aiscustomerID = "1";
       Common.Settings.locationInfo.locationID = Location;

@@ -16,16 +16,19 @@ namespace Loan.Tests
     public void BalancesByAmountSlab()
     {
       DateTime d = new DateTime(2024, 4, 1);
-      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
-      LoanRows.loan(db, "A10L1", "A10H1", null, 10000, d);
-      LoanRows.voucher(db, "A10V1", "A10L1", "A10H1", d, 10000, 0, "#LNISSUE");
-      LoanRows.voucher(db, "A10V2", "A10L1", "A10H1", new DateTime(2024, 6, 1), 0, 2000, "#LNRECEIPT");
+      // Repayable in one instalment on 31/03/2025: 12 months from the issue.
+      Loans.Loan(db, "A10L1", sancDt: d, more: ds =>
+      {
+        ds.Tables["RPayDet"].Clear();
+        Loans.Add(ds, "RPayDet", "A10D1", "A10L1", "RPayMastId", "A10L1", "Dt", new DateTime(2025, 3, 31), "Amount", 10000m);
+      });
+      Loans.Voucher(db, "A10V2", "A10L1", new DateTime(2024, 6, 1), "#LNRECEIPT", 0, 2000);
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, Name, Dt) VALUES ('A10S', 'Amount', @p0)", d);
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, UptoValue) VALUES ('A10S1', 'A10S', 1, '0-50k', 50000), ('A10S2', 'A10S', 2, 'Above 50k', 999999999)");
 
       LnStatusConfig config = new LnStatusConfig();
       config.prdSlabTrID = "A10S";
-      DataTable reg = new LoanMast().getLoanMastStatusAmountWiseByCondi("LoanViewAll.AcParentId = 'A10H1'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0];
+      DataTable reg = new LoanMast().getLoanMastStatusAmountWiseByCondi("LoanViewAll.AcParentId = 'A10L1H'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0];
       DataRow row = Assert.Single(reg.Rows.Cast<DataRow>());
       Assert.Equal(8000m, Convert.ToDecimal(row["BAL"]));
       Assert.Equal(d, row["LnIssueDt"]);
@@ -33,11 +36,10 @@ namespace Loan.Tests
       Assert.Equal(1, row["PRDSLABSLNO"]);
 
       // By the period from issue to the last due date (12 months): the first slab reaching it.
-      db.Sql("INSERT INTO RPayDet (RPayDetID, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES ('A10D1', 'A10L1', @p0, 10000, 'LOC1', @p1, 'LOC1')", new DateTime(2025, 3, 31), d);
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, UptoValue, IntwlPrdtype) VALUES ('A10T1', 'A10T', 1, 'Short', 6, 1), ('A10T2', 'A10T', 2, 'Medium', 36, 1)");
       config.prdSlabTrID = "A10T";
       config.showLnPeriodSlab = true;
-      row = new LoanMast().getLoanMastStatusPeriodWiseByCondi("LoanViewAll.AcParentId = 'A10H1'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0].Rows[0];
+      row = new LoanMast().getLoanMastStatusPeriodWiseByCondi("LoanViewAll.AcParentId = 'A10L1H'", "LEDGBALANCE.BAL <> 0", "2024-12-31", "", config, "2024-04-01").Tables[0].Rows[0];
       Assert.Equal(new DateTime(2025, 3, 31), row["RepayDt"]);
       Assert.Equal("Medium", row["PRDSLABNAME"]);
     }
@@ -48,19 +50,17 @@ namespace Loan.Tests
       DateTime d = new DateTime(2024, 4, 1);
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('A10P2', 'A10-2', 'Ravi')");
       db.Sql("INSERT INTO Address (AddressId, PartyMastId, AddCategoryId, Name, Add1) VALUES ('A10AD1', 'A10P2', '#PA', 'Ravi', 'Main Road'), ('A10AD2', 'A10P2', '#CA', 'Ravi', 'Office')");
-      LoanRows.loan(db, "A10L2", "A10H2", "A10P2", 10000, d);
-      LoanRows.voucher(db, "A10V3", "A10L2", "A10H2", d, 10000, 0, "#LNISSUE");
+      Loans.Loan(db, "A10L2", party: "A10P2", sancDt: d);
 
-      DataRow row = Assert.Single(new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10H2'", "1=1", "#ALL", "", "#PA").Tables[0].Rows.Cast<DataRow>());
+      DataRow row = Assert.Single(new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10L2H'", "1=1", "#ALL", "", "#PA").Tables[0].Rows.Cast<DataRow>());
       Assert.Equal("Main Road", row["Add1"]);
       Assert.Equal("A10-2", row["PartyNo"]);
       Assert.Equal(-10000m, Convert.ToDecimal(row["BAL"]));
 
       // A head whose balances read with the other sign.
-      db.Sql("INSERT INTO Account (AcMastId, Account, DrCr) VALUES ('A10H3', 'A10 Other side', 1)");
-      LoanRows.loan(db, "A10L3", "A10H3", "A10P2", 10000, d);
-      LoanRows.voucher(db, "A10V4", "A10L3", "A10H3", d, 10000, 0, "#LNISSUE");
-      row = new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10H3'", "1=1", "#ALL", "", "#PA").Tables[0].Rows[0];
+      Loans.Loan(db, "A10L3", party: "A10P2", sancDt: d);
+      db.Sql("UPDATE Account SET DrCr = 1 WHERE AcMastId = 'A10L3H'");
+      row = new LoanMast().getLoanAddQueryByCondi("LoanViewAll.AcParentId = 'A10L3H'", "1=1", "#ALL", "", "#PA").Tables[0].Rows[0];
       Assert.Equal(10000m, Convert.ToDecimal(row["BAL"]));
     }
 
@@ -69,17 +69,17 @@ namespace Loan.Tests
     {
       DateTime d = new DateTime(2024, 4, 1);
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('A10P4', 'A10-4', 'Group'), ('A10P5', 'A10-5', 'Lakshmi'), ('A10P6', 'A10-6', 'Surety')");
-      LoanRows.loan(db, "A10L4", "A10H4", "A10P4", 10000, d);
       // Members of the borrowing group: one a customer (A10P5), one named only here.
       db.Sql("INSERT INTO PartyMem (PartyMemId, PartyMastId, PartyChildId, Code) VALUES ('A10M1', 'A10P4', 'A10P5', 1)");
       db.Sql("INSERT INTO PartyMem (PartyMemId, PartyMastId, Name, Code) VALUES ('A10M2', 'A10P4', 'Gowri', 2)");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('A10S6', 'LOC1', @p0, 'LOC1', 'A10SH', 'SH-6', 'Surety', 'A10P6')", d);
-      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, AcHeadId, AcSubId) VALUES ('A10U1', 'LOC1', @p0, 'LOC1', 'A10L4', 'A10P6', 'A10SH', 'A10S6')", d);
+      Loans.Loan(db, "A10L4", party: "A10P4", sancDt: d,
+        more: ds => Loans.Add(ds, "Surity", "A10U1", "A10L4", "PartyMastId", "A10P6", "AcHeadId", "A10SH", "AcSubId", "A10S6"));
 
       LoanMast loan = new LoanMast();
       DataSet lists = new DataSet();
-      loan.fillLoanPartyMemByCondi(lists, "LoanViewAll.AcParentId = 'A10H4'", "");
-      loan.fillLoanSurityBalStatusByCondi(lists, "LoanViewAll.AcParentId = 'A10H4'", "#ALL", "2024-12-31", "");
+      loan.fillLoanPartyMemByCondi(lists, "LoanViewAll.AcParentId = 'A10L4H'", "");
+      loan.fillLoanSurityBalStatusByCondi(lists, "LoanViewAll.AcParentId = 'A10L4H'", "#ALL", "2024-12-31", "");
       DataTable members = lists.Tables["PARTYMEMALL"];
       Assert.Equal(new[] { "Lakshmi", "Gowri" }, members.Rows.Cast<DataRow>().Select(r => r["name"].ToString()).ToArray());
       Assert.Equal("A10-5", members.Rows[0]["PartyNo"]);

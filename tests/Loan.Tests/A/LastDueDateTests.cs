@@ -13,12 +13,8 @@ namespace Loan.Tests
     [Fact]
     public void LastInterestAndPrincipalDueDates()
     {
-      DateTime d = new DateTime(2024, 4, 1);
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, RPayAmt, LocId, EDT, PhId, AcParentId, Mid) VALUES ('A14R1', 'A14L1', 2000, 'LOC1', @p0, 'LOC1', 'A14H1', 'M')", d);
-      int n = 0;
-      foreach (var (dt, amount, intAmt) in new[] { (new DateTime(2024, 5, 1), 1000m, 100m), (new DateTime(2024, 6, 1), 1000m, 0m) })
-        db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, IntAmt, LocId, EDT, PhId) VALUES (@p0, 'A14R1', 'A14L1', @p1, @p2, @p3, 'LOC1', @p1, 'LOC1')",
-          "A14D" + ++n, dt, amount, intAmt);
+      // Instalments of 1000 on 01/05 and 01/06/2024, interest 100 with the first.
+      Loans.Loan(db, "A14L1", sancDt: new DateTime(2024, 4, 1), more: ds => ds.Tables["RPayDet"].Rows[0]["IntAmt"] = 100m);
 
       Assert.Equal(new DateTime(2024, 5, 1), LoanXtn.getLastIntSheduleDate("A14L1"));
       Assert.Equal(new DateTime(2024, 6, 1), LoanXtn.getLastDueDate("A14L1"));

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using Xunit;
 
 namespace Loan.Tests
@@ -14,12 +15,16 @@ namespace Loan.Tests
     public void AttributesOfALoan()
     {
       DateTime d = new DateTime(2024, 4, 1);
-      LoanRows.loan(db, "A4L1", "A4H1", "A4P1", 10000, d);
-      db.Sql("UPDATE Loan SET TotSancAmt = 15000, IntType = 1, IsMultiDisp = 1 WHERE AcmastId = 'A4L1'");
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, RPayAmt, FirstDt, IntwlAmt, LocId, EDT, PhId, AcParentId, Mid) VALUES ('A4R1', 'A4L1', 10000, @p0, 1000, 'LOC1', @p1, 'LOC1', 'A4H1', 'M')",
-        new DateTime(2025, 3, 31), d);
-      LoanRows.voucher(db, "A4V1", "A4L1", "A4H1", d, 10000, 0, "#LNISSUE");
-      LoanRows.voucher(db, "A4V2", "A4L1", "A4H1", new DateTime(2024, 6, 1), 0, 2000, "#LNRECEIPT");
+      // Penal rate 2, interest type 1, paid out in parts, repayable at once on 31/03/2025.
+      Loans.Loan(db, "A4L1", sancDt: d, more: ds =>
+      {
+        DataRow l = ds.Tables["Loan"].Rows[0];
+        l["PintRate"] = 2; l["IntType"] = 1; l["IsMultiDisp"] = 1; l["IsMultiRepay"] = 0;
+        ds.Tables["RPayDet"].Clear();
+        ds.Tables["RPayMast"].Rows[0]["FirstDt"] = new DateTime(2025, 3, 31);
+      });
+      db.Sql("UPDATE Loan SET TotSancAmt = 15000 WHERE AcmastId = 'A4L1'");
+      Loans.Voucher(db, "A4V2", "A4L1", new DateTime(2024, 6, 1), "#LNRECEIPT", 0, 2000);
 
       LoanMast loan = new LoanMast();
       Assert.Equal(10000m, loan.getLoanSancAmt("A4L1"));
@@ -31,8 +36,8 @@ namespace Loan.Tests
       Assert.Equal(1, loan.getIsMultipleDisbursment("A4L1"));
       Assert.Equal(0, loan.getRepayType("A4L1"));
       Assert.Equal(new DateTime(2025, 3, 31), DateTime.Parse(loan.getSingleRepayDate("A4L1")));
-      Assert.Equal(1000m, loan.getInstalAmtByAcMastID("A4L1"));
-      Assert.Equal("A4V1", loan.getPaymentNo("A4L1"));
+      Assert.Equal(10000m, loan.getInstalAmtByAcMastID("A4L1"));
+      Assert.Equal("A4L1BI", loan.getPaymentNo("A4L1"));
       Assert.Equal(new DateTime(2024, 6, 1), DateTime.Parse(loan.getLastReceiptDt("A4L1", "2024-12-31").ToString()));
       Assert.Equal(0m, loan.getLoanSancAmt("A4NONE"));
     }

@@ -16,8 +16,9 @@ namespace Loan.Tests
     {
       DateTime d = new DateTime(2024, 4, 1);
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('A5P1', 'A5-1', 'Ravi')");
-      LoanRows.loan(db, "A5L1", "A5H1", "A5P1", 10000, d);
-      LoanRows.loan(db, "A5L2", "A5H1", "A5P1", 5000, d, 1);
+      Loans.Loan(db, "A5L1", head: "A5H1", party: "A5P1", sancDt: d);
+      Loans.Loan(db, "A5L2", head: "A5H1", party: "A5P1", sancDt: d, amount: 5000m);
+      db.Sql("UPDATE Acmast SET IsClosed = 1 WHERE AcmastId = 'A5L2'");
 
       LoanMast loan = new LoanMast();
       DataTable pending = loan.getLoanMastClosePendingList("AcParentId = 'A5H1'").Tables[0];
@@ -33,9 +34,7 @@ namespace Loan.Tests
     [Fact]
     public void LoanPeriodInYearsAndMonths()
     {
-      LoanRows.loan(db, "A5L3", "A5H3", null, 10000, new DateTime(2024, 4, 1));
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, RPayAmt, EndDt, LocId, EDT, PhId, AcParentId, Mid) VALUES ('A5R3', 'A5L3', 10000, @p0, 'LOC1', @p0, 'LOC1', 'A5H3', 'M')",
-        new DateTime(2026, 10, 1));
+      Loans.Loan(db, "A5L3", sancDt: new DateTime(2024, 4, 1), more: ds => ds.Tables["RPayMast"].Rows[0]["EndDt"] = new DateTime(2026, 10, 1));
 
       DataRow row = new LoanMast().getLoanMastDetailByCondi("LoanViewAll.AcmastId = 'A5L3'", "2024-12-31", "A5SC", "2024-04-01").Tables[0].Rows[0];
       Assert.Equal(30, Convert.ToInt32(row["LnPeriodtotMonths"]));
@@ -47,10 +46,15 @@ namespace Loan.Tests
     public void RegionalNamesOfPurposeAndSource()
     {
       DateTime d = new DateTime(2024, 4, 1);
-      LoanRows.loan(db, "A5L4", "A5H4", null, 10000, d);
       db.Sql("INSERT INTO AllMast (AllMastId, ParentId, Name, NameK) VALUES ('A5PURP', '#LOANPURPOSE', 'Dairy', 'Hainu'), ('A5SRC', '#LOANSOURCE', 'NABARD', 'Nabard-K')");
-      db.Sql("UPDATE Loan SET LnPurpId = 'A5PURP', LnSourceId = 'A5SRC' WHERE AcmastId = 'A5L4'");
-      db.Sql("INSERT INTO AcmastK (AcmastKId, LocID, EDt, PhID, AcMastId, Lang, NameK) VALUES ('A5K4', 'LOC1', @p0, 'LOC1', 'A5L4', 'K', 'Ravi-K')", d);
+      // The customer's regional name, which the loan takes as it is opened.
+      db.Sql("INSERT INTO PartyMast (PartyMastId, Name) VALUES ('A5P4', 'Ravi')");
+      db.Sql("INSERT INTO PartyMastK (PartyMastId, Lang, NameK) VALUES ('A5P4', @p0, 'Ravi-K')", Common.Settings.generalSetting.lang);
+      Loans.Loan(db, "A5L4", party: "A5P4", sancDt: d, more: ds =>
+      {
+        ds.Tables["Loan"].Rows[0]["LnPurpId"] = "A5PURP";
+        ds.Tables["Loan"].Rows[0]["LnSourceId"] = "A5SRC";
+      });
 
       DataRow row = new LoanMast().getLoanMastDetailInKannada("A5L4").Tables[0].Rows[0];
       Assert.Equal("Ravi-K", row["NameK"]);

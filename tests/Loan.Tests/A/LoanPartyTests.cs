@@ -18,13 +18,15 @@ namespace Loan.Tests
       foreach (string p in new[] { "A7P1", "A7P2", "A7P3" })
         db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES (@p0, @p0, @p1)", p, "Name " + p);
       db.Sql("INSERT INTO AllMast (AllMastId, ParentId, Name) VALUES ('A7REL', '#RELATION', 'Wife')");
-      LoanRows.loan(db, "A7L1", "A7H1", "A7P1", 10000, d);
-      // A member surety (by the account A7S1 of A7P2) and a non-member one (A7P3).
+      // A member surety (by the account A7S1 of A7P2), a non-member one (A7P3), a nominee and an operator.
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('A7S1', 'LOC1', @p0, 'LOC1', 'A7SH', 'SH-7', 'Name A7P2', 'A7P2')", d);
-      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, AcHeadId, AcSubId, SurOrder) VALUES ('A7U1', 'LOC1', @p0, 'LOC1', 'A7L1', 'A7P2', 'A7SH', 'A7S1', 1)", d);
-      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, SurOrder) VALUES ('A7U2', 'LOC1', @p0, 'LOC1', 'A7L1', 'A7P3', 2)", d);
-      db.Sql("INSERT INTO Nominee (NomineeId, LocID, EDt, PhID, AcmastId, Name, RelationId) VALUES ('A7N1', 'LOC1', @p0, 'LOC1', 'A7L1', 'Sita', 'A7REL')", d);
-      db.Sql("INSERT INTO AcMem (AcMemId, LocID, EDt, PhID, AcmastId, PartyMastId) VALUES ('A7M1', 'LOC1', @p0, 'LOC1', 'A7L1', 'A7P1')", d);
+      Loans.Loan(db, "A7L1", party: "A7P1", sancDt: d, more: ds =>
+      {
+        Loans.Add(ds, "Surity", "A7U1", "A7L1", "PartyMastId", "A7P2", "AcHeadId", "A7SH", "AcSubId", "A7S1", "SurOrder", 1);
+        Loans.Add(ds, "Surity", "A7U2", "A7L1", "PartyMastId", "A7P3", "SurOrder", 2);
+        Loans.Add(ds, "Nominee", "A7N1", "A7L1", "Name", "Sita", "RelationId", "A7REL");
+        Loans.Add(ds, "AcMem", "A7M1", "A7L1", "PartyMastId", "A7P1");
+      });
 
       LoanMast loan = new LoanMast();
       DataTable sureties = loan.getSurityList("Surity.AcmastId = 'A7L1'").Tables[0];

@@ -15,13 +15,18 @@ namespace Loan.Tests
     public void PledgedSecuritiesOfALoan()
     {
       DateTime d = new DateTime(2024, 4, 1);
-      foreach (string item in new[] { "Chain", "Ring" })
-        db.Sql("INSERT INTO PledgeGold (PledgeGoldId, AcmastId, GoldDesc, NetWt, LocId, EDT, PhId) VALUES (@p0, 'A8L1', @p1, 10, 'LOC1', @p2, 'LOC1')",
-          "A8G" + item, " " + item + " ", d);
-      db.Sql("INSERT INTO PledgeVL (PledgeVLId, AcmastId, VehicleName, VehicleNo, LocId, EDT, PhId) VALUES ('A8V1', 'A8L1', 'Tractor', 'KA01', 'LOC1', @p0, 'LOC1')", d);
+      Loans.Loan(db, "A8L1", sancDt: d, more: ds =>
+      {
+        foreach (string item in new[] { "Chain", "Ring" })
+          Loans.Add(ds, "PledgeGold", "A8G" + item, "A8L1", "GoldDesc", " " + item + " ", "NetWt", 10);
+        Loans.Add(ds, "PledgeVL", "A8V1", "A8L1", "VehicleName", "Tractor", "VehicleNo", "KA01");
+      });
       db.Sql("INSERT INTO ItMast (ItMastId, ItName, LocID, EDt, PhID) VALUES ('A8I1', 'Arecanut', 'LOC1', @p0, 'LOC1')", d);
-      db.Sql("INSERT INTO pledgepl (PledgePLID, LocID, EDt, PhID, MID, AcmastId, ItMastId, PledgePLBaseId, GodownNo) VALUES ('A8P1', 'LOC1', @p0, 'LOC1', 'M', 'A8L2', 'A8I1', 'A8P1', 'G7')", d);
-      db.Sql("INSERT INTO PledgePlDet (PledgePLDetID, LocID, EDt, PhID, PledgePLId, AcmastId, ItMastId, PledgePLbaseId, Qty, Rate, Amount) VALUES ('A8PD1', 'LOC1', @p0, 'LOC1', 'A8P1', 'A8L2', 'A8I1', 'A8P1', 5, 300, 1500)", d);
+      Loans.Loan(db, "A8L2", sancDt: d, amount: 1500m, more: ds =>
+      {
+        Loans.Add(ds, "PledgePL", "A8P1", "A8L2", "MID", "M", "ItMastId", "A8I1", "PledgePLBaseId", "A8P1", "GodownNo", "G7");
+        Loans.Add(ds, "PledgePlDet", "A8PD1", "A8L2", "PledgePLId", "A8P1", "ItMastId", "A8I1", "PledgePLbaseId", "A8P1", "Qty", 5, "Rate", 300, "Amount", 1500m);
+      });
 
       LoanMast loan = new LoanMast();
       Assert.Equal(new[] { "Chain", "Ring" }, loan.getPledgeGoldParticulars("A8L1").Split(','));

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Common;
 using Xunit;
 
 namespace Loan.Tests
@@ -11,37 +12,34 @@ namespace Loan.Tests
     readonly DbFixture db;
     public TrancheTests(DbFixture db) { this.db = db; }
 
-    void tranche(string id, int slNo, DateTime dt, decimal amount, decimal fulfilled, string voMastId)
-    {
-      db.Sql("INSERT INTO DispMast (DispMastID, AcmastId, FactAcmastId, DispName, Dt, Amount, SlNo, LocId, EDT, PhId) VALUES (@p0, 'A6L1', 'A6L1', @p0, @p1, @p2, @p3, 'LOC1', @p1, 'LOC1')",
-        id, dt, amount, slNo);
-      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, VoMastId, LocId, EDT, PhId) VALUES (@p0, @p1, 'A6L1', 'A6L1', @p2, @p3, @p4, 'LOC1', now(), 'LOC1')",
-        id + "T", id, amount, fulfilled, (object)voMastId ?? DBNull.Value);
-    }
-
     [Fact]
     public void PendingTranchesUpToADate()
     {
-      tranche("A6M1", 1, new DateTime(2024, 4, 1), 6000, 0, null);
-      tranche("A6M2", 2, new DateTime(2024, 5, 1), 4000, 4000, "A6V1");
-      tranche("A6M3", 3, new DateTime(2024, 7, 1), 2000, 0, null);
+      // Two tranches of the sanction, 6000 and 4000; the second paid out by voucher A6V1.
+      Loans.Loan(db, "A6L1", sancDt: new DateTime(2024, 4, 1), more: ds =>
+      {
+        ds.Tables["DispMast"].Rows[0]["Amount"] = 6000m;
+        Loans.Add(ds, "DispMast", "A6L1D2", "A6L1", "DispName", "2", "Amount", 4000m, "SlNo", 2);
+      });
+      db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, VoMastId, LocId, EDT, PhId) VALUES ('A6T2', 'A6L1D2', 'A6L1', 'A6L1', 0, 4000, 'A6V1', 'LOC1', now(), 'LOC1')");
+      // A further tranche of 2000 sanctioned on 01/07/2024.
+      Assert.True(new LnAddsancM().insert(AddSanctionTests.amendment("A6A1", "A6L1", new DateTime(2024, 7, 1), 2000m, new DateTime(2024, 12, 31)), new ErrorData()));
 
       LoanMast loan = new LoanMast();
       DataTable pending = loan.getPendingDispTrackList("A6L1", "2024-06-01").Tables[0];
       Assert.Single(pending.Rows);
-      Assert.Equal("A6M1", pending.Rows[0]["DispMastID"]);
+      Assert.Equal("A6L1D", pending.Rows[0]["DispMastID"]);
       Assert.Equal(6000m, pending.Rows[0]["BALANCE"]);
 
       // Cash credit: the latest tranche up to the date, in full.
-      DataTable ccl = loan.getPendingCCLDispTrackList("A6L1", "2024-06-01").Tables[0];
+      DataTable ccl = loan.getPendingCCLDispTrackList("A6L1", "2024-08-01").Tables[0];
       Assert.Single(ccl.Rows);
-      Assert.Equal("A6M2", ccl.Rows[0]["DispMastID"]);
-      Assert.Equal(4000m, ccl.Rows[0]["BALANCE"]);
+      Assert.Equal(2000m, ccl.Rows[0]["BALANCE"]);
 
       DataTable byVoucher = loan.getDispTrackListByVoMastId("A6V1").Tables[0];
       Assert.Single(byVoucher.Rows);
       Assert.Equal(4000m, byVoucher.Rows[0]["FulfillAmount"]);
-      Assert.Single(loan.getDispMastIdListFromDispTrack("A6M3").Tables[0].Rows);
+      Assert.Single(loan.getDispMastIdListFromDispTrack("A6L1D").Tables[0].Rows);
     }
   }
 }

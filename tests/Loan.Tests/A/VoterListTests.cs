@@ -28,7 +28,7 @@ namespace Loan.Tests
         db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId, Vcno) VALUES (@p0, 'LOC1', @p1, 'LOC1', 'A11SH', @p0, @p0, @p2, @p3)",
           "A11M" + i, d, "A11P" + i, i);
       }
-      LoanRows.loan(db, "A11L1", "A11LH", "A11P1", 10000, d);
+      Loans.Loan(db, "A11L1", party: "A11P1", sancDt: d);
       db.Sql("INSERT INTO ShareVoter (ShareVoterId, PartyMastId) VALUES ('A11V2', 'A11P2')");
 
       LoanMast loan = new LoanMast();

@@ -14,12 +14,12 @@ namespace Loan.Tests
     [Fact]
     public void BorrowingsReceivedAndPaid()
     {
-      LoanStatusData.Loan(db, "B13L1");
+      Loans.Loan(db, "B13L1");
       db.Sql("UPDATE Account SET AcSuperId = '#ACMASLOANSBORROWINGS' WHERE AcMastId = 'B13L1H'");
-      StatusData.Entry(db, "B13E1", "B13L1", new DateTime(2024, 5, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 50000);
-      StatusData.Entry(db, "B13E2", "B13L1", new DateTime(2024, 6, 1), "#LNBRPAYMENT", "#PRINCIPLE", 0, 30000);
-      StatusData.Entry(db, "B13E3", "B13L1", new DateTime(2024, 9, 1), "#LNBRRECEIPT", "#PRINCIPLE", 20000, 0);
-      StatusData.Entry(db, "B13E4", "B13L1", new DateTime(2025, 5, 1), "#LNBRRECEIPT", "#PRINCIPLE", 5000, 0);
+      Loans.Voucher(db, "B13E1", "B13L1", new DateTime(2024, 5, 1), "#LNBRPAYMENT", 0, 50000);
+      Loans.Voucher(db, "B13E2", "B13L1", new DateTime(2024, 6, 1), "#LNBRPAYMENT", 0, 30000);
+      Loans.Voucher(db, "B13E3", "B13L1", new DateTime(2024, 9, 1), "#LNBRRECEIPT", 20000, 0);
+      Loans.Voucher(db, "B13E4", "B13L1", new DateTime(2025, 5, 1), "#LNBRRECEIPT", 5000, 0);
 
       LnBrStatus br = new LnBrStatus();
       DataSet got = br.loanBorrowingReceivedList("ACSUBSUM.ACMASTID='B13L1H'", "1=1",

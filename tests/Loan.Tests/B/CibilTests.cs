@@ -15,13 +15,13 @@ namespace Loan.Tests
     [Fact]
     public void CibilExtractOfLiveAndClosedLoans()
     {
-      LoanStatusData.Loan(db, "B3L1");
-      LoanStatusData.Loan(db, "B3L2");
-      LoanStatusData.Voucher(db, "B3L2", "C", "#LNRECEIPT", new DateTime(2024, 3, 15), 0, 10000);
+      Loans.Loan(db, "B3L1");
+      Loans.Loan(db, "B3L2");
+      Loans.Voucher(db, "B3L2BC", "B3L2", new DateTime(2024, 3, 15), "#LNRECEIPT", 0, 10000);
       db.Sql("UPDATE Acmast SET IsClosed = 1, BillMastId = 'B3L2BC' WHERE AcmastId = 'B3L2'");
 
       DataRow live = Assert.Single(new LnStatus().getLnStatusALLCIBIL("LoanViewAll.AcParentId='B3L1H'", "LEDGBALANCE.BAL <> 0", "2024-03-01", "1=1", "1=1",
-        LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows.Cast<DataRow>());
+        Loans.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows.Cast<DataRow>());
       Assert.Equal(29, Convert.ToInt32(live["StateCode1"]));
       Assert.Equal(2, Convert.ToInt32(live["AccountType"]));
       Assert.Equal("560001", live["PinCode1"]);
@@ -29,7 +29,7 @@ namespace Loan.Tests
       Assert.Equal(2000m, Convert.ToDecimal(live["TOTOD"]));
 
       DataRow closed = Assert.Single(new LnStatus().getClosedLnStatusALLCIBIL("LoanViewAll.AcParentId='B3L2H'", "#ALL", "2024-03-31", "1=1", "1=1",
-        LoanStatusData.Config("2024-03-31"), DbFixture.Location, "2023-04-01", "2020-04-01", "2024-03-01", "2024-03-31").Tables[0].Rows.Cast<DataRow>());
+        Loans.Config("2024-03-31"), DbFixture.Location, "2023-04-01", "2020-04-01", "2024-03-01", "2024-03-31").Tables[0].Rows.Cast<DataRow>());
       Assert.Equal(new DateTime(2024, 3, 15), Convert.ToDateTime(closed["DateClosed"]));
       Assert.Equal(0m, Convert.ToDecimal(closed["BAL"]));
     }

@@ -15,11 +15,10 @@ namespace Loan.Tests
     [Fact]
     public void DcbOfAMonth()
     {
-      LoanStatusData.Loan(db, "B6L1");
-      LoanStatusData.Instalment(db, "B6L1", 3, new DateTime(2024, 4, 15), 1000);
-      LoanStatusData.Voucher(db, "B6L1", "C", "#LNRECEIPT", new DateTime(2024, 4, 20), 0, 2500);
+      Loans.Loan(db, "B6L1", more: ds => Loans.Add(ds, "RPayDet", "B6L1R3", "B6L1", "RPayMastId", "B6L1", "Dt", new DateTime(2024, 4, 15), "Amount", 1000m));
+      Loans.Voucher(db, "B6L1BC", "B6L1", new DateTime(2024, 4, 20), "#LNRECEIPT", 0, 2500);
 
-      LnStatusConfig cfg = LoanStatusData.Config("2024-04-30");
+      LnStatusConfig cfg = Loans.Config("2024-04-30");
       DataRow r = Assert.Single(new LnDcB().getDCB("LoanViewAll.AcParentId='B6L1H'", "2024-04-01", "2024-04-30", "1=1", "1=1", cfg,
         DbFixture.Location, "2024-04-01", "2020-04-01").Tables[0].Rows.Cast<DataRow>());
       Assert.Equal(2000m, Convert.ToDecimal(r["DEMANDOD"]));

@@ -14,10 +14,10 @@ namespace Loan.Tests
     [Fact]
     public void LoanTotals()
     {
-      LoanStatusData.Loan(db, "B11L1");
-      StatusData.Entry(db, "B11E2", "B11L1", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
-      StatusData.Entry(db, "B11E3", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 300);
-      StatusData.Entry(db, "B11E4", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
+      Loans.Loan(db, "B11L1");
+      Loans.Voucher(db, "B11E2", "B11L1", new DateTime(2024, 2, 1), "#LNRECEIPT", 0, 500);
+      Loans.Voucher(db, "B11E3", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", 0, 300);
+      Loans.Voucher(db, "B11E4", "B11L1", new DateTime(2024, 3, 1), "#LNRECEIPT", 0, 120, "#INT-NORMAL");
       db.Sql("INSERT INTO DispTrack (DispTrackId, DispMastId, AcmastId, FactAcmastId, Amount, FulfillAmount, LocId, EDT, PhId) VALUES ('B11T1', 'B11M1', 'B11L1', 'B11L1', 10000, 10000, 'LOC1', now(), 'LOC1')");
 
       LnStatus st = new LnStatus();
@@ -32,7 +32,7 @@ namespace Loan.Tests
     [Fact]
     public void LatestLegalActionAsOnADate()
     {
-      LoanStatusData.Loan(db, "B11L2");
+      Loans.Loan(db, "B11L2");
       db.Sql("INSERT INTO LnLegalAction (LnLegalActionId, AcmastId, ActionDt, ActionNo, ActionCode) VALUES ('B11A1', 'B11L2', '2024-02-10', '1', 'NOTICE'), ('B11A2', 'B11L2', '2024-05-10', '2', 'SUIT')");
 
       DataTable t = new LnStatus().getLastLoanActionCodeList("LoanViewAll.AcmastId='B11L2'", "03/31/2024").Tables[0];

@@ -14,7 +14,7 @@ namespace Loan.Tests
     [Fact]
     public void InterestChartOfOneLoan()
     {
-      LoanStatusData.Loan(db, "B5L1");
+      Loans.Loan(db, "B5L1");
 
       DataSet chart = new LnStatus().getLoanIntCalcChart("B5L1H", "B5L1", "2024-03-01", null, "2020-04-01");
       DataTable ic = chart.Tables["IntChart"];

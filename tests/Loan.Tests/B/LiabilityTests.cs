@@ -15,7 +15,7 @@ namespace Loan.Tests
     [Fact]
     public void BorrowerLiability()
     {
-      LoanStatusData.Loan(db, "B4L1");
+      Loans.Loan(db, "B4L1");
 
       DataRow ln = Assert.Single(new LnStatus().getLiabilityByPartyMastID("B4L1P", "2024-03-01", DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows.Cast<DataRow>());
       Assert.Equal("B4L1", ln["AcmastId"]);

@@ -14,7 +14,7 @@ namespace Loan.Tests
     [Fact]
     public void StatementOfAPeriod()
     {
-      LoanStatusData.Loan(db, "B10L1");
+      Loans.Loan(db, "B10L1");
 
       DataSet ds = new LnStatus().getLoanStatementStatus("LoanViewAll.AcmastId='B10L1'", "01/01/2024", "03/01/2024", DbFixture.Location, "B10S1", "04/01/2023", "04/01/2020");
       DataRow r = ds.Tables[0].Rows[0];
@@ -28,9 +28,9 @@ namespace Loan.Tests
     [Fact]
     public void LedgerOfAPeriod()
     {
-      LoanStatusData.Loan(db, "B10L2");
-      StatusData.Entry(db, "B10E22", "B10L2", new DateTime(2024, 4, 10), "#LNRECEIPT", "#PRINCIPLE", 0, 1000);
-      StatusData.Entry(db, "B10E23", "B10L2", new DateTime(2024, 4, 12), "#LNRECEIPT", "#INT-NORMAL", 0, 120);
+      Loans.Loan(db, "B10L2");
+      Loans.Voucher(db, "B10E22", "B10L2", new DateTime(2024, 4, 10), "#LNRECEIPT", 0, 1000);
+      Loans.Voucher(db, "B10E23", "B10L2", new DateTime(2024, 4, 12), "#LNRECEIPT", 0, 120, "#INT-NORMAL");
       db.Sql("INSERT INTO VoucherBillType (VoucherBillTypeId, Name, Pfix) VALUES ('B10VT', 'Cash receipt', 'CR')");
       db.Sql("UPDATE BillMast SET VcTypeSubId = 'B10VT' WHERE AcSubId = 'B10L2'");
       db.Sql("INSERT INTO Narration (NarrationId, BillMastId, Narration) VALUES ('B10N1', 'B10E22', 'First instalment')");

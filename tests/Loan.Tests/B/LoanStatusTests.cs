@@ -14,9 +14,9 @@ namespace Loan.Tests
     [Fact]
     public void StatusOfOneLoanOnADate()
     {
-      LoanStatusData.Loan(db, "B1L1");
+      Loans.Loan(db, "B1L1");
 
-      DataRow st = new LnStatus().getLnStatusByID("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      DataRow st = new LnStatus().getLnStatusByID("B1L1", Loans.Config("2024-03-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
       Assert.Equal(10000m, Convert.ToDecimal(st["TotDispAmt"]));
       Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
       Assert.Equal(2000m, Convert.ToDecimal(st["TotRepaybleAmt"]));
@@ -28,20 +28,20 @@ namespace Loan.Tests
       Assert.Equal(197.26m, Math.Round(Convert.ToDecimal(st["BALINTB4ROUND"]), 2));
       Assert.Equal(197m, Convert.ToDecimal(st["BalInt"]));
 
-      Assert.Equal(2000m, new LnStatus().getLoanTotOD("B1L1", LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2020-04-01"));
+      Assert.Equal(2000m, new LnStatus().getLoanTotOD("B1L1", Loans.Config("2024-03-01"), DbFixture.Location, "2020-04-01"));
     }
 
     [Fact]
     public void RenewedCashCreditIsNotOverdue()
     {
-      LoanStatusData.Loan(db, "B1C1", "#LCCL", ds =>
+      Loans.Loan(db, "B1C1", "#LCCL", ds =>
       {
-        LoanAccountTests.add(ds, "LimitCCLMast", "B1C1M", "B1C1", "MID", "U1", "Dt", LoanStatusData.Issued, "AcHeadId", "B1C1H");
-        LoanAccountTests.add(ds, "LimitCCLDet", "B1C1A", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", LoanStatusData.Issued, "EffectDt", LoanStatusData.Issued, "DueDt", new DateTime(2024, 6, 30), "Amount", 10000m);
-        LoanAccountTests.add(ds, "LimitCCLDet", "B1C1B", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", new DateTime(2024, 7, 1), "EffectDt", new DateTime(2024, 7, 1), "DueDt", new DateTime(2024, 12, 31), "Amount", 10000m);
+        Loans.Add(ds, "LimitCCLMast", "B1C1M", "B1C1", "MID", "U1", "Dt", Loans.Issued, "AcHeadId", "B1C1H");
+        Loans.Add(ds, "LimitCCLDet", "B1C1A", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", Loans.Issued, "EffectDt", Loans.Issued, "DueDt", new DateTime(2024, 6, 30), "Amount", 10000m);
+        Loans.Add(ds, "LimitCCLDet", "B1C1B", "B1C1", "LimitCCLMastID", "B1C1M", "Dt", new DateTime(2024, 7, 1), "EffectDt", new DateTime(2024, 7, 1), "DueDt", new DateTime(2024, 12, 31), "Amount", 10000m);
       });
 
-      DataRow st = new LnStatus().getLnStatusByID("B1C1", LoanStatusData.Config("2024-08-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      DataRow st = new LnStatus().getLnStatusByID("B1C1", Loans.Config("2024-08-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
       Assert.Equal(10000m, Convert.ToDecimal(st["Bal"]));
       Assert.Equal(0m, Convert.ToDecimal(st["TotOD"]));
     }
@@ -49,12 +49,12 @@ namespace Loan.Tests
     [Fact]
     public void InterestMovedToPrincipalAfterTheScheduleIsPayableOnce()
     {
-      LoanStatusData.Loan(db, "B1T1");
+      Loans.Loan(db, "B1T1");
       db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B1T1', '#CM747', 'B1T1H', 1)");
-      LoanStatusData.Voucher(db, "B1T1", "T", "#LNINTTOPRINCE", new DateTime(2024, 3, 15), 300, 0);
+      Loans.Voucher(db, "B1T1BT", "B1T1", new DateTime(2024, 3, 15), "#LNINTTOPRINCE", 300, 0);
       db.Sql("UPDATE VoLoanDet SET TrIntPrince = 1 WHERE VoLoanDetId = 'B1T1BT'");
 
-      DataRow st = new LnStatus().getLnStatusByID("B1T1", LoanStatusData.Config("2024-03-31"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      DataRow st = new LnStatus().getLnStatusByID("B1T1", Loans.Config("2024-03-31"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
       Assert.Equal(10300m, Convert.ToDecimal(st["Bal"]));
       Assert.Equal(2300m, Convert.ToDecimal(st["TotRepaybleAmt"]));
       Assert.Equal(2300m, Convert.ToDecimal(st["TotOD"]));

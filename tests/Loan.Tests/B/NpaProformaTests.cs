@@ -16,8 +16,8 @@ namespace Loan.Tests
     public void ProformaOfTheNpaList()
     {
       foreach (string id in new[] { "B9L1", "B9L2", "B9L3" })
-        LoanStatusData.Loan(db, id);
-      LoanStatusData.Voucher(db, "B9L1", "C", "#LNRECEIPT", new DateTime(2024, 3, 15), 0, 2000);
+        Loans.Loan(db, id);
+      Loans.Voucher(db, "B9L1BC", "B9L1", new DateTime(2024, 3, 15), "#LNRECEIPT", 0, 2000);
       db.Sql("INSERT INTO AcActiveState (AcActiveStateId, AcSubId, Dt, TNo, LnRecoveryCode) VALUES ('B9A1', 'B9L3', '2024-05-01', '1', 'L')");
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B9S', '#LNSTATUSPRD6', '2024-07-31', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B9S1', 'B9S', 1, 'Sub-standard', 2, 12, 1, 10, 10)");
@@ -55,7 +55,7 @@ namespace Loan.Tests
     public void OldProformaSplitsDoubtfulAssetsByTheHeadsOfItsReportItems()
     {
       foreach (string id in new[] { "B9M1", "B9M2" })
-        LoanStatusData.Loan(db, id);
+        Loans.Loan(db, id);
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B9T', '#LNSTATUSPRD6', '2024-08-31', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype) VALUES ('B9T1', 'B9T', 1, 'Doubtful', 3, 12, 1)");
       db.Sql("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PLCodeName) VALUES ('B9C3', '#PRDSLSUBTYPE', 3, 'Doubtful up to 1 year')");

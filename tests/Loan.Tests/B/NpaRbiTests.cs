@@ -15,11 +15,11 @@ namespace Loan.Tests
     [Fact]
     public void NpaClassification()
     {
-      LoanStatusData.Loan(db, "B7L1");
+      Loans.Loan(db, "B7L1");
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B7S', 'B7T', '2024-01-01', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1) VALUES ('B7S1', 'B7S', 1, 'Sub-standard', 2, 12, 1, 10), ('B7S2', 'B7S', 2, 'Doubtful', 3, 36, 1, 20)");
 
-      LnStatusConfig cfg = LoanStatusData.Config("2024-06-30");
+      LnStatusConfig cfg = Loans.Config("2024-06-30");
       cfg.prdSlabTrID = "B7T";
       DataRow r = Assert.Single(new LnNpa().getNpaList("LoanViewAll.AcParentId='B7L1H'", "#ALL", "2024-06-30", "1=1", "1=1", cfg,
         DbFixture.Location, "2024-04-01", "2020-04-01").Tables[0].Rows.Cast<DataRow>());

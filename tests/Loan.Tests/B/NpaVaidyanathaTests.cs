@@ -15,13 +15,13 @@ namespace Loan.Tests
     [Fact]
     public void NpaByOverdueDays()
     {
-      LoanStatusData.Loan(db, "B8L1");
-      LoanStatusData.Loan(db, "B8L2");
+      Loans.Loan(db, "B8L1");
+      Loans.Loan(db, "B8L2");
       db.Sql("INSERT INTO AcActiveState (AcActiveStateId, AcSubId, Dt, TNo, LnRecoveryCode) VALUES ('B8A1', 'B8L2', '2024-03-01', '1', 'U'), ('B8A2', 'B8L2', '2024-05-01', '2', 'L'), ('B8A3', 'B8L2', '2024-07-15', '3', 'N')");
       // A cash credit (LoanType 1) whose interest is paid till 06/01 but whose last credit is of 02/01.
-      LoanStatusData.Loan(db, "B8L3", "#LCC", ds => { ds.Tables["Loan"].Rows[0]["LoanType"] = 1; ds.Tables["RPayDet"].Clear(); });
-      StatusData.Entry(db, "B8E2", "B8L3", new DateTime(2024, 2, 1), "#LNRECEIPT", "#PRINCIPLE", 0, 500);
-      StatusData.Entry(db, "B8E3", "B8L3", new DateTime(2024, 6, 1), "#LNRECEIPT", "#INT-NORMAL", 0, 300);
+      Loans.Loan(db, "B8L3", "#LCC", ds => { ds.Tables["Loan"].Rows[0]["LoanType"] = 1; ds.Tables["RPayDet"].Clear(); });
+      Loans.Voucher(db, "B8E2", "B8L3", new DateTime(2024, 2, 1), "#LNRECEIPT", 0, 500);
+      Loans.Voucher(db, "B8E3", "B8L3", new DateTime(2024, 6, 1), "#LNRECEIPT", 0, 300, "#INT-NORMAL");
       db.Sql("UPDATE VoLoanDet SET TillDt = '2024-06-01' WHERE VoLoanDetId = 'B8E3'");
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B8S', '#LNSTATUSPRD6', '2024-06-29', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B8S1', 'B8S', 1, 'Sub-standard', 2, 12, 1, 10, 10), ('B8S2', 'B8S', 2, 'Doubtful', 3, 36, 1, 20, 100)");
@@ -41,7 +41,7 @@ namespace Loan.Tests
         Assert.Equal(1, cc["IsNpa"]);
         Assert.Equal(new DateTime(2024, 2, 1), cc["NpaDueDt"]);
 
-        LnStatusConfig cfg = LoanStatusData.Config("06/30/2024");
+        LnStatusConfig cfg = Loans.Config("06/30/2024");
         cfg.lnDcbFromDate = "06/01/2024";
         cfg.lnDcbToDate = "06/30/2024";
         cfg.prdSlabTrID = "B8S";

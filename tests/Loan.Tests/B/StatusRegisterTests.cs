@@ -15,9 +15,9 @@ namespace Loan.Tests
     [Fact]
     public void StatusRegisterForAFilter()
     {
-      LoanStatusData.Loan(db, "B2L1");
+      Loans.Loan(db, "B2L1");
 
-      LnStatusConfig cfg = LoanStatusData.Config("2024-03-01");
+      LnStatusConfig cfg = Loans.Config("2024-03-01");
       cfg.processOtherCharges = true;
       DataTable reg = new LnStatus().getLnStatusALL("LoanViewAll.AcParentId='B2L1H'", "LEDGBALANCE.BAL <> 0", "2024-03-01", "1=1", "1=1", cfg, DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0];
       DataRow st = Assert.Single(reg.Rows.Cast<DataRow>());
@@ -32,7 +32,7 @@ namespace Loan.Tests
     [Fact]
     public void StatusRegisterOfABankWithSelfHelpGroups()
     {
-      LoanStatusData.Loan(db, "B2S1");
+      Loans.Loan(db, "B2S1");
       db.Sql("INSERT INTO ShgCentre (ShgCentreID, Name) VALUES ('B2N1', 'B2 Centre')");
       db.Sql("INSERT INTO ShgCircle (ShgCircleID, Code, ShgCentreID) VALUES ('B2C1', 'C-1', 'B2N1')");
       db.Sql("UPDATE AcExtra SET ShgCircleId = 'B2C1' WHERE AcMastId = 'B2S1'");
@@ -40,7 +40,7 @@ namespace Loan.Tests
       try
       {
         DataRow st = new LnStatus().getLnStatusALL("LoanViewAll.AcParentId='B2S1H'", "#ALL", "2024-03-01", "1=1", "1=1",
-          LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows[0];
+          Loans.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0].Rows[0];
         Assert.Equal("C-1", st["CircleCode"]);
         Assert.Equal("B2 Centre", st["ShgCentreName"]);
       }
@@ -53,14 +53,14 @@ namespace Loan.Tests
     [Fact]
     public void OneHeadsInterestOnOverduesDoesNotCarryToTheNextLoan()
     {
-      LoanStatusData.Loan(db, "B2A1");
-      LoanStatusData.Loan(db, "B2B1");
+      Loans.Loan(db, "B2A1");
+      Loans.Loan(db, "B2B1");
       db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B2A1a', '#CM427', 'B2A1H', 1), ('B2A1b', '#CM487', 'B2A1H', 3)");
       db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM489', 1)");
       try
       {
         DataTable reg = new LnStatus().getLnStatusALL("LoanViewAll.AcParentId IN ('B2A1H', 'B2B1H')", "#ALL", "2024-03-01", "1=1", "1=1",
-          LoanStatusData.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0];
+          Loans.Config("2024-03-01"), DbFixture.Location, "2023-04-01", "2020-04-01").Tables[0];
         Assert.Equal(new[] { "B2A1", "B2B1" }, reg.Rows.Cast<DataRow>().Select(r => r["AcmastId"].ToString()));
         Assert.NotEqual(0m, Convert.ToDecimal(reg.Rows[0]["BALODINT"]));
         Assert.Equal(0m, Convert.ToDecimal(reg.Rows[1]["BALODINT"]));

@@ -13,13 +13,14 @@ namespace Loan.Tests
     readonly DbFixture db;
     public AddSanctionTests(DbFixture db) { this.db = db; }
 
-    static LnAddsancMDS amendment(string id, string acmastId, DateTime dt, decimal amount, DateTime? rpayDt)
+    /// <summary>An additional sanction of the loan acmastId (of head {acmastId}H).</summary>
+    internal static LnAddsancMDS amendment(string id, string acmastId, DateTime dt, decimal amount, DateTime? rpayDt)
     {
       LnAddsancMDS ds = new LnAddsancMDS();
       DataRow row = ds.Tables["LnAddsancM"].NewRow();
       row["LnAddsancMID"] = id;
       row["AcmastId"] = acmastId;
-      row["AcParentId"] = "C10H1";
+      row["AcParentId"] = acmastId + "H";
       row["Dt"] = dt;
       row["SancAmt"] = amount;
       row["RpayDt"] = rpayDt.HasValue ? (object)rpayDt.Value : DBNull.Value;
@@ -34,7 +35,7 @@ namespace Loan.Tests
     [Fact]
     public void RecordAdditionalSanction()
     {
-      CData.loan(db, "C10H1", "C10L1", 1, new DateTime(2024, 1, 1), 100000m, 10m);
+      Loans.Loan(db, "C10L1", amount: 100000m, rate: 10m);
       LnAddsancM lnAddsancM = new LnAddsancM();
       Assert.True(lnAddsancM.insert(amendment("C10A1", "C10L1", new DateTime(2024, 3, 1), 100000m, new DateTime(2024, 5, 13)), new ErrorData()));
       Assert.Equal(200000m, DbFixture.Value("SELECT TotSancAmt FROM Loan WHERE AcmastId = @p0", "C10L1"));
@@ -63,7 +64,7 @@ namespace Loan.Tests
     [Fact]
     public void ChangeSecondSanction()
     {
-      CData.loan(db, "C10H1", "C10L2", 1, new DateTime(2024, 1, 1), 100000m, 10m);
+      Loans.Loan(db, "C10L2", amount: 100000m, rate: 10m);
       LnAddsancM lnAddsancM = new LnAddsancM();
       Assert.True(lnAddsancM.insert(amendment("C10B1", "C10L2", new DateTime(2024, 3, 1), 100000m, null), new ErrorData()));
       Assert.True(lnAddsancM.insert(amendment("C10B2", "C10L2", new DateTime(2024, 4, 1), 50000m, null), new ErrorData()));

@@ -16,33 +16,15 @@ namespace Loan.Tests
     static DrawCCLDS drawing(string id, string acmastId, DateTime dt, decimal amount, decimal limit)
     {
       DrawCCLDS ds = new DrawCCLDS();
-      DataRow mast = ds.Tables["DrawCCLMast"].NewRow();
-      mast["DrawCCLMastID"] = id;
-      mast["AcmastId"] = acmastId;
-      mast["AcHeadId"] = "C8H1";
-      mast["Dt"] = dt;
-      mast["LocID"] = DbFixture.Location;
-      mast["PhID"] = DbFixture.Location;
-      mast["EDt"] = DateTime.Today;
-      mast["MID"] = "U1";
-      ds.Tables["DrawCCLMast"].Rows.Add(mast);
-      DataRow det = ds.Tables["DrawCCLDet"].NewRow();
-      det["DrawCCLDetID"] = id + "D";
-      det["DrawCCLMastID"] = id;
-      det["LocID"] = DbFixture.Location;
-      det["PhID"] = DbFixture.Location;
-      det["EDt"] = DateTime.Today;
-      det["Amount"] = amount;
-      det["DrawRate"] = 75m;
-      det["DrawLimit"] = limit;
-      ds.Tables["DrawCCLDet"].Rows.Add(det);
+      Loans.Row(ds.Tables["DrawCCLMast"], id, "AcmastId", acmastId, "AcHeadId", acmastId + "H", "Dt", dt, "MID", "U1");
+      Loans.Row(ds.Tables["DrawCCLDet"], id + "D", "DrawCCLMastID", id, "Amount", amount, "DrawRate", 75m, "DrawLimit", limit);
       return ds;
     }
 
     [Fact]
     public void EnterDrawingPowerAndLookItUp()
     {
-      CData.loan(db, "C8H1", "C8L1", 3, new DateTime(2024, 4, 1), 100000m, 11m, "#LCCL");
+      Loans.Loan(db, "C8L1", "#LCCL", ds => ds.Tables["Loan"].Rows[0]["LoanType"] = 3, sancDt: new DateTime(2024, 4, 1), amount: 100000m, rate: 11m);
       DrawCCL drawCCL = new DrawCCL();
       Assert.True(drawCCL.insert(drawing("C8D1", "C8L1", new DateTime(2024, 5, 1), 80000m, 60000m), new ErrorData()));
       Assert.Equal(80000m, DbFixture.Value("SELECT TotSecuAmt FROM Loan WHERE AcmastId = @p0", "C8L1"));

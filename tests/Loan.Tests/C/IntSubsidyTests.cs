@@ -11,19 +11,12 @@ namespace Loan.Tests
     readonly DbFixture db;
     public IntSubsidyTests(DbFixture db) { this.db = db; }
 
-    void principal(string id, DateTime dt, decimal dr, decimal cr)
-    {
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt, BillNo) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p1, @p0)", id, dt);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, 'C3H1', 'C3H1', 'C3L1', '#PRINCIPLE', @p1, @p2, @p3)",
-        id, dt, dr, cr);
-    }
-
     [Fact]
     public void InterestOnDisbursementUntilRepaid()
     {
-      CData.loan(db, "C3H1", "C3L1", 1, new DateTime(2024, 4, 1), 100000m, 7m);
-      principal("C3B1", new DateTime(2024, 4, 10), 100000m, 0m);
-      principal("C3B2", new DateTime(2024, 10, 10), 0m, 100000m);
+      // Paid out on 10/04/2024 and repaid on 10/10/2024.
+      Loans.Loan(db, "C3L1", head: "C3H1", sancDt: new DateTime(2024, 4, 10), amount: 100000m, rate: 7m);
+      Loans.Voucher(db, "C3B2", "C3L1", new DateTime(2024, 10, 10), "#LNRECEIPT", 0m, 100000m);
 
       LnIntSubSidy subsidy = new LnIntSubSidy();
       subsidy.RecoverDtType = 1;

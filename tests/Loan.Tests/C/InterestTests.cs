@@ -11,22 +11,19 @@ namespace Loan.Tests
     readonly DbFixture db;
     public InterestTests(DbFixture db) { this.db = db; }
 
-    /// <summary>An interest line (voucher and loan detail) of loan {j}L1 under head {j}H1, on bill {id}.</summary>
+    /// <summary>An interest line of loan {j}L1: debited (applied) or credited (received) on bill {id}, till tillDt.</summary>
     void interestLine(string j, string id, string element, DateTime tillDt, decimal dr, decimal cr)
     {
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt, VcTypeSubId, BillNo) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p1, 'C1T1', @p0)", id, tillDt);
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, BillMastId, Dt, AcMastId, AcHeadId, AcSubId, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p1, @p2, @p2, @p3, @p4, @p5)",
-        id, tillDt, j + "H1", j + "L1", dr, cr);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, TillDt, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p0, @p2, @p2, @p3, @p4, @p1, @p1, @p5, @p6)",
-        id, tillDt, j + "H1", j + "L1", element, dr, cr);
+      Loans.Voucher(db, id, j + "L1", tillDt, dr > 0 ? "#LNINTEREST" : "#LNRECEIPT", dr, cr, element);
     }
 
     [Fact]
     public void InterestDataForOneLoan()
     {
-      CData.loan(db, "C1H1", "C1L1", 1, new DateTime(2024, 4, 1), 100000m, 12m);
-      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, ElementID, LocId, EDT, PhId) VALUES ('C1R1', 'C1H1', 'C1L1', @p0, 12, '#INT-NORMAL', 'LOC1', @p0, 'LOC1'), ('C1R2', 'C1H1', 'C1L1', @p1, 13, '#INT-NORMAL', 'LOC1', @p1, 'LOC1')",
-        new DateTime(2024, 4, 1), new DateTime(2024, 9, 1));
+      Loans.Loan(db, "C1L1", head: "C1H1", sancDt: new DateTime(2024, 4, 1), amount: 100000m);
+      // The rate raised to 13% from 01/09/2024.
+      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, ElementID, LocId, EDT, PhId) VALUES ('C1R2', 'C1H1', 'C1L1', @p0, 13, '#INT-NORMAL', 'LOC1', @p0, 'LOC1')",
+        new DateTime(2024, 9, 1));
       interestLine("C1", "C1B1", "#INT-NORMAL", new DateTime(2024, 6, 30), 1000m, 0m);
       interestLine("C1", "C1B2", "#INT-NORMAL", new DateTime(2024, 7, 15), 0m, 400m);
       interestLine("C1", "C1B3", "#INT-ODINT", new DateTime(2024, 6, 30), 50m, 0m);
@@ -37,7 +34,8 @@ namespace Loan.Tests
       config.lnIntUpToDate = "2024-07-31";
       config.lnStatusUpToDate = "2024-07-31";
       LnInterest lnInterest = new LnInterest();
-      Assert.Single(lnInterest.getIntRateTran(config).Tables[0].Rows);
+      // The normal and penal rates of the sanction; the raise comes later.
+      Assert.Equal(2, lnInterest.getIntRateTran(config).Tables[0].Rows.Count);
       Assert.Equal(2, lnInterest.getIntTran(config).Tables[0].Rows.Count);
       Assert.Single(lnInterest.getODIntTran(config).Tables[0].Rows);
       config.lnExcludingBillMastId = "C1B2";
@@ -53,12 +51,13 @@ namespace Loan.Tests
     [Fact]
     public void InterestLedgerAndRebates()
     {
-      CData.loan(db, "C2H1", "C2L1", 1, new DateTime(2024, 4, 1), 100000m, 12m);
+      Loans.Loan(db, "C2L1", head: "C2H1", sancDt: new DateTime(2024, 4, 1), amount: 100000m);
       db.Sql("INSERT INTO VoucherBillType (VoucherBillTypeId, Name, Pfix) VALUES ('C1T1', 'Interest', 'INT')");
       interestLine("C2", "C2B1", "#INT-NORMAL", new DateTime(2024, 6, 30), 1000m, 0m);
       interestLine("C2", "C2B2", "#INT-NORMAL", new DateTime(2024, 7, 15), 0m, 400m);
       interestLine("C2", "C2B3", "#INT-ODINT", new DateTime(2024, 6, 30), 50m, 0m);
       interestLine("C2", "C2B4", "#INT-REBATE", new DateTime(2024, 8, 15), 0m, 100m);
+      db.Sql("UPDATE BillMast SET VcTypeSubId = 'C1T1' WHERE BillMastId LIKE 'C2B%'");
 
       LnInterest lnInterest = new LnInterest();
       DataTable ledger = lnInterest.getLoanInterestTransaction("VoLoanDetInt.AcSubId = 'C2L1'").Tables[0];

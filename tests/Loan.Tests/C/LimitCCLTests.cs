@@ -16,27 +16,9 @@ namespace Loan.Tests
     static LimitCCLDS renewal(string id, string acmastId, decimal amount)
     {
       LimitCCLDS ds = new LimitCCLDS();
-      DataRow mast = ds.Tables["LimitCCLMast"].NewRow();
-      mast["LimitCCLMastID"] = id;
-      mast["AcmastId"] = acmastId;
-      mast["AcHeadId"] = "C9H1";
-      mast["Dt"] = new DateTime(2024, 3, 31);
-      mast["LocID"] = DbFixture.Location;
-      mast["PhID"] = DbFixture.Location;
-      mast["EDt"] = DateTime.Today;
-      mast["MID"] = "U1";
-      ds.Tables["LimitCCLMast"].Rows.Add(mast);
-      DataRow det = ds.Tables["LimitCCLDet"].NewRow();
-      det["LimitCCLDetID"] = id + "D";
-      det["LimitCCLMastID"] = id;
-      det["LocID"] = DbFixture.Location;
-      det["PhID"] = DbFixture.Location;
-      det["EDt"] = DateTime.Today;
-      det["RenwalType"] = 2;
-      det["EffectDt"] = new DateTime(2024, 1, 1);
-      det["DueDt"] = new DateTime(2024, 3, 31);
-      det["Amount"] = amount;
-      ds.Tables["LimitCCLDet"].Rows.Add(det);
+      Loans.Row(ds.Tables["LimitCCLMast"], id, "AcmastId", acmastId, "AcHeadId", acmastId + "H", "Dt", new DateTime(2024, 3, 31), "MID", "U1");
+      Loans.Row(ds.Tables["LimitCCLDet"], id + "D", "LimitCCLMastID", id, "RenwalType", 2, "EffectDt", new DateTime(2024, 1, 1),
+        "DueDt", new DateTime(2024, 3, 31), "Amount", amount);
       return ds;
     }
 
@@ -44,12 +26,14 @@ namespace Loan.Tests
     public void RenewLimitAndLookItUp()
     {
       DateTime sancDt = new DateTime(2023, 4, 1);
-      CData.loan(db, "C9H1", "C9L1", 9, sancDt, 500000m, 12m, "#LCCL");
       db.Sql("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, Type, IntCode, PLCodeName) VALUES ('C9P1', '#CCLLOANSUBTYPE', 2, 9, 'Cash credit')");
-      db.Sql("INSERT INTO LimitCCLMast (LimitCCLMastID, LocID, EDt, PhID, MID, AcmastId, FactAcmastId, Dt) VALUES ('C9M0', 'LOC1', @p0, 'LOC1', 'U1', 'C9L1', 'C9L1', @p0)", sancDt);
-      db.Sql("INSERT INTO LimitCCLDet (LimitCCLDetID, LocID, EDt, PhID, LimitCCLMastID, AcmastId, FactAcmastId, Dt, EffectDt, DueDt, Amount) VALUES ('C9M0D', 'LOC1', @p0, 'LOC1', 'C9M0', 'C9L1', 'C9L1', @p0, @p0, @p1, 500000)",
-        sancDt, new DateTime(2024, 3, 31));
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, Dt, AcMastId, AcSubId, Dr, Cr) VALUES ('C9V1', 'LOC1', @p0, 'LOC1', @p0, 'C9H1', 'C9L1', 500000, 0)", new DateTime(2023, 5, 1));
+      // A cash credit of 500000, its limit due on 31/03/2024, drawn in full.
+      Loans.Loan(db, "C9L1", "#LCCL", ds =>
+      {
+        ds.Tables["Loan"].Rows[0]["LoanType"] = 9;
+        Loans.Add(ds, "LimitCCLMast", "C9M0", "C9L1", "MID", "U1", "Dt", sancDt);
+        Loans.Add(ds, "LimitCCLDet", "C9M0D", "C9L1", "LimitCCLMastID", "C9M0", "Dt", sancDt, "EffectDt", sancDt, "DueDt", new DateTime(2024, 3, 31), "Amount", 500000m);
+      }, sancDt: sancDt, amount: 500000m);
 
       LimitCCL limitCCL = new LimitCCL();
       Assert.False(limitCCL.isCCLRenewed("C9L1"));

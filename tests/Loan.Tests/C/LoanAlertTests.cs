@@ -17,18 +17,13 @@ namespace Loan.Tests
     /// flagged for SMS or IVR, with one instalment of 5000 on 10-Jun-2024.</summary>
     void alertLoan(string id, DateTime sancDt, string flag)
     {
-      CData.loan(db, "C11H1", id, 1, sancDt, 10000m, 12m);
-      db.Sql("INSERT INTO LocSec (LocSecId, BrName, BookBeginDt) VALUES ('LOC1', 'Main', '2020-04-01') ON CONFLICT DO NOTHING");
-      db.Sql("UPDATE Loan SET IsMultiRepay = 1 WHERE AcmastId = @p0", id);
       db.Sql("INSERT INTO PartyMast (PartyMastId, Name, MobileNo) VALUES (@p0, 'Borrower', '9900000011')", id + "P");
-      db.Sql("UPDATE Acmast SET PartyMastId = @p0 WHERE AcmastId = @p1", id + "P", id);
-      db.Sql("INSERT INTO AcExtra (AcExtraId, AcMastId, LocID, EDt, PhID, " + flag + ") VALUES (@p0, @p0, 'LOC1', @p1, 'LOC1', 1)", id, sancDt);
-      db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, LocId, EDT, PhId, ElementID) VALUES (@p0, 'C11H1', @p0, @p1, 12, 'LOC1', @p1, 'LOC1', '#INT-NORMAL')", id, sancDt);
-      db.Sql("INSERT INTO RPayMast (RPayMastID, AcmastId, LocId, EDT, PhId, AcParentId, Mid) VALUES (@p0, @p0, 'LOC1', @p1, 'LOC1', 'C11H1', 'U1')", id, sancDt);
-      db.Sql("INSERT INTO RPayDet (RPayDetID, RPayMastId, AcmastId, Dt, Amount, LocId, EDT, PhId) VALUES (@p0, @p0, @p0, @p1, 5000, 'LOC1', @p1, 'LOC1')", id, new DateTime(2024, 6, 10));
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p1)", id, sancDt);
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, BillMastId, Dt, VoTrTypeId, AcMastId, AcHeadId, AcSubId, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p1, '#LNISSUE', 'C11H1', 'C11H1', @p0, 10000, 0)", id, sancDt);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, Dr, Cr) VALUES (@p0, 'LOC1', @p1, 'LOC1', @p0, @p0, 'C11H1', 'C11H1', @p0, '#PRINCIPLE', @p1, 10000, 0)", id, sancDt);
+      Loans.Loan(db, id, head: "C11H1", party: id + "P", sancDt: sancDt, more: ds =>
+      {
+        ds.Tables["RPayDet"].Clear();
+        Loans.Add(ds, "RPayDet", id + "R", id, "RPayMastId", id, "Dt", new DateTime(2024, 6, 10), "Amount", 5000m);
+      });
+      db.Sql("UPDATE AcExtra SET " + flag + " = 1 WHERE AcMastId = @p0", id);
     }
 
     [Fact]

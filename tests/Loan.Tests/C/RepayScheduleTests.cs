@@ -17,38 +17,19 @@ namespace Loan.Tests
     internal static RepayMastDS schedule(string id, string acmastId, int n, decimal amount)
     {
       RepayMastDS ds = new RepayMastDS();
-      DataRow mast = ds.Tables["RPayMast"].NewRow();
-      mast["RPayMastID"] = id;
-      mast["AcmastId"] = acmastId;
-      mast["AcParentId"] = "CH1";
-      mast["RPayAmt"] = n * amount;
-      mast["IntwlAmt"] = amount;
-      mast["NoOfInstment"] = n;
-      mast["Dt"] = new DateTime(2024, 4, 10);
-      mast["LocId"] = DbFixture.Location;
-      mast["PhId"] = DbFixture.Location;
-      mast["EDT"] = DateTime.Today;
-      mast["Mid"] = "U1";
-      mast["LnAddsancMId"] = id + "A";
-      ds.Tables["RPayMast"].Rows.Add(mast);
+      Loans.Row(ds.Tables["RPayMast"], id, "AcmastId", acmastId, "AcParentId", "CH1", "RPayAmt", n * amount, "IntwlAmt", amount,
+        "NoOfInstment", n, "Dt", new DateTime(2024, 4, 10), "Mid", "U1", "LnAddsancMId", id + "A");
       for (int i = 0; i < n; i++)
-      {
-        DataRow det = ds.Tables["RPayDet"].NewRow();
-        det["RPayDetID"] = id + "D" + i;
-        det["RPayMastId"] = id;
-        det["AcmastId"] = acmastId;
-        det["Dt"] = new DateTime(2024, 5, 10).AddMonths(i);
-        det["Amount"] = amount;
-        det["IntAmt"] = 100m;
-        det["FromDt"] = new DateTime(2024, 4, 10).AddMonths(i);
-        det["SLNo"] = i + 1;
-        det["LocId"] = DbFixture.Location;
-        det["PhId"] = DbFixture.Location;
-        det["EDT"] = DateTime.Today;
-        det["FactAcmastId"] = acmastId;
-        ds.Tables["RPayDet"].Rows.Add(det);
-      }
+        Loans.Row(ds.Tables["RPayDet"], id + "D" + i, "RPayMastId", id, "AcmastId", acmastId, "Dt", new DateTime(2024, 5, 10).AddMonths(i),
+          "Amount", amount, "IntAmt", 100m, "FromDt", new DateTime(2024, 4, 10).AddMonths(i), "SLNo", i + 1, "FactAcmastId", acmastId);
       return ds;
+    }
+
+    /// <summary>A loan opened without a schedule, which RepayMast's own entry then gives it.</summary>
+    internal static void noSchedule(LoanMastDS ds)
+    {
+      ds.Tables["RPayDet"].Clear();
+      ds.Tables["RPayMast"].Clear();
     }
 
     [Fact]
@@ -109,13 +90,12 @@ namespace Loan.Tests
     [Fact]
     public void RescheduleReversesLaterInstalments()
     {
-      CData.loan(db, "CH1", "C5L2", 1, new DateTime(2024, 4, 1), 12000m, 10m);
-      db.Sql("UPDATE Loan SET IsMultiRepay = 1 WHERE AcmastId = 'C5L2'");
+      Loans.Loan(db, "C5L2", head: "CH1", sancDt: new DateTime(2024, 4, 1), amount: 12000m, rate: 10m, more: noSchedule);
       RepayMast repayMast = new RepayMast();
       Assert.True(repayMast.insert(schedule("C5R2", "C5L2", 12, 1000), new ErrorData()));
 
       // Credits of 6000 up to the reschedule date: as scheduled by then, so no balancing row.
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, Dt, AcMastId, AcSubId, Dr, Cr) VALUES ('C5V1', 'LOC1', @p0, 'LOC1', @p0, 'CH1', 'C5L2', 0, 6000)", new DateTime(2024, 10, 15));
+      Loans.Voucher(db, "C5V1", "C5L2", new DateTime(2024, 10, 15), "#LNRECEIPT", 0, 6000);
       RepayMastDS ds = schedule("C5R3", "C5L2", 3, 2000);
       ds.Tables["RPayMast"].Rows[0]["IsReShedule"] = 1;
       ds.Tables["RPayMast"].Rows[0]["Dt"] = new DateTime(2024, 10, 31);

@@ -15,23 +15,23 @@ namespace Loan.Tests
     [Fact]
     public void ScheduleMismatchReports()
     {
-      CData.loan(db, "CH1", "C7L1", 1, new DateTime(2024, 1, 1), 15000m, 10m);
-      CData.loan(db, "CH1", "C7L2", 1, new DateTime(2024, 1, 1), 12000m, 10m);
+      // Accounts C7H0001 and C7H0002, sanctioned 15000 and 12000; 12000 of the first paid out.
+      Loans.Loan(db, "C7L1", head: "C7H", amount: 15000m, rate: 10m, more: RepayScheduleTests.noSchedule, issue: false);
+      Loans.Loan(db, "C7L2", head: "C7H", amount: 12000m, rate: 10m, more: RepayScheduleTests.noSchedule, issue: false);
       RepayMast repayMast = new RepayMast();
       Assert.True(repayMast.insert(RepayScheduleTests.schedule("C7R1", "C7L1", 12, 1000), new ErrorData()));
       Assert.True(repayMast.insert(RepayScheduleTests.schedule("C7R2", "C7L2", 12, 1000), new ErrorData()));
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt) VALUES ('C7B1', 'LOC1', @p0, 'LOC1', @p0)", new DateTime(2024, 3, 1));
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, AcMastID, AcHeadID, AcSubID, ElementID, Dr, IsOpBal) VALUES ('C7D1', 'LOC1', @p0, 'LOC1', 'C7B1', 'CH1', 'CH1', 'C7L1', '#PRINCIPLE', 12000, 1)", new DateTime(2024, 3, 1));
+      Loans.Voucher(db, "C7B1", "C7L1", new DateTime(2024, 3, 1), "#LNISSUE", 12000, 0);
 
       LoanBase loanBase = new LoanBase();
       string condi = "LoanViewAll.AcmastId IN ('C7L1', 'C7L2')";
       DataTable sanc = loanBase.getInsuffiecientRepaySheduleAcsForSancAmt(condi).Tables[0];
       Assert.Single(sanc.Rows);
-      Assert.Equal("C7L1", sanc.Rows[0]["Account"]);
+      Assert.Equal("C7H0001", sanc.Rows[0]["Account"]);
       Assert.Equal(12000m, sanc.Rows[0]["RepayAmount"]);
       DataTable issue = loanBase.getInsuffiecientRepaySheduleAcsForIssueAmt(condi).Tables[0];
       Assert.Single(issue.Rows);
-      Assert.Equal("C7L2", issue.Rows[0]["Account"]);
+      Assert.Equal("C7H0002", issue.Rows[0]["Account"]);
       Assert.Equal(0m, issue.Rows[0]["LnIssueAmt"]);
 
       Assert.Equal(12, repayMast.getLnRepaySheduleQuery("LoanViewAll.AcmastId = 'C7L1'", "#ALL", null).Tables[0].Rows.Count);

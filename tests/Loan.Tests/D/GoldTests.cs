@@ -11,17 +11,22 @@ namespace Loan.Tests
     readonly DbFixture db;
     public GoldTests(DbFixture db) { this.db = db; }
 
+    /// <summary>A gold loan paid out on its sanction date, pledged with chains of the given net weight and value.</summary>
+    void goldLoan(string id, string head, DateTime sancDt, decimal amount, params (int netWt, decimal value)[] chains)
+    {
+      Loans.Loan(db, id, head: head, sancDt: sancDt, amount: amount, more: ds =>
+      {
+        for (int i = 0; i < chains.Length; i++)
+          Loans.Add(ds, "PledgeGold", id + "G" + i, id, "GoldDesc", "Chain", "GrossWt", chains[i].netWt + 1, "NetWt", chains[i].netWt, "Amount", chains[i].value);
+      });
+    }
+
     [Fact]
     public void GoldStockOfOutstandingLoans()
     {
-      LoanRows.loan(db, "D4L1", "D4H1", null, 8000, new DateTime(2024, 4, 2));
-      LoanRows.loan(db, "D4L2", "D4H1", null, 2000, new DateTime(2024, 4, 3));
-      DLoans.gold(db, "D4G1", "D4L1", 6, 5000);
-      DLoans.gold(db, "D4G2", "D4L1", 4, 3000);
-      DLoans.gold(db, "D4G3", "D4L2", 2, 2000);
-      LoanRows.voucher(db, "D4V1", "D4L1", "D4H1", new DateTime(2024, 4, 2), 8000, 0, "#LNISSUE");
-      LoanRows.voucher(db, "D4V2", "D4L2", "D4H1", new DateTime(2024, 4, 3), 2000, 0, "#LNISSUE");
-      LoanRows.voucher(db, "D4V3", "D4L2", "D4H1", new DateTime(2024, 4, 20), 0, 2000, "#LNRECEIPT");
+      goldLoan("D4L1", "D4H1", new DateTime(2024, 4, 2), 8000m, (6, 5000m), (4, 3000m));
+      goldLoan("D4L2", "D4H1", new DateTime(2024, 4, 3), 2000m, (2, 2000m));
+      Loans.Voucher(db, "D4V3", "D4L2", new DateTime(2024, 4, 20), "#LNRECEIPT", 0, 2000);
 
       PledgeGoldBL gold = new PledgeGoldBL();
       Assert.Equal(8000m, gold.getPledgeGoldValue("D4L1"));
@@ -46,10 +51,8 @@ namespace Loan.Tests
     [Fact]
     public void ControlRegisterCountsPacketsInAndOut()
     {
-      LoanRows.loan(db, "D5L0", "D5H1", null, 500, new DateTime(2024, 3, 20));
-      DLoans.gold(db, "D5G0", "D5L0", 5, 500);
-      LoanRows.loan(db, "D5L1", "D5H1", null, 1000, new DateTime(2024, 4, 2));
-      DLoans.gold(db, "D5G1", "D5L1", 9, 1000);
+      goldLoan("D5L0", "D5H1", new DateTime(2024, 3, 20), 500m, (5, 500m));
+      goldLoan("D5L1", "D5H1", new DateTime(2024, 4, 2), 1000m, (9, 1000m));
 
       // Every branch ("#ALL") counts as the one branch that holds all the packets.
       foreach (string loc in new[] { "LOC1", "#ALL" })

@@ -15,8 +15,8 @@ namespace Loan.Tests
     public void LiabilityAndCountsOfAGuarantor()
     {
       foreach (string id in new[] { "D21L1", "D21L2", "D21L3" })
-        LoanStatusData.Loan(db, id);
-      LoanStatusData.Voucher(db, "D21L2", "R", "#LNRECEIPT", new System.DateTime(2024, 4, 2), 0, 10000);
+        Loans.Loan(db, id);
+      Loans.Voucher(db, "D21L2BR", "D21L2", new System.DateTime(2024, 4, 2), "#LNRECEIPT", 0, 10000);
       db.Sql("UPDATE Acmast SET IsClosed = 1 WHERE AcmastId = 'D21L3'");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D21G1', 'LOC1', now(), 'LOC1', 'D21MH', '7', 'Guarantor', 'D21P2')");
       db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, AcHeadId, AcSubId) VALUES"

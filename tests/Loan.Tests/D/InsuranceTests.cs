@@ -27,13 +27,13 @@ namespace Loan.Tests
     [Fact]
     public void RenewalAfterParentDueDatePostsAndEarlierIsRejected()
     {
-      LoanStatusData.Loan(db, "D16L1");
+      Loans.Loan(db, "D16L1");
       db.Sql("INSERT INTO LnInsuMast (LnInsuMastID, LocID, EDt, PhID, MID, AcmastId, AcHeadId, MatDt) VALUES ('D16N0', 'LOC1', now(), 'LOC1', 'U1', 'D16L1', 'D16L1H', @p0)", new DateTime(2024, 3, 31));
 
       ErrorData err = new ErrorData();
       Assert.True(new LnInsuMast().insert(renewal("D16N1", "D16N0", new DateTime(2025, 3, 31)), err));
       DataRow posted = new LnInsuMast().getByLnInsuMastID("D16N1").Tables[0].Rows[0];
-      Assert.Equal(LoanAccountTests.Section, posted["SecID"]);
+      Assert.Equal(Loans.Section, posted["SecID"]);
       Assert.Equal(DBNull.Value, posted["FactAcmastId"]);
       Assert.Equal(0, new LnInsuMast().getParentRefByCondi("AcmastId = 'D16L1' AND LnInsuMastId = 'D16N0'").Tables[0].Rows.Count);
       DataTable due = new LnInsuMast().getLnInsuMastStatus("LnInsuMast.AcmastId = 'D16L1'", "LnInsuMast.MatDt <= '2025-04-30'", "").Tables[0];

@@ -14,7 +14,7 @@ namespace Loan.Tests
     [Fact]
     public void ApplicationGathersTheLoanAndItsBorrowersHoldings()
     {
-      LoanStatusData.Loan(db, "D22L1");
+      Loans.Loan(db, "D22L1");
       db.Sql("UPDATE PartyMast SET MemId = 'D22S1' WHERE PartyMastId = 'D22L1P'");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D22S1', 'LOC1', now(), 'LOC1', 'D22SH', '9', 'Borrower', 'D22L1P')");
       db.Sql("INSERT INTO PlaceMast (PlaceMastId, PlaceName) VALUES ('D22V1', 'Hosur')");

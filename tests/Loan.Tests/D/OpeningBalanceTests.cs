@@ -42,9 +42,9 @@ namespace Loan.Tests
       db.Sql("INSERT INTO Nomast (NomastId, Pfix, LastNo) VALUES ('D24N', 'OB', 0)");
       db.Sql("INSERT INTO AllMast (AllMastId, NoMastId) VALUES ('D24VS', 'D24N')");
       // Disbursed in two parts, 700 and 9300.
-      LoanStatusData.Loan(db, "D24L1", "#LTL", ds => {
+      Loans.Loan(db, "D24L1", "#LTL", ds => {
         ds.Tables["DispMast"].Rows[0]["Amount"] = 700m;
-        LoanAccountTests.add(ds, "DispMast", "D24L1D2", "D24L1", "DispName", "2", "Amount", 9300m);
+        Loans.Add(ds, "DispMast", "D24L1D2", "D24L1", "DispName", "2", "Amount", 9300m);
       });
       db.Sql("INSERT INTO AcElement (AcElementId, AcMastId, ElementId, ElementAcMastId) VALUES ('D24E1', 'D24L1H', '#INT-NORMAL', 'D24INT')");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D24L2', 'LOC2', now(), 'LOC2', 'D24L1H', '25')");
@@ -62,7 +62,7 @@ namespace Loan.Tests
       Assert.Equal(3, lines.Rows.Count);
       DataRow issue = lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 2")[0];
       Assert.Equal(1000m, issue["Dr"]);
-      Assert.Equal(LoanStatusData.Issued, issue["EffectDt"]);
+      Assert.Equal(Loans.Issued, issue["EffectDt"]);
       Assert.Equal(400m, lines.Select("ElementID = '#PRINCIPLE' AND Issuetype = 0")[0]["Cr"]);
       DataRow interest = lines.Select("ElementID = '#INT-NORMAL'")[0];
       Assert.Equal(50m, interest["Dr"]);

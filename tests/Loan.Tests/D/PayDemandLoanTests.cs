@@ -15,9 +15,9 @@ namespace Loan.Tests
     public void LoansOfADemandWithTheirBalance()
     {
       db.Sql("INSERT INTO PaySalDmdMast (PaySalDmdMastID, LocID, EDt, PhID, MID, PayOrgMastId, Name) VALUES ('D15D1', 'LOC1', now(), 'LOC1', 'U1', 'D15O1', 'D15 April')");
-      LoanStatusData.Loan(db, "D15L1");
-      LoanStatusData.Loan(db, "D15L2");
-      LoanStatusData.Voucher(db, "D15L2", "R", "#LNRECEIPT", new System.DateTime(2024, 4, 2), 0, 10000);
+      Loans.Loan(db, "D15L1");
+      Loans.Loan(db, "D15L2");
+      Loans.Voucher(db, "D15L2BR", "D15L2", new System.DateTime(2024, 4, 2), "#LNRECEIPT", 0, 10000);
       db.Sql("INSERT INTO PledgeSalary (PledgeSalaryID, LocID, EDt, PhID, AcmastId, PaySalDmdMastID) VALUES ('D15S1', 'LOC1', now(), 'LOC1', 'D15L1', 'D15D1'), ('D15S2', 'LOC1', now(), 'LOC1', 'D15L2', 'D15D1')");
 
       DataTable loans = new PaySalDmdMast().getPayDemandLoanMastStatusByCondi("PledgeSalary.PaySalDmdMastID = 'D15D1'", "LEDGBALANCE.BAL <> 0", "2024-04-30", "", "LOC1", "2020-04-01", "2024-04-01").Tables[0];

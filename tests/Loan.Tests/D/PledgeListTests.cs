@@ -14,21 +14,23 @@ namespace Loan.Tests
     delegate DataSet Register(string paraCondi, string paraBalCondi, string paraClBalDate, string paraOrderString, string yrStartDt);
     delegate DataSet List(string paraCondi, string paraTranCondi, string paraDtCondi, string paraBalCondi, string paraClBalDate, string paraOrderString, string yrStartDt);
 
-    /// <summary>One loan issued 1000 on 10 April, pledged with one security of every kind.</summary>
+    /// <summary>One loan issued 1000 on 10 April, pledged with one security of every kind, 400 of it repaid on 20 April.</summary>
     void pledgeEverything(string p)
     {
       string loan = p + "L1";
-      LoanRows.loan(db, loan, p + "H1", null, 1000, new DateTime(2024, 4, 10));
-      LoanRows.voucher(db, p + "V1", loan, p + "H1", new DateTime(2024, 4, 10), 1000, 0, "#LNISSUE");
-      DLoans.gold(db, p + "G1", loan, 9, 1000);
-      db.Sql("INSERT INTO PledgeDP (PledgeDPId, LocID, EDt, PhID, AcmastId, DpAcHeadId, DpAcSubId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1, 'DH', 'D1')", p + "DP", loan);
-      db.Sql("INSERT INTO PledgeLand (PledgeLandID, AcmastId, LocId, EDT, PhId) VALUES (@p0, @p1, 'LOC1', now(), 'LOC1')", p + "LD", loan);
-      db.Sql("INSERT INTO PledgeOthr (PledgeOthrId, LocID, EDt, PhID, AcmastId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1)", p + "OT", loan);
-      db.Sql("INSERT INTO PledgeSalary (PledgeSalaryID, LocID, EDt, PhID, AcmastId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1)", p + "SL", loan);
-      db.Sql("INSERT INTO PledgeVL (PledgeVLId, AcmastId, LocId, EDT, PhId, VehicleNo) VALUES (@p0, @p1, 'LOC1', now(), 'LOC1', 'KA01')", p + "VL", loan);
       db.Sql("INSERT INTO ItMast (ItMastId, LocID, EDt, PhID, Type, ItName) VALUES (@p0, 'LOC1', now(), 'LOC1', 6, 'Paddy')", p + "IT");
-      db.Sql("INSERT INTO PledgePL (PledgePLID, LocID, EDt, PhID, MID, AcmastId, ItMastId, PledgePLBaseId) VALUES (@p0, 'LOC1', now(), 'LOC1', 'M', @p1, @p2, @p0)", p + "PL", loan, p + "IT");
-      db.Sql("INSERT INTO PledgePlDet (PledgePLDetID, LocID, EDt, PhID, PledgePLId, AcmastId, FactAcmastId, PledgePLbaseId, ItMastId, Qty) VALUES (@p0, 'LOC1', now(), 'LOC1', @p0, @p1, @p1, @p0, @p2, 12)", p + "PL", loan, p + "IT");
+      Loans.Loan(db, loan, head: p + "H1", sancDt: new DateTime(2024, 4, 10), amount: 1000m, more: ds =>
+      {
+        Loans.Add(ds, "PledgeGold", p + "G1", loan, "GoldDesc", "Chain", "GrossWt", 10, "NetWt", 9, "Amount", 1000m);
+        Loans.Add(ds, "PledgeDP", p + "DP", loan, "DpAcHeadId", "DH", "DpAcSubId", p + "D");
+        Loans.Add(ds, "PledgeLand", p + "LD", loan, "SarveNo", "12/3");
+        Loans.Add(ds, "PledgeOthr", p + "OT", loan, "PledgeType", 1);
+        Loans.Add(ds, "PledgeSalary", p + "SL", loan, "Remark", "Salary");
+        Loans.Add(ds, "PledgeVL", p + "VL", loan, "VehicleName", "Van", "VehicleNo", "KA01");
+        Loans.Add(ds, "PledgePL", p + "PL", loan, "MID", "U1", "ItMastId", p + "IT", "PledgePLBaseId", p + "PL");
+        Loans.Add(ds, "PledgePlDet", p + "PL", loan, "PledgePLId", p + "PL", "PledgePLbaseId", p + "PL", "ItMastId", p + "IT", "Qty", 12);
+      });
+      Loans.Voucher(db, p + "V2", loan, new DateTime(2024, 4, 20), "#LNRECEIPT", 0, 400);
     }
 
     [Fact]
@@ -52,7 +54,8 @@ namespace Loan.Tests
         Assert.True(1 == ds.Tables[l.pledgeTable].Rows.Count, l.pledgeTable);
         Assert.Equal(1000m, ds.Tables["LNTRAN"].Rows[0]["DR"]);
         ds = l.received("ACSUBSUM.ACHEADID='D1H1'", "1=1", "ACSUBSUM.DT<='2024-04-30'", "#ALL", "2024-04-30", "", "2024-04-01");
-        Assert.Equal(0, ds.Tables["LNMASTTRAN"].Rows.Count);
+        Assert.Equal(1, ds.Tables["LNMASTTRAN"].Rows.Count);
+        Assert.Equal(400m, ds.Tables["LNTRAN"].Rows[0]["CR"]);
       }
       DataRow pl = new PledgePLBL().plIssueList("ACSUBSUM.ACHEADID='D1H1'", "1=1", "ACSUBSUM.DT<='2024-04-30'", "#ALL", "2024-04-30", "", "2024-04-01").Tables["PLEDGEPLALL"].Rows[0];
       Assert.Equal("Paddy", pl["PLItName"]);
@@ -77,7 +80,7 @@ namespace Loan.Tests
       {
         DataTable t = r.register("ACSUBSUM.ACHEADID='D2H1'", "LEDGBALANCE.BAL<>0", "2024-04-30", "", "2024-04-01").Tables[0];
         Assert.True(1 == t.Rows.Count, r.pledgeColumn);
-        Assert.Equal(1000m, t.Rows[0]["BAL"]);
+        Assert.Equal(600m, t.Rows[0]["BAL"]);
         Assert.Equal(r.pledgeId, t.Rows[0][r.pledgeColumn]);
       }
     }

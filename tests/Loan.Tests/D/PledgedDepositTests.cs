@@ -14,11 +14,11 @@ namespace Loan.Tests
     [Fact]
     public void LoansAgainstADepositWithTheirBalance()
     {
-      LoanRows.loan(db, "D3L1", "D3H1", null, 4000, new DateTime(2024, 4, 2));
-      LoanRows.loan(db, "D3L2", "D3H1", null, 1000, new DateTime(2024, 4, 2));
-      LoanRows.voucher(db, "D3V1", "D3L1", "D3H1", new DateTime(2024, 4, 2), 4000, 0, "#LNISSUE");
-      db.Sql("INSERT INTO PledgeDP (PledgeDPId, LocID, EDt, PhID, AcmastId, DpAcHeadId, DpAcSubId) VALUES "
-        + "('D3P1', 'LOC1', now(), 'LOC1', 'D3L1', 'D3DH', 'D3D1'), ('D3P2', 'LOC1', now(), 'LOC1', 'D3L2', 'D3DH', 'D3D1')");
+      // Two loans against deposit D3D1: D3L2 not yet paid out, D3L1 paid out 4000.
+      Loans.Loan(db, "D3L2", head: "D3H1", sancDt: new DateTime(2024, 4, 2), amount: 1000m, issue: false,
+        more: ds => Loans.Add(ds, "PledgeDP", "D3P2", "D3L2", "DpAcHeadId", "D3DH", "DpAcSubId", "D3D1"));
+      Loans.Loan(db, "D3L1", head: "D3H1", sancDt: new DateTime(2024, 4, 2), amount: 4000m,
+        more: ds => Loans.Add(ds, "PledgeDP", "D3P1", "D3L1", "DpAcHeadId", "D3DH", "DpAcSubId", "D3D1"));
 
       PledgeDPBL dp = new PledgeDPBL();
       DataTable bal = dp.getDpLeanedLoanBalStatus("D3DH", "D3D1", "2024-04-30", "2024-04-01").Tables[0];

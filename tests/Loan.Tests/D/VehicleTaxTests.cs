@@ -27,14 +27,14 @@ namespace Loan.Tests
     [Fact]
     public void RenewalLinksToLatestEarlierEntry()
     {
-      LoanStatusData.Loan(db, "D20L1");
+      Loans.Loan(db, "D20L1");
       db.Sql("INSERT INTO PledgeVL (PledgeVLId, AcmastId, LocId, EDT, PhId, Dt, MatDt, Factacmastid, VehicleNo) VALUES ('D20V0', 'D20L1', 'LOC1', now(), 'LOC1', '2024-01-01', '2024-12-31', 'D20L1', 'KA01')");
 
       ErrorData err = new ErrorData();
       Assert.True(new LnVLTaxMast().insert(renewal("D20V1", new DateTime(2024, 12, 20), new DateTime(2025, 12, 31)), err));
       DataRow v1 = new LnVLTaxMast().getEntityproperty("D20V1").Tables[0].Rows[0];
       Assert.Equal("D20V0", v1["ParentID"]);
-      Assert.Equal(LoanAccountTests.Section, v1["SecID"]);
+      Assert.Equal(Loans.Section, v1["SecID"]);
       DataTable due = new LnVLTaxMast().getLnVLTaxMastStatus("PledgeVL.AcmastId = 'D20L1'", "PledgeVL.MatDt <= '2025-12-31'", null).Tables[0];
       Assert.Equal("D20V1", Assert.Single(due.Select())["PledgeVLId"]);
 
