@@ -11,12 +11,6 @@ namespace Loan.Tests
     readonly DbFixture db;
     public InterestTests(DbFixture db) { this.db = db; }
 
-    /// <summary>An interest line of loan {j}L1: debited (applied) or credited (received) on bill {id}, till tillDt.</summary>
-    void interestLine(string j, string id, string element, DateTime tillDt, decimal dr, decimal cr)
-    {
-      Loans.Voucher(db, id, j + "L1", tillDt, dr > 0 ? "#LNINTEREST" : "#LNRECEIPT", dr, cr, element);
-    }
-
     [Fact]
     public void InterestDataForOneLoan()
     {
@@ -24,9 +18,9 @@ namespace Loan.Tests
       // The rate raised to 13% from 01/09/2024.
       db.Sql("INSERT INTO IntTran (IntTranId, AcParentId, AcmastId, WefDt, IntRate, ElementID, LocId, EDT, PhId) VALUES ('C1R2', 'C1H1', 'C1L1', @p0, 13, '#INT-NORMAL', 'LOC1', @p0, 'LOC1')",
         new DateTime(2024, 9, 1));
-      interestLine("C1", "C1B1", "#INT-NORMAL", new DateTime(2024, 6, 30), 1000m, 0m);
-      interestLine("C1", "C1B2", "#INT-NORMAL", new DateTime(2024, 7, 15), 0m, 400m);
-      interestLine("C1", "C1B3", "#INT-ODINT", new DateTime(2024, 6, 30), 50m, 0m);
+      Loans.Voucher(db, "C1B1", "C1L1", new DateTime(2024, 6, 30), "#LNINTEREST", 1000m, 0m, "#INT-NORMAL");
+      Loans.Voucher(db, "C1B2", "C1L1", new DateTime(2024, 7, 15), "#LNRECEIPT", 0m, 400m, "#INT-NORMAL");
+      Loans.Voucher(db, "C1B3", "C1L1", new DateTime(2024, 6, 30), "#LNINTEREST", 50m, 0m, "#INT-ODINT");
 
       LnStatusConfig config = new LnStatusConfig();
       config.lnAcmastId = "C1H1";
@@ -53,10 +47,10 @@ namespace Loan.Tests
     {
       Loans.Loan(db, "C2L1", head: "C2H1", sancDt: new DateTime(2024, 4, 1), amount: 100000m);
       db.Sql("INSERT INTO VoucherBillType (VoucherBillTypeId, Name, Pfix) VALUES ('C1T1', 'Interest', 'INT')");
-      interestLine("C2", "C2B1", "#INT-NORMAL", new DateTime(2024, 6, 30), 1000m, 0m);
-      interestLine("C2", "C2B2", "#INT-NORMAL", new DateTime(2024, 7, 15), 0m, 400m);
-      interestLine("C2", "C2B3", "#INT-ODINT", new DateTime(2024, 6, 30), 50m, 0m);
-      interestLine("C2", "C2B4", "#INT-REBATE", new DateTime(2024, 8, 15), 0m, 100m);
+      Loans.Voucher(db, "C2B1", "C2L1", new DateTime(2024, 6, 30), "#LNINTEREST", 1000m, 0m, "#INT-NORMAL");
+      Loans.Voucher(db, "C2B2", "C2L1", new DateTime(2024, 7, 15), "#LNRECEIPT", 0m, 400m, "#INT-NORMAL");
+      Loans.Voucher(db, "C2B3", "C2L1", new DateTime(2024, 6, 30), "#LNINTEREST", 50m, 0m, "#INT-ODINT");
+      Loans.Voucher(db, "C2B4", "C2L1", new DateTime(2024, 8, 15), "#LNRECEIPT", 0m, 100m, "#INT-REBATE");
       db.Sql("UPDATE BillMast SET VcTypeSubId = 'C1T1' WHERE BillMastId LIKE 'C2B%'");
 
       LnInterest lnInterest = new LnInterest();

@@ -20,10 +20,7 @@ namespace Loan.Tests
       // The screen shows each line with its pledge's weights and value (getLnVerifyDetWithAddress).
       foreach (string c in new[] { "GrossWt", "NetWt", "PuritWt", "Amount" })
         det.Columns.Add(c, typeof(decimal));
-      DataRow m = ds.Tables["LnVerifyMast"].NewRow();
-      m["LnVerifyMastID"] = id; m["LocID"] = DbFixture.Location; m["PhID"] = DbFixture.Location; m["MID"] = "U1";
-      m["EDt"] = DateTime.Now; m["AcHeadId"] = headId; m["Dt"] = new DateTime(2024, 4, 20); m["StatusDt"] = new DateTime(2024, 4, 20);
-      ds.Tables["LnVerifyMast"].Rows.Add(m);
+      Loans.Row(ds.Tables["LnVerifyMast"], id, "MID", "U1", "AcHeadId", headId, "Dt", new DateTime(2024, 4, 20), "StatusDt", new DateTime(2024, 4, 20));
       line(det, id, "1", "D17L1", 1, 10m);
       line(det, id, "2", "D17L2", 0, 5m);
       line(det, id, "3", "D17L3", 1, 2.5m);
@@ -32,11 +29,8 @@ namespace Loan.Tests
 
     static void line(DataTable det, string id, string n, string loan, int verified, decimal grossWt)
     {
-      DataRow d = det.NewRow();
-      d["LnVerifyDetID"] = id + n; d["LnVerifyMastID"] = id; d["LocID"] = DbFixture.Location; d["PhID"] = DbFixture.Location;
-      d["EDt"] = DateTime.Now; d["AcmastId"] = loan; d["PledgeGoldId"] = "G" + loan; d["AcHeadId"] = "D17H1";
-      d["IsVerified"] = verified; d["GrossWt"] = grossWt; d["NetWt"] = grossWt - 1; d["PuritWt"] = 0m; d["Amount"] = grossWt * 100;
-      det.Rows.Add(d);
+      Loans.Row(det, id + n, "LnVerifyMastID", id, "AcmastId", loan, "PledgeGoldId", "G" + loan, "AcHeadId", "D17H1",
+        "IsVerified", verified, "GrossWt", grossWt, "NetWt", grossWt - 1, "PuritWt", 0m, "Amount", grossWt * 100);
     }
 
     [Fact]
@@ -59,8 +53,7 @@ namespace Loan.Tests
       Assert.Equal("D17V0", new LnVerifyMast().getLastLnVerifyMastID("AcHeadId = 'D17H1'"));
 
       // The lines as the screen shows them again, with their pledge's weights.
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account) VALUES ('D17L1', 'LOC1', now(), 'LOC1', 'D17H1', '17')");
-      db.Sql("INSERT INTO PledgeGold (PledgeGoldId, AcmastId, LocId, EDT, PhId, GrossWt, NetWt) VALUES ('GD17L1', 'D17L1', 'LOC1', now(), 'LOC1', 10, 9)");
+      Loans.Loan(db, "D17L1", head: "D17H1", more: ds => Loans.Add(ds, "PledgeGold", "GD17L1", "D17L1", "GoldDesc", "Chain", "GrossWt", 10, "NetWt", 9));
       DataRow shown = Assert.Single(new LnVerifyMast().getLnVerifyDetWithAddress("LnVerifyDet.LnVerifyMastID = 'D17V1'").Tables[0].Select());
       Assert.Equal(10m, shown["GrossWt"]);
 

@@ -14,14 +14,12 @@ namespace Loan.Tests
     [Fact]
     public void LiabilityAndCountsOfAGuarantor()
     {
+      // Member D21P2 (share account D21G1) stands surety for three loans: D21L2 repaid, D21L3 closed.
+      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D21G1', 'LOC1', now(), 'LOC1', 'D21MH', '7', 'Guarantor', 'D21P2')");
       foreach (string id in new[] { "D21L1", "D21L2", "D21L3" })
-        Loans.Loan(db, id);
+        Loans.Loan(db, id, more: ds => Loans.Add(ds, "Surity", id + "S", id, "PartyMastId", "D21P2", "AcHeadId", "D21MH", "AcSubId", "D21G1"));
       Loans.Voucher(db, "D21L2BR", "D21L2", new System.DateTime(2024, 4, 2), "#LNRECEIPT", 0, 10000);
       db.Sql("UPDATE Acmast SET IsClosed = 1 WHERE AcmastId = 'D21L3'");
-      db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D21G1', 'LOC1', now(), 'LOC1', 'D21MH', '7', 'Guarantor', 'D21P2')");
-      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId, AcHeadId, AcSubId) VALUES"
-        + " ('D21S1', 'LOC1', now(), 'LOC1', 'D21L1', 'D21P2', 'D21MH', 'D21G1'), ('D21S2', 'LOC1', now(), 'LOC1', 'D21L2', 'D21P2', 'D21MH', 'D21G1'),"
-        + " ('D21S3', 'LOC1', now(), 'LOC1', 'D21L3', 'D21P2', 'D21MH', 'D21G1')");
 
       // The open loans the member guarantees, other than the loan in hand; by party, the borrowers.
       Assert.Equal(2, new LnSuirty().getSurityCount("D21G1", "X"));

@@ -16,19 +16,16 @@ namespace Loan.Tests
     static LnInsuMastDS renewal(string id, string parentId, DateTime matDt)
     {
       LnInsuMastDS ds = new LnInsuMastDS();
-      DataRow r = ds.Tables["LnInsuMast"].NewRow();
-      r["LnInsuMastID"] = id; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location; r["MID"] = "U1";
-      r["EDt"] = DateTime.Now; r["AcmastId"] = "D16L1"; r["AcHeadId"] = "D16L1H"; r["ParentID"] = parentId;
-      r["Dt"] = new DateTime(2024, 4, 1); r["MatDt"] = matDt; r["PolicyNo"] = "P-" + id; r["FactAcmastId"] = "D16L1";
-      ds.Tables["LnInsuMast"].Rows.Add(r);
+      Loans.Row(ds.Tables["LnInsuMast"], id, "MID", "U1", "AcmastId", "D16L1", "AcHeadId", "D16L1H", "ParentID", parentId,
+        "Dt", new DateTime(2024, 4, 1), "MatDt", matDt, "PolicyNo", "P-" + id, "FactAcmastId", "D16L1");
       return ds;
     }
 
     [Fact]
     public void RenewalAfterParentDueDatePostsAndEarlierIsRejected()
     {
-      Loans.Loan(db, "D16L1");
-      db.Sql("INSERT INTO LnInsuMast (LnInsuMastID, LocID, EDt, PhID, MID, AcmastId, AcHeadId, MatDt) VALUES ('D16N0', 'LOC1', now(), 'LOC1', 'U1', 'D16L1', 'D16L1H', @p0)", new DateTime(2024, 3, 31));
+      // The loan's policy, due on 31/03/2024.
+      Loans.Loan(db, "D16L1", more: ds => Loans.Add(ds, "LnInsuMast", "D16N0", "D16L1", "MID", "U1", "AcHeadId", "D16L1H", "PolicyNo", "P-D16N0", "MatDt", new DateTime(2024, 3, 31)));
 
       ErrorData err = new ErrorData();
       Assert.True(new LnInsuMast().insert(renewal("D16N1", "D16N0", new DateTime(2025, 3, 31)), err));

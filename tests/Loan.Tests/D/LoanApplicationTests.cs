@@ -14,16 +14,19 @@ namespace Loan.Tests
     [Fact]
     public void ApplicationGathersTheLoanAndItsBorrowersHoldings()
     {
-      Loans.Loan(db, "D22L1");
+      db.Sql("INSERT INTO PlaceMast (PlaceMastId, PlaceName) VALUES ('D22V1', 'Hosur')");
+      // The loan, with the borrower's land at Hosur pledged, a surety and a note.
+      Loans.Loan(db, "D22L1", more: ds =>
+      {
+        Loans.Add(ds, "PledgeLand", "D22PL", "D22L1", "SarveNo", "12/3", "VillageId", "D22V1");
+        Loans.Add(ds, "Surity", "D22SU", "D22L1", "PartyMastId", "D22P2");
+        Loans.Add(ds, "AcNote", "D22AN", "D22L1", "Note", "Seen");
+      });
       db.Sql("UPDATE PartyMast SET MemId = 'D22S1' WHERE PartyMastId = 'D22L1P'");
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Account, Name, PartyMastId) VALUES ('D22S1', 'LOC1', now(), 'LOC1', 'D22SH', '9', 'Borrower', 'D22L1P')");
-      db.Sql("INSERT INTO PlaceMast (PlaceMastId, PlaceName) VALUES ('D22V1', 'Hosur')");
-      db.Sql("INSERT INTO PledgeLand (PledgeLandID, AcmastId, LocId, EDT, PhId, SarveNo, VillageId) VALUES ('D22PL', 'D22L1', 'LOC1', now(), 'LOC1', '12/3', 'D22V1')");
       db.Sql("INSERT INTO AllMast (AllMastId, Name) VALUES ('D22M', 'Tractor')");
       db.Sql("INSERT INTO PartyMachine (PartyMachineId, PartyMastId, MachItemId) VALUES ('D22PM', 'D22L1P', 'D22M')");
       db.Sql("INSERT INTO PartyHouse (PartyHouseId, PartyMastId) VALUES ('D22PH', 'D22L1P')");
-      db.Sql("INSERT INTO Surity (SurityId, LocID, EDt, PhID, AcmastId, PartyMastId) VALUES ('D22SU', 'LOC1', now(), 'LOC1', 'D22L1', 'D22P2')");
-      db.Sql("INSERT INTO AcNote (AcNoteId, LocID, EDt, PhID, AcMastId, Note) VALUES ('D22AN', 'LOC1', now(), 'LOC1', 'D22L1', 'Seen')");
       db.Sql("INSERT INTO NcsCrop (NcsCropId, Name) VALUES ('D22C', 'Paddy')");
       db.Sql("INSERT INTO NcsUnit (NcsUnitId, Name) VALUES ('D22U', 'Acre')");
       db.Sql("INSERT INTO NcsMast (NcsMastId, AcSubId, FromDt, ToDt, Acres) VALUES ('D22NM', 'D22S1', '2024-01-01', '2024-12-31', 2), ('D22NX', 'D22S1', '2023-01-01', '2023-12-31', 2)");

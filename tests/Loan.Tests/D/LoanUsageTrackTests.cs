@@ -1,12 +1,13 @@
 using System;
 using System.Data;
+using System.Linq;
 using Common;
 using Loan.DS;
 using Xunit;
 
 namespace Loan.Tests
 {
-  /// <summary>D18: loan-usage items (one per name) and the usage still to be tracked on a loan.</summary>
+  /// <summary>D18: loan-usage items (one per name), the usage still to be tracked on a loan, and the tool lists.</summary>
   [Collection("db")]
   public class LoanUsageTrackTests
   {
@@ -16,10 +17,7 @@ namespace Loan.Tests
     static LnUsedMastDS item(string id, string name)
     {
       LnUsedMastDS ds = new LnUsedMastDS();
-      DataRow r = ds.Tables["LnUsedMast"].NewRow();
-      r["LnUsedMastID"] = id; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location; r["MID"] = "U1";
-      r["EDt"] = DateTime.Now; r["Name"] = name; r["LnUsedClassCode"] = "D18C";
-      ds.Tables["LnUsedMast"].Rows.Add(r);
+      Loans.Row(ds.Tables["LnUsedMast"], id, "MID", "U1", "Name", name, "LnUsedClassCode", "D18C");
       return ds;
     }
 
@@ -40,6 +38,20 @@ namespace Loan.Tests
       Assert.Equal(400m, new LnUsedMast().getLnUsedTrackListByVoMastId("D18M2").Tables[0].Rows[0]["Cr"]);
       Assert.True(new LnUsedMast().isCropTranFound("D18L1", "D18U1"));
       Assert.False(new LnUsedMast().isCropTranFound("D18L2", "D18U1"));
+    }
+
+    [Fact]
+    public void ToolNamesComeBackSortedAndFilteredByClass()
+    {
+      db.Sql("INSERT INTO LnToolMast (LnToolMastID, LnToolName, LnUsedClassCode, R) VALUES ('D18T1', 'Tractor', 'AGRI', 0), ('D18T2', 'Harrow', 'AGRI', 0), ('D18T3', 'Lathe', 'IND', 0), ('D18T4', 'Plough', 'AGRI', 5)");
+
+      Assert.Equal(new[] { "Harrow", "Lathe", "Tractor" }, names(new LnToolMast().getLnToolNames().Tables[0]));
+      Assert.Equal(new[] { "Harrow", "Tractor" }, names(new LnToolMast().getLnToolNamesByClassCode("AGRI").Tables[0]));
+    }
+
+    static string[] names(DataTable t)
+    {
+      return t.Rows.Cast<DataRow>().Select(r => r["LnToolName"].ToString()).ToArray();
     }
   }
 }

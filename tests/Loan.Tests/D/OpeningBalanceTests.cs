@@ -17,23 +17,13 @@ namespace Loan.Tests
     static LnOpBalDS opening(string id, string loan)
     {
       LnOpBalDS ds = new LnOpBalDS();
-      DataRow b = add(ds, "Billmast", id);
-      b["VcTypeSubId"] = "D24VS"; b["VcTypeId"] = "D24VT"; b["Dt"] = new DateTime(2024, 4, 1); b["AcHeadId"] = ""; b["AcSubId"] = ""; b["TotDr"] = 600m; b["MID"] = "U1";
-      DataRow v = add(ds, "Vomast", id + "M");
-      v["BillMastId"] = id;
-      add(ds, "BillExtra", id + "X")["BillMastId"] = id;
-      DataRow o = add(ds, "BillOp", id + "O");
-      o["BillMastId"] = id; o["AcmastId"] = "D24L1H"; o["AcSubId"] = loan; o["Amount"] = 600m; o["IssueAmt"] = 1000m;
-      o["IntAmt"] = 50m; o["DrCrType"] = 1; o["UptoIntDt"] = new DateTime(2024, 3, 31); o["LastTranDt"] = new DateTime(2024, 2, 10);
+      Loans.Row(ds.Tables["Billmast"], id, "VcTypeSubId", "D24VS", "VcTypeId", "D24VT", "Dt", new DateTime(2024, 4, 1), "AcHeadId", "", "AcSubId", "",
+        "TotDr", 600m, "MID", "U1");
+      Loans.Row(ds.Tables["Vomast"], id + "M", "BillMastId", id);
+      Loans.Row(ds.Tables["BillExtra"], id + "X", "BillMastId", id);
+      Loans.Row(ds.Tables["BillOp"], id + "O", "BillMastId", id, "AcmastId", "D24L1H", "AcSubId", loan, "Amount", 600m, "IssueAmt", 1000m,
+        "IntAmt", 50m, "DrCrType", 1, "UptoIntDt", new DateTime(2024, 3, 31), "LastTranDt", new DateTime(2024, 2, 10));
       return ds;
-    }
-
-    static DataRow add(DataSet ds, string table, string id)
-    {
-      DataRow r = ds.Tables[table].NewRow();
-      r[0] = id; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location; r["EDt"] = DateTime.Now;
-      ds.Tables[table].Rows.Add(r);
-      return r;
     }
 
     [Fact]

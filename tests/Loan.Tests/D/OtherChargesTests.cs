@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using Xunit;
 
@@ -11,20 +12,15 @@ namespace Loan.Tests
     readonly DbFixture db;
     public OtherChargesTests(DbFixture db) { this.db = db; }
 
-    void charge(string id, string dt, decimal dr, decimal cr)
-    {
-      db.Sql("INSERT INTO BillMast (BillMastId, LocID, EDt, PhID, Dt, BillNo) VALUES (@p0, 'LOC1', now(), 'LOC1', CAST(@p1 AS timestamp), @p0)", id, dt);
-      db.Sql("INSERT INTO Voucher (VoucherId, LocID, EDt, PhID, BillMastId, Dt, AcMastId, AcHeadId, AcSubId, Dr, Cr, Remark) VALUES (@p0, 'LOC1', now(), 'LOC1', @p0, CAST(@p1 AS timestamp), 'D25C1', 'D25H1', 'D25L1', @p2, @p3, 'Legal notice')", id, dt, dr, cr);
-      db.Sql("INSERT INTO VoLoanDet (VoLoanDetId, LocID, EDt, PhID, BillMastId, VoucherID, AcMastID, AcHeadID, AcSubID, ElementID, EffectDt, Amount, Dr, Cr) VALUES (@p0, 'LOC1', now(), 'LOC1', @p0, @p0, 'D25C1', 'D25H1', 'D25L1', '#OTHER-CH', CAST(@p1 AS timestamp), @p2 + @p3, @p2, @p3)", id, dt, dr, cr);
-    }
-
     [Fact]
     public void ChargeBalanceReceiptsAndTransactions()
     {
-      db.Sql("INSERT INTO Account (AcMastId, Account, AcActId) VALUES ('D25C1', 'Legal charges', '#OTH'), ('D25H1', 'Term loans', '#LTL')");
-      charge("D25B1", "2024-04-10", 100, 0);
-      charge("D25B2", "2024-04-20", 0, 30);
-      charge("D25B3", "2024-05-20", 50, 0);
+      db.Sql("INSERT INTO Account (AcMastId, Account, AcActId) VALUES ('D25C1', 'Legal charges', '#OTH')");
+      // Legal charges on loan D25L1, to the charge account D25C1.
+      Loans.Loan(db, "D25L1", head: "D25H1", sancDt: new DateTime(2024, 4, 1));
+      Loans.Voucher(db, "D25B1", "D25L1", new DateTime(2024, 4, 10), "#LNCHARGE", 100, 0, "#OTHER-CH", "D25C1");
+      Loans.Voucher(db, "D25B2", "D25L1", new DateTime(2024, 4, 20), "#LNRECEIPT", 0, 30, "#OTHER-CH", "D25C1");
+      Loans.Voucher(db, "D25B3", "D25L1", new DateTime(2024, 5, 20), "#LNCHARGE", 50, 0, "#OTHER-CH", "D25C1");
 
       DataRow bal = Assert.Single(new LnOtherCharges().getLnOthrChargeStatusByID("D25H1", "D25L1", "2024-04-30", null).Tables[0].Select());
       Assert.Equal("Legal charges", bal["Account"]);

@@ -16,10 +16,7 @@ namespace Loan.Tests
     static ItMastItemDS item(string id, string code, string name, string unit)
     {
       ItMastItemDS ds = new ItMastItemDS();
-      DataRow r = ds.Tables["ItMast"].NewRow();
-      r["ItMastId"] = id; r["CitCode"] = code; r["ItName"] = name; r["ItAliasName"] = name;
-      r["ItParentId"] = "D7G1"; r["UnitId"] = unit; r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location;
-      ds.Tables["ItMast"].Rows.Add(r);
+      Loans.Row(ds.Tables["ItMast"], id, "CitCode", code, "ItName", name, "ItAliasName", name, "ItParentId", "D7G1", "UnitId", unit);
       return ds;
     }
 
@@ -37,7 +34,11 @@ namespace Loan.Tests
       Exception dup = Assert.Throws<Exception>(() => new PLItMast().insert(item("D7I2", "D7C1", "D7 Other", "D7KG"), new ErrorData()));
       Assert.Equal("DUPLICATE ITEM CODE", dup.Message);
 
-      db.Sql("INSERT INTO PledgePL (PledgePLID, LocID, EDt, PhID, MID, AcmastId, ItMastId, PledgePLBaseId) VALUES ('D7P1', 'LOC1', now(), 'LOC1', 'M', 'D7L1', 'D7I1', 'D7P1')");
+      Loans.Loan(db, "D7L1", amount: 1000m, more: ds =>
+      {
+        Loans.Add(ds, "PledgePL", "D7P1", "D7L1", "MID", "M", "ItMastId", "D7I1", "PledgePLBaseId", "D7P1");
+        Loans.Add(ds, "PledgePlDet", "D7Q1", "D7L1", "PledgePLId", "D7P1", "PledgePLbaseId", "D7P1", "Qty", 10, "Amount", 1000m);
+      });
       ItMastItemDS pledged = new ItMastItemDS();
       new PLItMast().fillByID(pledged, "D7I1");
       Assert.False(new PLItMast().delete(pledged, new ErrorData()));
@@ -47,10 +48,7 @@ namespace Loan.Tests
     public void GroupTakesItsIdAsCodeAndItsNameOnce()
     {
       ItMastGroupDS ds = new ItMastGroupDS();
-      DataRow r = ds.Tables["ItMast"].NewRow();
-      r["ItMastId"] = "D8G1"; r["ItName"] = "D8 Oilseeds"; r["ItParentId"] = "D8ROOT";
-      r["LocID"] = DbFixture.Location; r["PhID"] = DbFixture.Location;
-      ds.Tables["ItMast"].Rows.Add(r);
+      DataRow r = Loans.Row(ds.Tables["ItMast"], "D8G1", "ItName", "D8 Oilseeds", "ItParentId", "D8ROOT");
       Assert.True(new PLItGroupMast().insert(ds, new ErrorData()));
 
       DataTable saved = new PLItGroupMast().getentityproperty("D8G1").Tables[0];

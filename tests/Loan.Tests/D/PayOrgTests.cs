@@ -12,31 +12,24 @@ namespace Loan.Tests
   public class PayOrgTests
   {
     readonly DbFixture db;
-    public PayOrgTests(DbFixture db)
-    {
-      this.db = db;
-      db.Sql("DELETE FROM Nomast WHERE NomastId = '#PAYORGMAST'");
-      db.Sql("INSERT INTO Nomast (NomastId, NoEntryType, NoWidth) VALUES ('#PAYORGMAST', 1, 3)");
-    }
+    public PayOrgTests(DbFixture db) { this.db = db; }
 
-    static PayOrgMastDS org(string name, string pfix, int vcNo)
+    /// <summary>A pay organisation numbered by hand (pfix, vcNo) with the given customers as its employees (ids {party}E).</summary>
+    internal static PayOrgMastDS org(DbFixture db, string name, string pfix, int vcNo, params string[] employees)
     {
+      db.Sql("INSERT INTO Nomast (NomastId, NoEntryType, NoWidth) VALUES ('#PAYORGMAST', 1, 3) ON CONFLICT DO NOTHING");
       PayOrgMastDS ds = new PayOrgMastDS();
-      DataRow m = ds.PayOrgMast.NewRow();
-      m["PayOrgMastID"] = "NEW"; m["LocID"] = DbFixture.Location; m["PhID"] = DbFixture.Location; m["MID"] = "M"; m["EDt"] = DateTime.Now;
-      m["SecID"] = "D9S1"; m["Name"] = name; m["Dt"] = new DateTime(2024, 4, 1); m["Pfix"] = pfix; m["Vcno"] = vcNo;
-      ds.PayOrgMast.Rows.Add(m);
-      DataRow k = ds.PayOrgMastK.NewRow();
-      k["PayOrgMastKID"] = Guid.NewGuid().ToString(); k["PayOrgMastID"] = "NEW";
-      k["LocID"] = DbFixture.Location; k["PhID"] = DbFixture.Location; k["EDt"] = DateTime.Now;
-      ds.PayOrgMastK.Rows.Add(k);
+      Loans.Row(ds.PayOrgMast, "NEW", "MID", "M", "SecID", "D9S1", "Name", name, "Dt", new DateTime(2024, 4, 1), "Pfix", pfix, "Vcno", vcNo);
+      Loans.Row(ds.PayOrgMastK, Guid.NewGuid().ToString(), "PayOrgMastID", "NEW");
+      foreach (string party in employees)
+        Loans.Row(ds.Tables["PayOrgEmp"], party + "E", "PayOrgMastID", "NEW", "PartyMastId", party);
       return ds;
     }
 
     [Fact]
     public void OrganisationIsNumberedOnceByItsTypedNumber()
     {
-      PayOrgMastDS ds = org("D9 Sugar Mill", "D9O", 7);
+      PayOrgMastDS ds = org(db, "D9 Sugar Mill", "D9O", 7);
       Assert.True(new PayOrgMast().insert(ds, new ErrorData()));
       Assert.Equal("D9O007", ds.PayOrgMast.Rows[0]["PayOrgNo"]);
 
@@ -45,7 +38,7 @@ namespace Loan.Tests
       Assert.Equal("D9 Sugar Mill", saved.Tables["PayOrgMast"].Rows[0]["Name"]);
       Assert.Single(saved.Tables["PayOrgMastK"].Rows);
 
-      Exception dup = Assert.Throws<Exception>(() => new PayOrgMast().insert(org("D9 Other Mill", "D9O", 7), new ErrorData()));
+      Exception dup = Assert.Throws<Exception>(() => new PayOrgMast().insert(org(db, "D9 Other Mill", "D9O", 7), new ErrorData()));
       Assert.Equal("DUPLICATE REF.NUMBER", dup.Message);
     }
 
@@ -53,15 +46,14 @@ namespace Loan.Tests
     public void OrganisationsAreFoundByConditionNumberAndEmployee()
     {
       // Entered one after another: the mill, the depot (inactive), then the yard.
-      PayOrgMastDS mill = org("D10 Mill", "D10", 3);
+      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D10P1', 'D10-P1', 'D10 Ravi')");
+      PayOrgMastDS mill = org(db, "D10 Mill", "D10", 3, "D10P1");
       mill.PayOrgMast.Rows[0]["POfName"] = "D10 Officer";
       Assert.True(new PayOrgMast().insert(mill, new ErrorData()));
-      PayOrgMastDS depot = org("D10 Depot", "D10", 1);
+      PayOrgMastDS depot = org(db, "D10 Depot", "D10", 1);
       depot.PayOrgMast.Rows[0]["T"] = 1;
       Assert.True(new PayOrgMast().insert(depot, new ErrorData()));
-      Assert.True(new PayOrgMast().insert(org("D10 Yard", "D10", 2), new ErrorData()));
-      db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D10P1', 'D10-P1', 'D10 Ravi')");
-      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D10E1', 'LOC1', now(), 'LOC1', 'D10003', 'D10P1', 'RAVI')");
+      Assert.True(new PayOrgMast().insert(org(db, "D10 Yard", "D10", 2), new ErrorData()));
 
       Assert.Equal("D10002", new PayOrgMast().getLastPayOrgMastID("Pfix = 'D10'"));
       Assert.Equal("D10003", new PayOrgMast().getPayOrgMastIDByPartyMastID("D10P1"));
@@ -81,20 +73,22 @@ namespace Loan.Tests
     public void EmployeesPrintOrderNameIsSaved()
     {
       db.Sql("INSERT INTO PartyMast (PartyMastId, PartyNo, Name) VALUES ('D11P1', 'D11-P1', 'D11 Sita')");
-      db.Sql("INSERT INTO PayOrgEmp (PayOrgEmpID, LocID, EDt, PhID, PayOrgMastID, PartyMastId, PrintOrdName) VALUES ('D11E1', 'LOC1', now(), 'LOC1', 'D11O1', 'D11P1', 'SITA')");
+      PayOrgMastDS ds = org(db, "D11 Mill", "D11", 1, "D11P1");
+      ds.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"] = "SITA";
+      Assert.True(new PayOrgMast().insert(ds, new ErrorData()));
       db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, Name, PartyMastId) VALUES ('D11A1', 'LOC1', now(), 'LOC1', 'D11H1', 'D11 Sita', 'D11P1')");
       db.Sql("INSERT INTO AcExtra (AcExtraId, LocID, EDt, PhID, AcMastId) VALUES ('D11X1', 'LOC1', now(), 'LOC1', 'D11A1')");
 
-      DataSet ds = new DataSet();
-      new PayOrgMast().fillPayOrgEmpList(ds, "PayOrgEmp.PayOrgMastID = 'D11O1'");
-      Assert.Equal("D11 Sita", ds.Tables["PayOrgEmp"].Rows[0]["Name"]);
-      ds.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"] = "A SITA";
-      Assert.True(new PayOrgMast().updatePrintOrdName(ds));
+      DataSet list = new DataSet();
+      new PayOrgMast().fillPayOrgEmpList(list, "PayOrgEmp.PayOrgMastID = 'D11001'");
+      Assert.Equal("D11 Sita", list.Tables["PayOrgEmp"].Rows[0]["Name"]);
+      list.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"] = "A SITA";
+      Assert.True(new PayOrgMast().updatePrintOrdName(list));
 
-      ds = new DataSet();
-      new PayOrgMast().fillPayOrgEmpList(ds, "PayOrgEmp.PayOrgMastID = 'D11O1'");
-      Assert.Equal("A SITA", ds.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"]);
-      DataTable accounts = new PayOrgMast().getPayOrgEmpListWithSubAc("PayOrgEmp.PayOrgMastID = 'D11O1'").Tables[0];
+      list = new DataSet();
+      new PayOrgMast().fillPayOrgEmpList(list, "PayOrgEmp.PayOrgMastID = 'D11001'");
+      Assert.Equal("A SITA", list.Tables["PayOrgEmp"].Rows[0]["PrintOrdName"]);
+      DataTable accounts = new PayOrgMast().getPayOrgEmpListWithSubAc("PayOrgEmp.PayOrgMastID = 'D11001'").Tables[0];
       Assert.Equal("D11A1", accounts.Rows[0]["AcMastId"]);
     }
 

@@ -13,9 +13,13 @@ namespace Loan.Tests
     [Fact]
     public void PledgeLookupsOfAnAccount()
     {
-      db.Sql("INSERT INTO PledgePL (PledgePLID, LocID, EDt, PhID, MID, AcmastId, ItMastId, PledgePLBaseId, FactAcmastId) VALUES ('D6P1', 'LOC1', now(), 'LOC1', 'M', 'D6L1', 'D6I1', 'D6P1', 'D6L1')");
+      // 10 of item D6I1 at 25 pledged to loan D6L1; 4 of it since sold under entry D6L2.
+      Loans.Loan(db, "D6L1", amount: 250m, more: ds =>
+      {
+        Loans.Add(ds, "PledgePL", "D6P1", "D6L1", "MID", "M", "ItMastId", "D6I1", "PledgePLBaseId", "D6P1");
+        Loans.Add(ds, "PledgePlDet", "D6Q1", "D6L1", "PledgePLId", "D6P1", "PledgePLbaseId", "D6P1", "Rate", 25, "Qty", 10, "Amount", 250m);
+      });
       db.Sql("INSERT INTO PledgePlDet (PledgePLDetID, LocID, EDt, PhID, PledgePLId, AcmastId, FactAcmastId, PledgePLbaseId, Rate, Qty, PurchQty, SalesQty) VALUES "
-        + "('D6Q1', 'LOC1', now(), 'LOC1', 'D6P1', 'D6L1', 'D6L1', 'D6P1', 25, 10, 10, 0), "
         + "('D6Q2', 'LOC1', now(), 'LOC1', 'D6P2', 'D6L1', 'D6L2', 'D6P1', 25, 4, 0, 4)");
 
       PledgePLBL pl = new PledgePLBL();

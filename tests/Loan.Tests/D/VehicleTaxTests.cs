@@ -17,18 +17,15 @@ namespace Loan.Tests
     static LnVLTaxMastDS renewal(string id, DateTime dt, DateTime matDt)
     {
       LnVLTaxMastDS ds = new LnVLTaxMastDS();
-      DataRow r = ds.Tables["PledgeVL"].NewRow();
-      r["PledgeVLId"] = id; r["AcmastId"] = "D20L1"; r["LocId"] = DbFixture.Location; r["PhId"] = DbFixture.Location;
-      r["EDT"] = DateTime.Now; r["AP"] = ""; r["Dt"] = dt; r["MatDt"] = matDt; r["VehicleNo"] = "KA01";
-      ds.Tables["PledgeVL"].Rows.Add(r);
+      Loans.Row(ds.Tables["PledgeVL"], id, "AcmastId", "D20L1", "AP", "", "Dt", dt, "MatDt", matDt, "VehicleNo", "KA01");
       return ds;
     }
 
     [Fact]
     public void RenewalLinksToLatestEarlierEntry()
     {
-      Loans.Loan(db, "D20L1");
-      db.Sql("INSERT INTO PledgeVL (PledgeVLId, AcmastId, LocId, EDT, PhId, Dt, MatDt, Factacmastid, VehicleNo) VALUES ('D20V0', 'D20L1', 'LOC1', now(), 'LOC1', '2024-01-01', '2024-12-31', 'D20L1', 'KA01')");
+      // The loan's vehicle, its tax due on 31/12/2024.
+      Loans.Loan(db, "D20L1", more: ds => Loans.Add(ds, "PledgeVL", "D20V0", "D20L1", "VehicleName", "Van", "VehicleNo", "KA01", "MatDt", new DateTime(2024, 12, 31)));
 
       ErrorData err = new ErrorData();
       Assert.True(new LnVLTaxMast().insert(renewal("D20V1", new DateTime(2024, 12, 20), new DateTime(2025, 12, 31)), err));
