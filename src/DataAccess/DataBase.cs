@@ -249,10 +249,11 @@ namespace DataAccess
 
 		/// <summary>
 		/// Posts every table of the DataSet in the caller's transaction, the master table first:
-		/// added rows are inserted (an empty TNo takes the next entry number), changed rows updated and deleted rows deleted by their key (the
-		/// DataTable's PrimaryKey; else keyColumn for the master and TableName + "Id" for the
-		/// others). Only the columns the database table has are written. The changes are accepted
-		/// once every table is posted. The entry itself is settled by prepareDsForUpdation.
+		/// added rows are inserted (an empty TNo takes the next entry number), changed rows updated
+		/// and deleted rows deleted by their key (the DataTable's PrimaryKey; else keyColumn for the
+		/// master and TableName + "Id" for the others). Only the columns the database table has are
+		/// written. The changes are accepted once every table is posted. The entry itself is settled
+		/// by prepareDsForUpdation.
 		/// </summary>
 		public void UpdateDataset(DataSet ds, EntryEnum entry, IDbTransaction tran, string masterTable, string keyColumn)
 		{

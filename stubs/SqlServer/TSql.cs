@@ -12,9 +12,9 @@ namespace SqlServer
     /// Rewrites: TOP n (to LIMIT n at the end of its query), WITH (NOLOCK) and (NOLOCK) (dropped),
     /// [name] and "name" (to a quoted lower-case name, as PostgreSQL folds unquoted ones), #temp
     /// (to a temp table; SELECT ... INTO #t to INTO TEMP), CONVERT(type, x[, style]),
-    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), COUNT(..)
-    /// (to an int, as SQL Server's COUNT is), NEXT VALUE FOR seq (to nextval('seq')), statements run together without ';', '' compared in
-    /// order ('' as text, for compat.sql's date operators), and UPDATE t SET ... FROM t JOIN u ON c WHERE w
+    /// DATEADD/DATEDIFF units (quoted for compat.sql's functions), COUNT(..) (to an int, as SQL
+    /// Server's COUNT is), NEXT VALUE FOR seq (to nextval('seq')), statements run together without
+    /// ';', '' compared in order ('' as text, for compat.sql's date operators), and UPDATE t SET ... FROM t JOIN u ON c WHERE w
     /// (to UPDATE t SET ... FROM u WHERE (c) AND (w)). String literals and comments stay as they are.
     /// </summary>
     public static class TSql
