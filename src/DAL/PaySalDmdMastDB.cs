@@ -263,7 +263,7 @@ namespace Loan.DAL
                     ds.Tables[0].TableName = "PledgeSalary";
                     foreach (DataRow row in ds.Tables["PledgeSalary"].Rows)
                     {
-                        row["r"] = 0;
+                        row["r"] = 5;
                         row["Edt"] = edt;
                     }
                     dataBase.updateDataSetDirect(ds, Common.EntryEnum.Modify, tran);

@@ -47,21 +47,27 @@ namespace Loan.Tests
     {
       db.Sql("INSERT INTO PartyMast (PartyMastId, Name) VALUES ('D13P1', 'D13 Anu')");
       Assert.True(new PayOrgMast().insert(PayOrgTests.org(db, "D13 Mill", "D13", 1, "D13P1"), new ErrorData()));
-      foreach (string[] a in new[] { new[] { "D13A1", "D13H1", "0" }, new[] { "D13A2", "D13H2", "0" }, new[] { "D13A3", "D13H1", "1" } })
+      // D13A1: a salary loan taken while the organisation had no demand list; its pledge row names none.
+      Loans.Loan(db, "D13A1", head: "D13H1", party: "D13P1", issue: false, more: ds =>
+      {
+        ds.Tables["AcExtra"].Rows[0]["IgnorePayD"] = 0;
+        Loans.Add(ds, "PledgeSalary", "D13A1S", "D13A1", "Remark", "Salary");
+      });
+      foreach (string[] a in new[] { new[] { "D13A2", "D13H2", "0" }, new[] { "D13A3", "D13H1", "1" } })
       {
         db.Sql("INSERT INTO Acmast (AcmastId, LocID, EDt, PhID, AcParentId, PartyMastId, IsClosed) VALUES (@p0, 'LOC1', now(), 'LOC1', @p1, 'D13P1', @p2)", a[0], a[1], short.Parse(a[2]));
         db.Sql("INSERT INTO AcExtra (AcExtraId, LocID, EDt, PhID, AcMastId) VALUES (@p0, 'LOC1', now(), 'LOC1', @p0)", a[0]);
       }
       // No head set in #CM451 yet: no account is linked.
       Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13001", "D13D0"));
-      Assert.Null(DbFixture.Value("SELECT AcmastId FROM PledgeSalary WHERE AcmastId LIKE 'D13%'"));
+      Assert.Equal(1L, Convert.ToInt64(DbFixture.Value("SELECT COUNT(*) FROM PledgeSalary WHERE AcmastId LIKE 'D13%' AND PaySalDmdMastID IS NULL")));
 
       db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('D13C1', '#CM451', 'D13H1', 1), ('D13C2', '#CM451', 'D13H2', 0)");
 
       Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13001", "D13D1"));
       Assert.True(new PaySalDmdMast().bulkUpdatePayDmdRefToSubAc("D13001", "D13D2"));
 
-      // Linked once, the open account on the configured head only.
+      // Linked once, the open account on the configured head only; its earlier row is replaced.
       Assert.Equal(1L, Convert.ToInt64(DbFixture.Value("SELECT COUNT(*) FROM PledgeSalary WHERE AcmastId LIKE 'D13%' AND R = 0")));
       Assert.Equal("D13D1", DbFixture.Value("SELECT PaySalDmdMastID FROM PledgeSalary WHERE AcmastId = 'D13A1' AND R = 0"));
     }
