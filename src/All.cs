@@ -60,8 +60,7 @@ namespace Loan
 					// exception here is reported as false.
 					BusinessHelper.FillDeleteFlag(lnOpBalDS,"Billmast","BillmastId");					
 					Loan.DAL.LnOpBalDB lnOpBalDB = new Loan.DAL.LnOpBalDB();					
-					lnOpBalDB.post(lnOpBalDS,EntryEnum.Delete);					
-					return true;
+					return lnOpBalDB.post(lnOpBalDS,EntryEnum.Delete);
 				}
 				catch
 				{
