@@ -34,7 +34,7 @@ namespace Loan.DAL
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
             }
         }
         public void fillByID(LimitCCLDS limitCCLDS, string limitCCLMastId)
