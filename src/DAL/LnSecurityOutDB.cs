@@ -43,7 +43,7 @@ namespace Loan.DAL
                     myDataBase.UpdateDataForHO(lnSecurityOutDS, entry, _myTran, "SecurityOut", "SecurityOutId");
 
                     // DL Permanent Release Link Null/UpDate
-                    if (row["SecurityType"].ToString() == "#DL")
+                    if (row["SecurityType"].ToString() == "#DL" && tempReleaseds != null)
                     {
                         string edt = Common.Utility.CleanDateTime(row["Edt"].ToString());
                         string cmdText;

@@ -59,6 +59,11 @@ namespace Loan.Tests
       Assert.Equal("D19R4", pledge("SecurityOutId"));
       Assert.Equal(new DateTime(2024, 4, 15), pledge("ReleaseDt"));
 
+      // A change to the release posts without the released deposits and leaves their stamp.
+      ds.Tables["SecurityOut"].Rows[0]["Dt"] = new DateTime(2024, 4, 16);
+      Assert.True(new LnSecurityOut().update(ds, new ErrorData()));
+      Assert.Equal("D19R4", pledge("SecurityOutId"));
+
       Assert.True(new LnSecurityOut().delete(ds, new ErrorData(), released));
       Assert.Equal(DBNull.Value, pledge("SecurityOutId"));
       Assert.Equal(DBNull.Value, pledge("ReleaseDt"));
