@@ -32,7 +32,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 
@@ -102,8 +102,9 @@ namespace Loan.DAL
                     mySql = "Select LnVerifyMastId From LnVerifyMast " +
                            Settings.dbNoLockString +
                            " Where Tno = '" + obj + "'" +
+                           " AND R = 0 " +
                            " AND Phid ='" + Settings.companyInfo.ActivePHID +
-                           "'";
+                           "' AND " + paraCondiString;
 
                     paramObj = dB.ExecuteScalar(conn, CommandType.Text, mySql);
                 }
