@@ -55,7 +55,7 @@ namespace Loan.DAL
             {
                 if (Utility.isMonthEndDate(DateTime.Parse(smsDate)) == true)
                 {
-                    selectCmd += " AND MONTH(LoanViewAll.SancDt) <> MONTH(DATEADD(DD,1,LoanViewAll.SancDt))";
+                    selectCmd += " AND (MONTH(LoanViewAll.SancDt) <> MONTH(DATEADD(DD,1,LoanViewAll.SancDt)) OR DAY(LoanViewAll.SancDt) >= DAY('" + smsDate + "'))";
                 }
                 else
                 {
@@ -121,7 +121,7 @@ namespace Loan.DAL
                       + " AND " + condiString;
             if (Utility.isMonthEndDate(DateTime.Parse(smsDate)) == true)
             {
-                selectCmd += " AND MONTH(LoanViewAll.SancDt) <> MONTH(DATEADD(DD,1,LoanViewAll.SancDt))";
+                selectCmd += " AND (MONTH(LoanViewAll.SancDt) <> MONTH(DATEADD(DD,1,LoanViewAll.SancDt)) OR DAY(LoanViewAll.SancDt) >= DAY('" + smsDate + "'))";
             }
             else
             {

@@ -71,6 +71,10 @@ namespace Loan.Tests
       Assert.Single(intDue);
       Assert.Equal(10000m, intDue[0]["BAL"]);
       Assert.Empty(new LoanAlert().getLoanIntDueSMSAlertList("LoanViewAll.AcmastId = 'C11L2'", "2024-06-30", "2024-06-30").Tables[0].Select());
+
+      // A loan sanctioned on the 30th falls due on the last day of a shorter month.
+      alertLoan("C11L3", new DateTime(2024, 1, 30), "IsIVR");
+      Assert.Single(new LoanAlert().getLoanIntDueIVRAlertList("LoanViewAll.AcmastId = 'C11L3'", "2024-02-29", "2024-02-29").Tables[0].Select());
     }
   }
 }
