@@ -176,8 +176,7 @@ namespace Loan
                         r1["BALANCECUR"] = totalCcLcr - decimal.Parse(r1["BALANCEOD"].ToString());
                         if (limitAmt != 0)
                         {
-                            r1["COLLECTIONOD"] = ((limitAmt > decimal.Parse(r1["BALANCECUR"].ToString())) ? limitAmt :
-                                (limitAmt - decimal.Parse(r1["BALANCECUR"].ToString())));
+                            r1["COLLECTIONOD"] = (limitAmt - decimal.Parse(r1["BALANCEOD"].ToString()));
                         }
                         else
                         {
