@@ -60,8 +60,7 @@ namespace Loan
 				// reported only as false.
 				BusinessHelper.FillDeleteFlag(lnInsuMastDS,"LnInsuMast","LnInsuMastId");
 				LnInsuMastDB lnInsuMastDB = new LnInsuMastDB();
-				lnInsuMastDB.post(lnInsuMastDS,EntryEnum.Delete);
-				return true;
+				return lnInsuMastDB.post(lnInsuMastDS,EntryEnum.Delete);
 			}
 			catch
 			{
@@ -115,7 +114,7 @@ namespace Loan
 
 			// MatDt must be strictly later than the parent's MatDt, so an equal date is rejected
 			// too.
-			if (DateTime.Parse(dr["MatDt"].ToString()) <= DateTime.Parse(dsInsuNew.Tables[0].Rows[0]["MatDt"].ToString()))
+			if (dsInsuNew.Tables[0].Rows.Count > 0 && DateTime.Parse(dr["MatDt"].ToString()) <= DateTime.Parse(dsInsuNew.Tables[0].Rows[0]["MatDt"].ToString()))
 			{
 				flag &= BusinessHelper.logerror(string.Empty,"Due date is Lesser than Previous Entry Due date [" 
 					+ Utility.setDMYdtFormat(dsInsuNew.Tables[0].Rows[0]["MatDt"].ToString())
