@@ -692,7 +692,7 @@ namespace Loan
             if (rpayRule.isEMIRepayType(acmastID))
             {
                 DataSet dsEmiLnStatus = this.getEMIPIntWIPDSByID(
-                    acParentID, acmastID, locId, date, null);
+                    acParentID, acmastID, locId, date, billMastID);
 
                 rows = dsEmiLnStatus.Tables[0].Select("1=1", "Dt");
                 foreach (DataRow dr in rows)
