@@ -402,6 +402,7 @@ namespace Loan
                                     {
                                         dtToDate = DateTime.Parse(lnStatusConfig.lnIntUpToDate);
                                     }
+                                    dayBook = 0;
                                     dtFromDate = DateTime.Parse(wipRow["Dt"].ToString());
                                     if (lnStatusConfig.loanIntCalcPrdType == 1)
                                     {
@@ -452,8 +453,8 @@ namespace Loan
                             {
                                 intBal = Math.Abs(intBal);
                                 wipRow["CurAdjInt"] = intBal;
+                                runIntAmount = runIntAmount + intBal;
                             }
-                            runIntAmount = runIntAmount + intBal;
                         }
 
                         intBal = runIntAmount - runDeductedInt;
@@ -488,7 +489,7 @@ namespace Loan
                                         // repayable minus running repaid as at the previous fixed
                                         // row.
                                         PintBal = (lastProcRow["RunRpayableAmt"] == DBNull.Value ? 0 : decimal.Parse(lastProcRow["RunRpayableAmt"].ToString())) - (lastProcRow["RunRepaidAmt"] == DBNull.Value ? 0 : decimal.Parse(lastProcRow["RunRepaidAmt"].ToString()));
-                                        if (bal > 0 && DateTime.Parse(wipRow["Dt"].ToString()) <= DateTime.Parse(lnStatusConfig.lnIntUpToDate))
+                                        if (PintBal > 0 && DateTime.Parse(wipRow["Dt"].ToString()) <= DateTime.Parse(lnStatusConfig.lnIntUpToDate))
                                         {
                                             lastProcRow["BalForPint"] = PintBal;
                                             PIntRate = (lastProcRow["PIntRate"] == DBNull.Value) ? 0 : decimal.Parse(lastProcRow["PIntRate"].ToString());
@@ -510,7 +511,7 @@ namespace Loan
                                                 PCurInt = Math.Round(PintBal * PIntRate * days / (365 * 100), 2);
                                             }
                                             lastProcRow["CurPint"] = decimal.Parse(lastProcRow["CurPint"].ToString()) + PCurInt;
-                                            lastProcRow["CurTotPint"] = (decimal.Parse(lastProcRow["CurPint"].ToString())) + decimal.Parse(wipRow["CurPintVo"].ToString()) + decimal.Parse(lastProcRow["CurAdjPint"].ToString());
+                                            lastProcRow["CurTotPint"] = (decimal.Parse(lastProcRow["CurPint"].ToString())) + decimal.Parse(lastProcRow["CurPintVo"].ToString()) + decimal.Parse(lastProcRow["CurAdjPint"].ToString());
                                             PRunIntAmount = PRunIntAmount + PCurInt;
                                             lastProcRow["RunCurPint"] = PRunIntAmount;
                                             lastProcRow["PintBal"] = PRunIntAmount - PRunDeductedInt;
@@ -579,7 +580,7 @@ namespace Loan
                                 wipRow["CurPintRound"] = 0;
                                 wipRow["CurAdjPint"] = 0;
                                 wipRow["CurTotPint"] = ((wipRow["CurPint"] == DBNull.Value) ? 0 : decimal.Parse(wipRow["CurPint"].ToString())) + curPIntVoucher + decimal.Parse(wipRow["CurAdjPint"].ToString());
-                                PRunIntAmount = PRunIntAmount + decimal.Parse(wipRow["CurTotPint"].ToString());
+                                PRunIntAmount = PRunIntAmount - decimal.Parse(wipRow["PintBal"].ToString());
                                 wipRow["RunCurPint"] = PRunIntAmount;
                                 wipRow["RvdPint"] = ((wipRow["RvdPintEntry"] == DBNull.Value) ? 0 : decimal.Parse(wipRow["RvdPintEntry"].ToString())) + ((wipRow["RvdAdjPint"] == DBNull.Value) ? 0 : decimal.Parse(wipRow["RvdAdjPint"].ToString()));
                                 wipRow["PintBal"] = PRunIntAmount - PRunDeductedInt;

@@ -32,6 +32,40 @@ namespace Loan.Tests
     }
 
     [Fact]
+    public void MinimumInterestCutOffLeavesAnUnpaidInterestBalanceAsItIs()
+    {
+      // Excess over the minimum interest is ignored up to 30 days after the issue, 31-Jan-2024.
+      Loans.Loan(db, "B1M1");
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B1M1A', '#CM656', 'B1M1H', 1), ('B1M1B', '#CM251', 'B1M1H', 30)");
+      db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM514', 1)");
+      try
+      {
+        DataRow st = new LnStatus().getLnStatusByID("B1M1", Loans.Config("2024-03-01"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+        Assert.Equal(197m, Convert.ToDecimal(st["BalInt"]));
+      }
+      finally
+      {
+        db.Sql("DELETE FROM ConfigMast WHERE ConfigMastId = '#CM514'");
+      }
+    }
+
+    [Fact]
+    public void InterestAfterTheScheduledInterestRunsFromEachRowOnce()
+    {
+      // Interest of 100 is scheduled with each instalment; a receipt of 500 on 01-Apr-2024 follows.
+      Loans.Loan(db, "B1F1", more: ds =>
+      {
+        ds.Tables["Loan"].Rows[0]["IntType"] = 2;
+        foreach (DataRow r in ds.Tables["RPayDet"].Rows) r["IntAmt"] = 100m;
+      });
+      Loans.Voucher(db, "B1F1BR", "B1F1", new DateTime(2024, 4, 1), "#LNRECEIPT", 0, 500);
+
+      DataRow st = new LnStatus().getLnStatusByID("B1F1", Loans.Config("2024-04-15"), DbFixture.Location, "2020-04-01").Tables[0].Rows[0];
+      // 200 scheduled, then 31 days on 10000 (101.92) and 14 days on 9500 (43.73).
+      Assert.Equal(346m, Convert.ToDecimal(st["BalInt"]));
+    }
+
+    [Fact]
     public void RenewedCashCreditIsNotOverdue()
     {
       Loans.Loan(db, "B1C1", "#LCCL", ds =>
