@@ -105,7 +105,7 @@ namespace Loan {
                 {
                     //@In case of 3p loans filtering is not required.Since the source Dataa table contains only assets and borrowings rows.
                     string memSuperId = row["AcSuperId"] == System.DBNull.Value ? string.Empty : row["AcSuperId"].ToString( );
-                    if( memSuperId.Trim() == "#ACMASLOANSASSET" || memSuperId == "#ACMASLOANSBORROWINGS" )
+                    if( memSuperId.Trim() == "#ACMASLOANSASSET" || memSuperId.Trim() == "#ACMASLOANSBORROWINGS" )
                     {
                         //@Calling logic for Valdiyanatha NPA Calc- Start
                         if( lnStatusConfig.setVaidyanathaNPAData )
