@@ -54,8 +54,7 @@ namespace Loan
                 BusinessHelper.FillDeleteFlag(lnVLTaxMastDS, "PledgeVl", "PledgeVlId");
 
                 LnVLTaxMastDB lnVLTaxMastDB = new LnVLTaxMastDB();
-                lnVLTaxMastDB.post(lnVLTaxMastDS, EntryEnum.Delete);
-                return true;
+                return lnVLTaxMastDB.post(lnVLTaxMastDS, EntryEnum.Delete);
             }
             catch
             {
@@ -110,7 +109,7 @@ namespace Loan
                         
             // The new due date must be strictly later than the parent's. For example, a parent due
             // 31-03 and a new entry also due 31-03 fails.
-            if(DateTime.Parse(dr["MatDt"].ToString()) <= DateTime.Parse(ds.Tables[0].Rows[0]["MatDt"].ToString()))
+            if(ds.Tables[0].Rows.Count > 0 && DateTime.Parse(dr["MatDt"].ToString()) <= DateTime.Parse(ds.Tables[0].Rows[0]["MatDt"].ToString()))
             {
                 isValidated &= BusinessHelper.logerror(String.Empty, "Due date is Lesser than Previous Entry Due date [" + Utility.setDMYdtFormat(ds.Tables[0].Rows[0]["MatDt"].ToString()) + "] is not Valid,Verify", errorData);
             }

@@ -42,6 +42,12 @@ namespace Loan.Tests
       Assert.False(new LnVLTaxMast().insert(renewal("D20V3", new DateTime(2024, 12, 25), new DateTime(2025, 12, 31)), err));
       Assert.Contains("31/12/2025", err.errorMessages);
       Assert.False(new LnVLTaxMast().validateDelete(renewal("D20V0", DateTime.Today, DateTime.Today)));
+
+      // A loan's first entry has no earlier entry to fall due after.
+      Loans.Loan(db, "D20L2");
+      LnVLTaxMastDS first = renewal("D20V4", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31));
+      first.Tables["PledgeVL"].Rows[0]["AcmastId"] = "D20L2";
+      Assert.True(new LnVLTaxMast().insert(first, new ErrorData()));
     }
   }
 }
