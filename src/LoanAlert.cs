@@ -31,6 +31,7 @@ namespace Loan
             string phId = Settings.companyInfo.ActivePHID;
             string lgStartDt = Settings.locationInfo.yearStartDt;
             string bookBeginDT = Settings.locationInfo.bookBeginDT;
+            fdate = Utility.CleanDate(fdate);
             tdate = Utility.CleanDate(tdate);
 
             LoanAlertDB loanAlertDB = new LoanAlertDB();
