@@ -29,10 +29,10 @@ namespace Loan
             // gives 1 + 12/1200 = 1.01.
             double n1 = (1 + (nRate/1200));
             double n2=pAmt*Math.Pow(n1, nMon);
-            double d=((Math.Pow(n1,nMon)) - 1)/(nRate/1200);
+            double d = nRate == 0 ? nMon : ((Math.Pow(n1,nMon)) - 1)/(nRate/1200);
             // This is the standard annuity formula P*r*(1+r)^n / ((1+r)^n - 1), written as n2/d.
-            // Example: 100000 over 12 months at 12% gives about 8885. A zero rate makes d NaN, and
-            // the decimal parse then throws.
+            // Example: 100000 over 12 months at 12% gives about 8885. A zero rate takes d as the
+            // month count, so the amount is split evenly.
             emi = n2/d;
             // The EMI is rounded to whole rupees, so the sum of installments differs slightly from
             // the loan amount. The schedule builders absorb that difference on the last row.
@@ -295,7 +295,7 @@ namespace Loan
                 //If User entered total no of inst,we have to calcualte edn date
                 if (rpayMastRow.IsNull("EndDt"))
                 {
-                    nextdt = Utility.getNextInterwalDate(startDt, inst_no, interwalPeriodType);
+                    nextdt = Utility.getNextInterwalDate(startDt, (inst_no - 1) * interwalPeriod, interwalPeriodType);
                     if (is_reschedule_eom == 1)
                     {
                         nextdt = Utility.getMonthEndDt(nextdt);
@@ -466,7 +466,7 @@ namespace Loan
             {
                 if (mastRow.IsNull("EndDt"))
                 {
-                    nextdt = Utility.getNextInterwalDate(startDt, inst_no, interwalPeriodType);
+                    nextdt = Utility.getNextInterwalDate(startDt, (inst_no - 1) * interwalPeriod, interwalPeriodType);
                     if (is_reschedule_eom == 1)
                     {
                         nextdt = Utility.getMonthEndDt(nextdt);

@@ -14,6 +14,8 @@ namespace Loan.Tests
     {
       LoanHelper helper = new LoanHelper();
       Assert.Equal(8885m, helper.getEMI(100000, 12, 12));
+      // An interest-free loan is split evenly.
+      Assert.Equal(10000m, helper.getEMI(120000, 12, 0));
       Assert.Equal(5, helper.getTotNoOfInsatllments("2024-01-01", "2025-01-01", 3, 1));
 
       DataTable list = helper.getEMIList(100000, 0, 12, "2024-01-01", "2024-02-01", 1, 12).Tables[0];
@@ -59,6 +61,8 @@ namespace Loan.Tests
       Assert.Equal(1019m, rows.Rows[0]["IntAmt"]);
       Assert.Equal(8885m, rows.Rows[0]["EmiAmt"]);
       Assert.Equal("A13R1", rows.Rows[11]["RPayMastId"]);
+      // Twelve monthly instalments from 01-Feb-2024 end on the last one's date.
+      Assert.Equal(new DateTime(2025, 1, 1), m["EndDt"]);
 
       // Flat: 1000 a month with a fixed 100 interest on the instalments dated in 2024.
       ds = new RepayMastDS();
@@ -70,6 +74,7 @@ namespace Loan.Tests
       Assert.Equal(12000m, rows.Compute("SUM(Amount)", ""));
       Assert.Equal(1100m, rows.Compute("SUM(IntAmt)", ""));
       Assert.Equal("A13R1", rows.Rows[0]["RPayMastId"]);
+      Assert.Equal(new DateTime(2025, 1, 1), m["EndDt"]);
     }
   }
 }
