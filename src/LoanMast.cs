@@ -418,7 +418,7 @@ namespace Loan
                                                string statusDate, string orderString,
                                                LnStatusConfig lnStatusConfig, string yrStartDt)
         {
-            DataSet outputDS = getLoanMastStatusByCondi(filterCondiString, balCondiString, statusDate, orderString, yrStartDt);
+            DataSet outputDS = getLoanMastStatusByCondi(filterCondiString, balCondiString, statusDate, orderString, lnStatusConfig, yrStartDt);
             outputDS.Tables[0].Columns.Add("RepayDt", typeof(DateTime));
             LoanHelper loanHelper = new LoanHelper();
             loanHelper.addPeriodSlabColumns(outputDS);
@@ -445,7 +445,7 @@ namespace Loan
                                               string statusDate, string orderString,
                                               LnStatusConfig lnStatusConfig, string yrStartDt)
         {
-            DataSet outputDS = getLoanMastStatusByCondi(filterCondiString, balCondiString, statusDate, orderString, yrStartDt);
+            DataSet outputDS = getLoanMastStatusByCondi(filterCondiString, balCondiString, statusDate, orderString, lnStatusConfig, yrStartDt);
             LoanHelper loanHelper = new LoanHelper();
             loanHelper.addPeriodSlabColumns(outputDS);
             decimal balanceAmt;
