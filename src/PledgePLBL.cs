@@ -199,13 +199,17 @@ namespace Loan
 
             DataRow itrow = ds.Tables["ItMast"].Rows[0];
             Inventory.UnitInv objatMast = new Inventory.UnitInv();
-            // The unit id is quoted with doubled apostrophes; the lookup must return at least one
-            // row, or Rows[0] throws.
+            // The unit id is quoted with doubled apostrophes; if the lookup returns no row the
+            // basic unit is left blank for validation to report.
             DataSet unitDS = objatMast.getUnitList("UnitId ='" + itrow["UnitId"].ToString().Replace("'", "''") + "'");
 
             // For a "#C1" unit type the basic unit and quantity come from the unit's conversion;
             // otherwise the item's own unit is used at a quantity of 1.
-            if (unitDS.Tables[0].Rows[0]["UnitTypeId"].ToString() == "#C1")
+            if (unitDS.Tables[0].Rows.Count == 0)
+            {
+                itrow["BasicUnitId"] = DBNull.Value;
+            }
+            else if (unitDS.Tables[0].Rows[0]["UnitTypeId"].ToString() == "#C1")
             {
                 itrow["BasicUnitId"] = unitDS.Tables[0].Rows[0]["ConvUnitId"];
                 itrow["ConvQty"] = unitDS.Tables[0].Rows[0]["ConvQty"];
@@ -371,7 +375,7 @@ namespace Loan
 
         #region delete
         /// <summary>
-        /// No check for items still in the group; the result of post is ignored, and only an
+        /// No check for items still in the group; the result of post is returned, and an
         /// exception yields false.
         /// </summary>
         public bool delete(Inventory.DS.ItMastGroupDS ds, ErrorData errorData)
@@ -380,8 +384,7 @@ namespace Loan
             {
                 BusinessHelper.FillDeleteFlag(ds, "Itmast", "ItMastID");
                 PLItGroupMastDB itdb = new PLItGroupMastDB();
-                itdb.post(ds, EntryEnum.RecordDelete);
-                return true;
+                return itdb.post(ds, EntryEnum.RecordDelete);
 
             }
             catch

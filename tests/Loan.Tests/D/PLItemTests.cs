@@ -33,6 +33,9 @@ namespace Loan.Tests
 
       Exception dup = Assert.Throws<Exception>(() => new PLItMast().insert(item("D7I2", "D7C1", "D7 Other", "D7KG"), new ErrorData()));
       Assert.Equal("DUPLICATE ITEM CODE", dup.Message);
+      ErrorData err = new ErrorData();
+      Assert.False(new PLItMast().insert(item("D7I3", "D7C3", "D7 Ragi", ""), err));
+      Assert.Equal("#CMITEMBASICUNITBLANK", err[0].errorID);
 
       Loans.Loan(db, "D7L1", amount: 1000m, more: ds =>
       {
