@@ -58,9 +58,7 @@ namespace Loan
 					BusinessHelper.FillDeleteFlag(repayMastDS, "RPayMast", "RPayMastId");
 
 					RepayMastDB repayMastDB = new RepayMastDB();
-					repayMastDB.post(repayMastDS,EntryEnum.Delete);
-
-					return true;
+					return repayMastDB.post(repayMastDS,EntryEnum.Delete);
 				}
 				catch
 				{
