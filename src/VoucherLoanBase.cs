@@ -245,9 +245,6 @@ namespace Loan
 
 										isValid =  isValid & BusinessHelper.logerror(string.Empty,"Loan A/c No.:" + accNo.Trim() + " is not fullfilling required percentage of Share Amount, First you have to Credit Rs."+ decimal.Parse(sagsDS.Tables[0].Rows[0]["DiffBal"].ToString()) * -1 + " to it's Share Account",errorData);
 									}
-									// The loop stops after the first share shortfall, so later
-									// rows are not checked.
-									break;
 								}
 							}
 						}

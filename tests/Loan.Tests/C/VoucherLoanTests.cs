@@ -80,6 +80,14 @@ namespace Loan.Tests
 
         Loans.Row(ds.Tables["Voucher"], "C12V4", "AcMastId", "C12SH", "AcSubId", "C12S3", "Cr", 300m, "Dr", 0m);
         Assert.True(voucherLN.voucherLoanTranValidate(ds, null, EntryEnum.Add, new ErrorData(), "2024-04-01"));
+
+        // The loan lines after it are still checked: a receipt above another loan's balance fails.
+        Loans.Loan(db, "C12L4", head: "C12H4", amount: 1000m, rate: 10m);
+        Loans.Row(ds.Tables["VoLoanDet"], "C12D2", "BillMastId", "C12B1", "AcMastID", "C12H4", "AcHeadID", "C12H4", "AcSubID", "C12L4",
+          "ElementID", "#PRINCIPLE", "Cr", 2000m, "Dr", 0m, "TrIntPrince", 1);
+        errorData = new ErrorData();
+        Assert.False(voucherLN.voucherLoanTranValidate(ds, null, EntryEnum.Add, errorData, "2024-04-01"));
+        Assert.Contains("Receipt Amount greater than Balance A/c : ", errorData.errorMessages);
       }
       finally
       {
