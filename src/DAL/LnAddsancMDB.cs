@@ -53,7 +53,7 @@ namespace Loan.DAL
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
             }
         }
         public void fillByID(LnAddsancMDS lnAddsancMDS, string lnAddsancMId)

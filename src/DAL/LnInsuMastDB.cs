@@ -38,7 +38,7 @@ namespace Loan.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null) tran.Dispose();
 			}		
 		}
 

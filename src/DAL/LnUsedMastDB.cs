@@ -35,7 +35,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 

@@ -34,7 +34,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 

@@ -73,7 +73,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 
@@ -116,7 +116,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 
@@ -316,7 +316,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 
@@ -341,7 +341,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 

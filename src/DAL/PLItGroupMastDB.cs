@@ -36,7 +36,7 @@ namespace Loan.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null) tran.Dispose();
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace Loan.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null) tran.Dispose();
 			}
 		}
 		

@@ -35,7 +35,7 @@ namespace Loan.DAL {
 					throw ex ;
 				}
 				finally	{
-					tran.Dispose();
+					if (tran != null) tran.Dispose();
 				}
 			}
 		public void fillByID(PayOrgMastDS payOrgMastDS, string payOrgMastId) {

@@ -33,7 +33,7 @@ namespace Loan.DAL
 			}
 			finally
 			{
-				tran.Dispose();
+				if (tran != null) tran.Dispose();
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace Loan.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null) tran.Dispose();
             }
         }
 
