@@ -49,7 +49,7 @@ namespace Loan
 
         /// <summary>
         /// Delete skips validation; it only marks the DrawCCLMast rows by DrawCCLMastId and posts
-        /// them. Any exception becomes a false return, and the post's own result is ignored.
+        /// them. Any exception becomes a false return; otherwise the post's own result is returned.
         /// </summary>
         public bool delete(DrawCCLDS drawCCLDS, ErrorData errorData)
         {
@@ -58,8 +58,7 @@ namespace Loan
                 BusinessRules.BusinessHelper.FillDeleteFlag(
                     drawCCLDS, "DrawCCLMast", "DrawCCLMastId");
                 Loan.DAL.DrawCCLDB drawCCLDB = new Loan.DAL.DrawCCLDB();
-                drawCCLDB.post(drawCCLDS, EntryEnum.DELETE);
-                return true;
+                return drawCCLDB.post(drawCCLDS, EntryEnum.DELETE);
             }
             catch
             {

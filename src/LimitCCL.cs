@@ -57,8 +57,7 @@ namespace Loan
                 // caller cannot see the cause.
                 BusinessRules.BusinessHelper.FillDeleteFlag(limitCCLDS, "LimitCCLMast", "LimitCCLMastId");
                 Loan.DAL.LimitCCLDB limitCCLDB = new Loan.DAL.LimitCCLDB();
-                limitCCLDB.post(limitCCLDS, Common.EntryEnum.Delete);
-                return true;
+                return limitCCLDB.post(limitCCLDS, Common.EntryEnum.Delete);
             }
             catch
             {

@@ -51,8 +51,7 @@ namespace Loan
             {
                 BusinessRules.BusinessHelper.FillDeleteFlag(lnAddsancMDS, "LnAddsancM", "LnAddsancMId");
                 Loan.DAL.LnAddsancMDB lnAddsancMDB = new Loan.DAL.LnAddsancMDB();
-                lnAddsancMDB.post(lnAddsancMDS, Common.EntryEnum.Delete);
-                return true;
+                return lnAddsancMDB.post(lnAddsancMDS, Common.EntryEnum.Delete);
             }
             catch
             {

@@ -66,8 +66,7 @@ namespace Loan
                 // swallowed and reported only as false.
                 BusinessRules.BusinessHelper.FillDeleteFlag(loanMastDS, "Acmast", "AcMastId");
                 LoanMastDB loanMastDB = new LoanMastDB();
-                loanMastDB.post(loanMastDS, EntryEnum.Delete);
-                return true;
+                return loanMastDB.post(loanMastDS, EntryEnum.Delete);
             }
             catch {
                 return false; 

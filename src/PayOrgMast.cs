@@ -80,10 +80,7 @@ namespace Loan
 				// Only the deletion flag is set here; no validation runs before a delete.
 				BusinessHelper.FillDeleteFlag(payOrgMastDS, "PayOrgMast", "PayOrgMastId");
                 PayOrgMastDB payOrgMastDB = new PayOrgMastDB();
-				// The post result is discarded, so true is returned whenever post throws no
-				// exception.
-				payOrgMastDB.post(payOrgMastDS, EntryEnum.Delete);
-				return true;
+				return payOrgMastDB.post(payOrgMastDS, EntryEnum.Delete);
 			}
 			catch
 			{
