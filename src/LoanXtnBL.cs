@@ -35,7 +35,7 @@ namespace Loan
        else termType365 =1;
       
 
-      decimal emiAmount = (principalAmount * rate / rateType365 / 100 * Convert.ToDecimal(System.Math.Pow(Convert.ToDouble(1 + ((rate / rateType365)/100)), (termType365 * term)))) /   ((Convert.ToDecimal(System.Math.Pow(Convert.ToDouble(1 + (rate / rateType365)/100), (termType365 * term)))) - 1);
+      decimal emiAmount = rate == 0 ? principalAmount / (termType365 * term) : (principalAmount * rate / rateType365 / 100 * Convert.ToDecimal(System.Math.Pow(Convert.ToDouble(1 + ((rate / rateType365)/100)), (termType365 * term)))) /   ((Convert.ToDecimal(System.Math.Pow(Convert.ToDouble(1 + (rate / rateType365)/100), (termType365 * term)))) - 1);
 
       if (System.Math.Round(emiAmount) == emiAmount)
       {

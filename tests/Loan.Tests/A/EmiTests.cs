@@ -35,6 +35,7 @@ namespace Loan.Tests
       // A yearly rate over 365 days a year, a monthly one over 30 days a month.
       Assert.Equal(185m, LoanXtn.calculateEMI(120000, 12, RateTypeEnum.Yearly, 2, TermEnum.Years));
       Assert.Equal(175m, LoanXtn.calculateEMI(30000, 1.5m, RateTypeEnum.Monthly, 6, TermEnum.Months));
+      Assert.Equal(100m, LoanXtn.calculateEMI(1000, 0, RateTypeEnum.Daily, 10, TermEnum.Days));
     }
 
     static DataRow master(RepayMastDS ds)
