@@ -147,8 +147,8 @@ namespace Loan.DAL
                 }
                 else
                 {
-                    sqlCmd = "SELECT SecurityOutID FROM  SecurityOut " + Settings.dbNoLockString + " Where Tno = '" + objAdvNo + "' AND Phid ='" +
-                        Settings.companyInfo.ActivePHID + "'";
+                    sqlCmd = "SELECT SecurityOutID FROM  SecurityOut " + Settings.dbNoLockString + " Where Tno = '" + objAdvNo + "' AND R = 0 AND Phid ='" +
+                        Settings.companyInfo.ActivePHID + "' AND " + paraCondiString;
                     objAdvID = _myDataBase.ExecuteScalar(conn, CommandType.Text, sqlCmd);
                 }
             }

@@ -182,7 +182,8 @@ namespace Loan.DAL {
 					else {
 						strQry = "Select PayOrgMastId From PayOrgMast " 
 							+ Settings.dbNoLockString + " Where Tno = '" + myObject
-							+ "' AND PhId ='" + Settings.companyInfo.ActivePHID + "'";
+							+ "' AND R = 0 AND " + paraCondiString
+							+ " AND PhId ='" + Settings.companyInfo.ActivePHID + "'";
 						valObj = dataBase.ExecuteScalar(conn, CommandType.Text, strQry);
 					}
 				}
