@@ -1,5 +1,6 @@
-// The namespace of the configuration screens' classes, which LnStatusBase.4.cs imports but does
-// not use: declared so that the import resolves, with none of its classes, as nothing calls them.
+// The namespace of the configuration screens' classes, which LnStatusBase.WipTables.cs imports but
+// does not use: declared so that the import resolves, with none of its classes, as nothing calls
+// them.
 namespace BusinessRules.Configuration
 {
 }

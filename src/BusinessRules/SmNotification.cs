@@ -1,4 +1,4 @@
-// The namespace of the SMS notifications, which LnStatusBase.4.cs imports but does not use:
+// The namespace of the SMS notifications, which LnStatusBase.WipTables.cs imports but does not use:
 // declared so that the import resolves, with none of its classes, as nothing calls them.
 namespace BusinessRules.SmNotification
 {
