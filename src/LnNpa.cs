@@ -165,9 +165,9 @@ namespace Loan
                                 if (DateTime.Parse(drLoanMast["SancDt"].ToString()) < strBookBeginDT)
                                 {
                                     LnOpBal ln = new LnOpBal();
-                                    String strOpChldms = drLoanMast["AcParentId"].ToString();
+                                    String strOpAcParentId = drLoanMast["AcParentId"].ToString();
                                     String strOpAcIds = drLoanMast["AcmastId"].ToString();
-                                    DataSet opDS = ln.getLoanOpStatus(strOpChldms, strOpAcIds);
+                                    DataSet opDS = ln.getLoanOpStatus(strOpAcParentId, strOpAcIds);
                                     if (opDS != null && opDS.Tables[0].Rows.Count > 0)
                                     {
                                         if (drLoanMast.IsNull("LastPrinceRcptDt"))

@@ -725,10 +725,10 @@ namespace Loan
                     lnStatusConfig.lnStatusUpToDate = strToDt;
                     lnStatusConfig.processInterest = false;
                     lnStatusConfig.lnIntUpToDate = strToDt;
-                    DataSet dsttt = lnStatus.getLnStatusByID(acmastID,
+                    DataSet lnStatusDS = lnStatus.getLnStatusByID(acmastID,
                                     lnStatusConfig, strLocID, bookBeginDT);
 
-                    if (dsttt.Tables[0].Rows.Count > 0 && decimal.Parse(dsttt.Tables[0].Rows[0]["TotOD"].ToString()) > 0)
+                    if (lnStatusDS.Tables[0].Rows.Count > 0 && decimal.Parse(lnStatusDS.Tables[0].Rows[0]["TotOD"].ToString()) > 0)
                     {
                         string strEndDate = DateTime.Parse(dr1["endDt"].ToString()).Month + "/" + 
                                             DateTime.Parse(dr1["endDt"].ToString()).Day + "/" +
