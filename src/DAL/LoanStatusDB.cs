@@ -2105,7 +2105,7 @@ namespace Loan.DAL
 
             TotOpBal = "(SELECT PartyMastID,AcMastId,AcParentId,AcParentName,AcPfix, Account,ShortAc, Salute, Name, Prelation " +
                 ", Pname, DoorNo, Add1, Add2, Add3, Post, PinCode ,ISNULL(" + Settings.dbFuncPfix + "SubAcOpBal(AcmastId,AcParentId,'";
-            TotOpBal = TotOpBal + fromDate + "','" + Settings.locationInfo.yearStartDt + "','#ALL','#ALL' ),0) AS OPBAL" +
+            TotOpBal = TotOpBal + fromDate + "','" + yrStartDt + "','#ALL','#ALL' ),0) AS OPBAL" +
                 ",  Pfix, Vcno, Sfix,SancDt,SancAmt,PfNo,PartyRefNo " +
                  " FROM LOANVIEWALL  " + aliasSql + "   WHERE " + condiString + ") AS TOTOPBAL";
 
