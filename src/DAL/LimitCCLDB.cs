@@ -219,7 +219,7 @@ namespace Loan.DAL
         public DataSet getTopRenewalList(string acmastID, string renewalDt)
         {
             string sql = "SELECT TOP 1 DueDt,EFFECTDT FROM LimitCCLDet " + Settings.dbNoLockString +
-                " WHERE R = 0 AND AcmastId ='" + EscapeSql(acmastID) + "' AND DUEDT >='" + EscapeSql(renewalDt) + "'";
+                " WHERE R = 0 AND AcmastId ='" + EscapeSql(acmastID) + "' AND DUEDT >='" + EscapeSql(renewalDt) + "' ORDER BY DueDt";
 
 
             DataSet dataset;

@@ -67,6 +67,10 @@ namespace Loan.Tests
 
       Assert.True(limitCCL.delete(ds, new ErrorData()));
       Assert.Equal(500000m, limitCCL.getCCLLimitAmount("C9L1", "2024-02-01"));
+
+      // Limits of C9L2 entered latest first: the first due on or after a date is the one in force then.
+      db.Sql("INSERT INTO LimitCCLDet (LimitCCLDetID, LocID, EDt, PhID, AcmastId, EffectDt, DueDt) VALUES ('C9N2', @p0, now(), @p0, 'C9L2', '2025-04-01', '2026-03-31'), ('C9N1', @p0, now(), @p0, 'C9L2', '2024-04-01', '2025-03-31')", DbFixture.Location);
+      Assert.Equal(new DateTime(2025, 3, 31), limitCCL.getTopRenewalList("C9L2", "2024-06-01").Tables[0].Rows[0]["DueDt"]);
     }
   }
 }
