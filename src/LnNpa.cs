@@ -578,8 +578,7 @@ namespace Loan
                             {
                                 //if Limit Cross Date is not available for old A/Cs, So if Limit Cross is not Over Due, Check Tilldt
                                 if ((!drLoanMast.IsNull("LimitCrossedDt")) &&
-                                    (!drLoanMast.IsNull("oddt")) &&
-                                    (DateTime.Parse(drLoanMast["OdDt"].ToString()).AddDays(extraDays) < AsOnDate) &&
+                                    (DateTime.Parse(drLoanMast["LimitCrossedDt"].ToString()).AddDays(extraDays) < AsOnDate) &&
                                     (decimal.Parse(drLoanMast["Bal"].ToString()) > decimal.Parse(drLoanMast["LimitAmount"].ToString())))
                                 {
                                     isNPA = true;
@@ -832,7 +831,7 @@ namespace Loan
                                 unSecConditionStr);
                             totalUnSecuredAc += totAc == DBNull.Value ? 0 : int.Parse(totAc.ToString());
                             totalUnSecuredAmt += totAm == DBNull.Value ? 0 : decimal.Parse(totAm.ToString());
-                            provMaxAmt = paraDataSet.Tables[0].Compute("MAX(PROVISION1)", condiString + " AND " + unSecConditionStr);
+                            provMaxAmt = paraDataSet.Tables[0].Compute("MAX(PROVISION2)", condiString + " AND " + unSecConditionStr);
                             setProformaRow(npaProformaOutDs, (int)CommonConstants.NpaProformaRow.Above3Year,
                                 "(b)UnSecured", totAc, totAm, provMaxAmt, (int)CommonConstants.NpaProformaRowType.DataRow,
                                 totLnAmt);

@@ -71,5 +71,23 @@ namespace Loan.Tests
       Assert.Equal(10000m, secured["TOTAMOUNT"]);
       Assert.Equal(1, unsecured["TOTACS"]);
     }
+
+    [Fact]
+    public void UnsecuredDoubtfulAboveThreeYearsTakesTheUnsecuredProvision()
+    {
+      // A loan with no security, overdue since 01/02/2020.
+      Loans.Loan(db, "B9N1", sancDt: new DateTime(2020, 1, 1));
+      db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B9U', '#LNSTATUSPRD6', '2024-09-30', 3, 1)");
+      db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B9U1', 'B9U', 1, 'Doubtful above 3 years', 5, 120, 1, 50, 100)");
+      db.Sql("INSERT INTO PLCodeMast (PLCodeMastId, PLEntityId, IntCode, PLCodeName) VALUES ('B9C5', '#PRDSLSUBTYPE', 5, 'Doubtful above 3 years')");
+
+      string filter = "LOANVIEWALL.AcParentId = 'B9N1H'";
+      LnNpa npa = new LnNpa();
+      DataTable t = npa.getLnNpaProforma(npa.getVaidyaNathaNPAList(filter, "09/30/2024", DbFixture.Location, "04/01/2024", "04/01/2020"), filter, "09/30/2024").Tables[0];
+      DataRow unsecured = t.Select("SLABCODE = 5 AND PARTICULARS = '(b)UnSecured'")[0];
+      Assert.Equal(1, unsecured["TOTACS"]);
+      Assert.Equal(100m, unsecured["PROVPRCNT"]);
+      Assert.Equal(10000m, unsecured["PROVAMOUNT"]);
+    }
   }
 }

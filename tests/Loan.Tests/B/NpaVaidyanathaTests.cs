@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Common;
 using Xunit;
 
 namespace Loan.Tests
@@ -23,12 +24,16 @@ namespace Loan.Tests
       Loans.Voucher(db, "B8E2", "B8L3", new DateTime(2024, 2, 1), "#LNRECEIPT", 0, 500);
       Loans.Voucher(db, "B8E3", "B8L3", new DateTime(2024, 6, 1), "#LNRECEIPT", 0, 300, "#INT-NORMAL");
       db.Sql("UPDATE VoLoanDet SET TillDt = '2024-06-01' WHERE VoLoanDetId = 'B8E3'");
+      // A cash credit drawn past its limit of 8000 on 02/01, with nothing overdue and nothing received.
+      Loans.Loan(db, "B8L4", "#LCC", ds => { ds.Tables["Loan"].Rows[0]["LoanType"] = 1; ds.Tables["RPayDet"].Clear(); }, amount: 5000m);
+      Loans.Voucher(db, "B8E4", "B8L4", new DateTime(2024, 2, 1), "#LNISSUE", 5000, 0);
+      Assert.True(new DrawCCL().insert(DrawCCLTests.drawing("B8D4", "B8L4", Loans.Issued, 10000m, 8000m), new ErrorData()));
       db.Sql("INSERT INTO PrdSlabTr (PrdSlabTrId, PrdSlabTypeId, Dt, IntwlPrd, IntwlPrdtype) VALUES ('B8S', '#LNSTATUSPRD6', '2024-06-29', 3, 1)");
       db.Sql("INSERT INTO PrdSlabTrDet (PrdSlabTrDetId, PrdSlabTrId, SlNo, Name, PrdSlSubType, UptoValue, IntwlPrdtype, Provision1, Provision2) VALUES ('B8S1', 'B8S', 1, 'Sub-standard', 2, 12, 1, 10, 10), ('B8S2', 'B8S', 2, 'Doubtful', 3, 36, 1, 20, 100)");
       db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM494', 90)");
       try
       {
-        DataTable t = new LnNpa().getVaidyaNathaNPAList("LOANVIEWALL.AcParentId IN ('B8L1H','B8L2H','B8L3H')", "06/30/2024", DbFixture.Location, "04/01/2024", "04/01/2020").Tables[0];
+        DataTable t = new LnNpa().getVaidyaNathaNPAList("LOANVIEWALL.AcParentId IN ('B8L1H','B8L2H','B8L3H','B8L4H')", "06/30/2024", DbFixture.Location, "04/01/2024", "04/01/2020").Tables[0];
         DataRow r = t.Select("AcmastId='B8L1'")[0];
         Assert.Equal(10000m, r["BAL"]);
         Assert.Equal(1, r["IsNpa"]);
@@ -40,6 +45,9 @@ namespace Loan.Tests
         DataRow cc = t.Select("AcmastId='B8L3'")[0];
         Assert.Equal(1, cc["IsNpa"]);
         Assert.Equal(new DateTime(2024, 2, 1), cc["NpaDueDt"]);
+        DataRow overLimit = t.Select("AcmastId='B8L4'")[0];
+        Assert.Equal(1, overLimit["IsNpa"]);
+        Assert.Equal(new DateTime(2024, 2, 1), overLimit["NpaDueDt"]);
 
         LnStatusConfig cfg = Loans.Config("06/30/2024");
         cfg.lnDcbFromDate = "06/01/2024";

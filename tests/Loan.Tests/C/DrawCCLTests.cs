@@ -13,7 +13,7 @@ namespace Loan.Tests
     readonly DbFixture db;
     public DrawCCLTests(DbFixture db) { this.db = db; }
 
-    static DrawCCLDS drawing(string id, string acmastId, DateTime dt, decimal amount, decimal limit)
+    internal static DrawCCLDS drawing(string id, string acmastId, DateTime dt, decimal amount, decimal limit)
     {
       DrawCCLDS ds = new DrawCCLDS();
       Loans.Row(ds.Tables["DrawCCLMast"], id, "AcmastId", acmastId, "AcHeadId", acmastId + "H", "Dt", dt, "MID", "U1");
