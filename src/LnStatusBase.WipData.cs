@@ -26,7 +26,7 @@ namespace Loan
             DataRow[] drArr;
             decimal wtpPrcpDr = 0, wtpPrcpCr = 0;
             decimal wtpDisPAmt = 0, wtpRepaidAmt = 0;
-            decimal fundPrinceDr = 0, fundPrinceCr = 0;
+            decimal fundPrinceDr = 0, fundPrinceCr = 0, fundTrAmount = 0;
 
             foreach (DataRow prinDr in princeDs.Tables[0].Rows)
             {
@@ -96,6 +96,7 @@ namespace Loan
                         // TrAmount, RepayAmount, RShdlAdj and RShdlAmt are parsed without a DBNull
                         // check, so these columns must hold a value, such as a column default,
                         // before this runs.
+                        fundTrAmount = fundPrinceCr;
                         dr["TrAmount"] = decimal.Parse(dr["TrAmount"].ToString()) + fundPrinceCr;
                     }
                 }
@@ -105,6 +106,7 @@ namespace Loan
                     dr["RepaidAmt"] = wtpRepaidAmt + fundPrinceCr;
                     if (int.Parse(prinDr["TrIntPrince"].ToString()) != 0)
                     {
+                        fundTrAmount = fundPrinceDr;
                         dr["TrAmount"] = decimal.Parse(dr["TrAmount"].ToString()) + fundPrinceDr;
                     }
                 }
@@ -116,10 +118,10 @@ namespace Loan
                     && int.Parse(prinDr["TrIntPrince"].ToString()) != 0)
                 {
                     dr["RepayDt"] = dr["Dt"];
-                    // Adds the accumulated TrAmount to RepayAmount rather than replacing it, so
-                    // repayment amounts already loaded for this date are kept.
+                    // Adds this posting's transferred amount to RepayAmount rather than replacing
+                    // it, so repayment amounts already loaded for this date are kept.
                     dr["RepayAmount"] = decimal.Parse(dr["RepayAmount"].ToString()) +
-                        decimal.Parse(dr["TrAmount"].ToString());
+                        fundTrAmount;
 
                     // When the overdue-date type is not 1, transferred interest is booked as a
                     // schedule adjustment. Payable is then recomputed as scheduled amount plus
@@ -128,7 +130,7 @@ namespace Loan
                     {
                         dr["RShdlAdj"] =
                                 decimal.Parse(dr["RShdlAdj"].ToString()) +
-                                decimal.Parse(dr["TrAmount"].ToString());
+                                fundTrAmount;
                         dr["RpaybleAmt"] = decimal.Parse(dr["RShdlAmt"].ToString()) +
                             decimal.Parse(dr["RShdlAdj"].ToString());
                     }

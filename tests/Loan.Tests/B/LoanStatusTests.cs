@@ -92,6 +92,16 @@ namespace Loan.Tests
       Assert.Equal(10300m, Convert.ToDecimal(st["Bal"]));
       Assert.Equal(2300m, Convert.ToDecimal(st["TotRepaybleAmt"]));
       Assert.Equal(2300m, Convert.ToDecimal(st["TotOD"]));
+
+      // Two transfers on one date: the penal interest chart repays each once on that date.
+      Loans.Loan(db, "B1T2");
+      db.Sql("INSERT INTO UserConfig (UserConfigId, ConfigMastId, AcmastId, NumValue) VALUES ('B1T2', '#CM747', 'B1T2H', 1)");
+      Loans.Voucher(db, "B1T2BT", "B1T2", new DateTime(2024, 3, 15), "#LNINTTOPRINCE", 300, 0);
+      Loans.Voucher(db, "B1T2BU", "B1T2", new DateTime(2024, 3, 15), "#LNINTTOPRINCE", 200, 0);
+      db.Sql("UPDATE VoLoanDet SET TrIntPrince = 1 WHERE VoLoanDetId IN ('B1T2BT', 'B1T2BU')");
+
+      DataTable chart = new LnStatus().getLoanIntCalcChart("B1T2H", "B1T2", "2024-03-31", null, "2020-04-01").Tables["PIntChart"];
+      Assert.Equal(500m, Convert.ToDecimal(chart.Select("Dt = '2024-03-15'")[0]["RepayAmt"]));
     }
   }
 }
