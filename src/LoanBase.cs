@@ -412,7 +412,7 @@ namespace Loan
         /// </summary>
         private void deleteInvalidRowsDispTrack(DataTable dtbl)
         {
-            foreach (DataRow row in dtbl.Rows)
+            foreach (DataRow row in dtbl.Select())
             {
                 if (row.RowState == DataRowState.Deleted)
                     continue;
@@ -1540,9 +1540,9 @@ namespace Loan
             decDpBal = decimal.Parse(pedgeDpRow["DpBal"].ToString());
             // Splits the sanction across pledged deposits in proportion to each balance and rounds
             // to a whole amount. For example, a sanction of 10000 against balances of 6000 and
-            // 4000 (total 10000) gives shares of 6000 and 4000. A total balance of zero would
-            // throw a divide-by-zero here.
-            decDpLnSacAmt = Math.Round(lnSancAmt * decDpBal / dec_TotDpBal);
+            // 4000 (total 10000) gives shares of 6000 and 4000. With a total balance of zero
+            // there is nothing to split, so each deposit must cover the whole sanction.
+            decDpLnSacAmt = (dec_TotDpBal == 0) ? lnSancAmt : Math.Round(lnSancAmt * decDpBal / dec_TotDpBal);
             oaparaCondition = "PledgeDpAll.DpAcHeadId ='" + toSqlLiteral(pedgeDpRow["DpAcHeadId"]) + "'";
             oaparaCondition += " AND PledgeDpAll.DpAcSubId ='" + toSqlLiteral(pedgeDpRow["DpAcSubId"]) + "'";
             // On renewal, the account being renewed is excluded, so the deposit is not counted

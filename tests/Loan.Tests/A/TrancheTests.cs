@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Common;
+using Loan.DS;
 using Xunit;
 
 namespace Loan.Tests
@@ -40,6 +41,24 @@ namespace Loan.Tests
       Assert.Single(byVoucher.Rows);
       Assert.Equal(4000m, byVoucher.Rows[0]["FulfillAmount"]);
       Assert.Single(loan.getDispMastIdListFromDispTrack("A6L1D").Tables[0].Rows);
+    }
+
+    [Fact]
+    public void ATrancheTakenOutBeforeSavingAgainIsNotTracked()
+    {
+      // Tranches of 6000 and 5000 exceed the sanction of 10000, so the first save fails.
+      LoanMastDS ds = Loans.NewLoan(db, "A6L2", sancDt: new DateTime(2024, 4, 1));
+      ds.Tables["DispMast"].Rows[0]["Amount"] = 6000m;
+      DataRow second = Loans.Add(ds, "DispMast", "A6L2D2", "A6L2", "DispName", "2", "Amount", 5000m, "SlNo", 2);
+      LoanMast loan = new LoanMast();
+      Assert.False(loan.insert(ds, new ErrorData(), DbFixture.Location, "2024-01-01", 1, "2020-04-01"));
+
+      // The second tranche is taken out and the first raised to the sanction.
+      second.Delete();
+      ds.Tables["DispMast"].Rows[0]["Amount"] = 10000m;
+      ErrorData errorData = new ErrorData();
+      Assert.True(loan.insert(ds, errorData, DbFixture.Location, "2024-01-01", 1, "2020-04-01"), errorData.errorMessages);
+      Assert.Equal(1, Convert.ToInt32(DbFixture.Value("SELECT COUNT(*) FROM DispTrack WHERE AcmastId = @p0", "A6L2")));
     }
   }
 }

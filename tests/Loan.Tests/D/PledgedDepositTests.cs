@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using Common;
+using Loan.DS;
 using Xunit;
 
 namespace Loan.Tests
@@ -34,6 +36,25 @@ namespace Loan.Tests
       DataTable open = dp.getDpLeanedLoanAllStatus("PledgeDpAll.DpAcSubId = 'D3D1'", "2024-04-30", "LOC1", "2024-04-01", "2020-04-01").Tables[0];
       Assert.Equal(1, open.Rows.Count);
       Assert.Equal("D3L1", open.Rows[0]["AcMastId"]);
+    }
+
+    [Fact]
+    public void ADepositWithNoBalanceIsNoSecurity()
+    {
+      // With #CM499 at 1 each pledged deposit is checked in turn; deposit D3D9 holds nothing.
+      LoanMastDS ds = Loans.NewLoan(db, "D3L9", sancDt: new DateTime(2024, 4, 2), amount: 1000m);
+      Loans.Add(ds, "PledgeDP", "D3P9", "D3L9", "DpAcHeadId", "D3DH", "DpAcSubId", "D3D9");
+      db.Sql("INSERT INTO ConfigMast (ConfigMastId, NumValue) VALUES ('#CM499', 1)");
+      ErrorData errorData = new ErrorData();
+      try
+      {
+        Assert.False(new LoanMast().insert(ds, errorData, DbFixture.Location, "2024-01-01", 1, "2020-04-01"));
+      }
+      finally
+      {
+        db.Sql("DELETE FROM ConfigMast WHERE ConfigMastId = '#CM499'");
+      }
+      Assert.Contains("Pledged Deposit is not a valid Security", errorData.errorMessages);
     }
   }
 }
