@@ -5,7 +5,7 @@ namespace Loan.DS
     /// <summary>
     /// Loan-usage data set with one usage table plus the shared log table.
     /// </summary>
-    public class LnUsedMastDS : System.Data.DataSet
+    public partial class LnUsedMastDS : System.Data.DataSet
     {
         public LnUsedMastDS()
         {

@@ -9,6 +9,6 @@ namespace Loan.DS {
     [global::System.ComponentModel.ToolboxItem(true)]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class LnVLTaxMastDS : global::System.Data.DataSet {
+    public partial class LnVLTaxMastDS : global::System.Data.DataSet {
     }
 }

@@ -5,7 +5,7 @@ namespace Loan.DS
     /// <summary>
     /// Data set for the pledge table built by pledgeVL, plus the shared log table.
     /// </summary>
-    public class LnVLTaxMastDS : System.Data.DataSet
+    public partial class LnVLTaxMastDS : System.Data.DataSet
     {
         public LnVLTaxMastDS()
         {

@@ -5,7 +5,7 @@ namespace Loan.DS
     /// <summary>
     /// Verification data set holding master and detail tables plus the shared log table.
     /// </summary>
-    public class LnVerifyMastDS : System.Data.DataSet
+    public partial class LnVerifyMastDS : System.Data.DataSet
     {
         public LnVerifyMastDS()
         {
