@@ -92,8 +92,8 @@ namespace Loan
                             row_WipDs = row_WipDs_loopVariable;
                             row_WipDs["Flag"] = 0;
                             int_RebateCalcType = int.Parse(row_WipDs["RebateCalcType"].ToString());
-                            // The row that stops this walk keeps both its flag and its rebate
-                            // interest. Older flagged rows keep theirs too.
+                            // The row that stops this walk keeps its rebate interest but not its
+                            // flag. Older flagged rows keep both.
                             if ((int_RebateCalcType == 1 && (decimal.Parse(row_WipDs["PrCr"].ToString()) != 0 || decimal.Parse(row_WipDs["RvdIntEntry"].ToString()) != 0)))
                             {
                                 break;
